@@ -1,0 +1,1812 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using Paint3D.Tools;
+
+//Main form code.
+
+sealed partial class MainForm : Form
+{
+    //Key list for handling multiple keypresses at once
+    private List<Keys> PressedKeys = new List<Keys>();
+
+    //Coordinates used for mouse pan
+    private bool PanActive;
+    private int PanX, PanY;
+
+    //Step of the typed document reset sequence
+    private int UserColorTempState;
+
+    //Set while the alternate button drives the active tool
+    public bool isRightDrag;
+
+    //User palette list
+    public List<Color> customColors;
+
+    //Swatches showing the user palette
+    private List<ColorSwatch> CustomSwatches = new List<ColorSwatch>();
+
+    //Hidden button click trigger status
+    private int konamiStep;
+    private DateTime DoubleClicked;
+
+    //Status label last values
+    private struct ViewState
+    {
+        public float ElapsedTime;
+        public string LastFilePath;
+        public EditorMode LastViewMode;
+        public int LastWidth, LastDepth, LastHeight;
+        public Axis LastEditMode;
+        public bool LastLockState;
+        public int LastSliderValue;
+        public VoxelCoord LastPosition;
+        public string LastStatusText;
+        public bool LastUndoAvailable, LastRedoAvailable;
+    }
+    private ViewState StatusData;
+
+    //Restricts palette files to the types a palette consists of
+    private sealed class PaletteBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            if (typeName == typeof(Color).FullName)
+            {
+                return typeof(Color);
+            }
+            if (typeName != null && typeName.StartsWith("System.Collections.Generic.List`1[[System.Drawing.Color,", StringComparison.Ordinal))
+            {
+                return typeof(List<Color>);
+            }
+            throw new SerializationException("Unexpected type in palette file.");
+        }
+    }
+
+    public MainForm()
+    {
+        //Preliminary setup
+        InitializeComponent();
+
+        //Linking boxes and bars together
+        LayerBox.DataBindings.Add("Value", LayerBar, "Value", false, DataSourceUpdateMode.OnPropertyChanged);
+        SecondaryLevelBox.DataBindings.Add("Value", SecondaryLevelBar, "Value", false, DataSourceUpdateMode.OnPropertyChanged);
+        PrimaryLevelBox.DataBindings.Add("Value", PrimaryLevelBar, "Value", false, DataSourceUpdateMode.OnPropertyChanged);
+
+        //Updating display to current mode
+        UpdateInterface();
+
+        //Viewport setup
+        viewport.Reload();
+    }
+
+    //Form opening
+    private void MainForm_Load(object sender, EventArgs e)
+    {
+        //Applying stored settings
+        Size = AppContext.GetSettings().WindowSize;
+        Location = AppContext.GetSettings().WindowLocation;
+        WindowState = AppContext.GetSettings().WindowState;
+        ViewBarItem.Checked = AppContext.GetSettings().ShowViewBar;
+        ToolBarItem.Checked = AppContext.GetSettings().ShowToolBar;
+        ColorBarItem.Checked = AppContext.GetSettings().ShowColorBar;
+        StatusBarItem.Checked = AppContext.GetSettings().ShowStatusBar;
+        FPSItem.Checked = AppContext.GetSettings().ShowFPSStatus;
+        ModeItem.Checked = AppContext.GetSettings().ShowModeStatus;
+        SizeItem.Checked = AppContext.GetSettings().ShowSizeStatus;
+        AxisItem.Checked = AppContext.GetSettings().ShowAxisStatus;
+        PositionItem.Checked = AppContext.GetSettings().ShowPositionStatus;
+        ToolItem.Checked = AppContext.GetSettings().ShowToolStatus;
+
+        //Loading user palette
+        LoadPalette();
+
+        //Startup tips
+        if (AppContext.GetSettings().ShowStartupTips)
+        {
+            StartupTipsForm SUT = new StartupTipsForm();
+            SUT.ShowDialog();
+        }
+    }
+
+    //Form closing
+    private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+    {
+        e.Cancel = !SaveReminder();
+
+        if (!e.Cancel)
+        {
+            //Saving settings on form close
+            AppContext.GetSettings().WindowState = WindowState;
+
+            if (WindowState == FormWindowState.Normal)
+            {
+                AppContext.GetSettings().WindowSize = Size;
+                AppContext.GetSettings().WindowLocation = Location;
+            }
+            else
+            {
+                AppContext.GetSettings().WindowSize = RestoreBounds.Size;
+                AppContext.GetSettings().WindowLocation = RestoreBounds.Location;
+            }
+
+            AppContext.GetSettings().ShowViewBar = ViewBarItem.Checked;
+            AppContext.GetSettings().ShowToolBar = ToolBarItem.Checked;
+            AppContext.GetSettings().ShowColorBar = ColorBarItem.Checked;
+            AppContext.GetSettings().ShowStatusBar = StatusBarItem.Checked;
+            AppContext.GetSettings().ShowFPSStatus = FPSItem.Checked;
+            AppContext.GetSettings().ShowModeStatus = ModeItem.Checked;
+            AppContext.GetSettings().ShowSizeStatus = SizeItem.Checked;
+            AppContext.GetSettings().ShowAxisStatus = AxisItem.Checked;
+            AppContext.GetSettings().ShowPositionStatus = PositionItem.Checked;
+            AppContext.GetSettings().ShowToolStatus = ToolItem.Checked;
+            AppContext.GetSettings().DefaultWidth = AppContext.GetDocument().GetWidth();
+            AppContext.GetSettings().DefaultDepth = AppContext.GetDocument().GetHeight();
+            AppContext.GetSettings().DefaultHeight = AppContext.GetDocument().GetDepth();
+            AppContext.GetSettings().DefaultEncoding = AppContext.GetDocument().GetEncoding();
+            AppContext.GetSettings().Save();
+
+            SavePalette();
+        }
+    }
+
+    //Check for unsaved changes and prompt for action
+    private bool SaveReminder()
+    {
+        return true;
+    }
+
+    //Display a temporary feature warning
+    private void FeatureIsTemporarilyDisabled()
+    {
+        MessageBox.Show("Sorry, this feature is not available in this build.", StringResources.GetString(-1142228950), MessageBoxButtons.OK, MessageBoxIcon.Information);
+    }
+
+    //Utility key presses
+    private void Viewport_KeyPress(object sender, KeyPressEventArgs e)
+    {
+        switch (e.KeyChar)
+        {
+            //Toggle editor mode
+            case 'm':
+                ModeButton.PerformClick();
+                break;
+
+            //Toggle pick
+            case 'n':
+                PickCheck.Checked = !PickCheck.Checked;
+                break;
+
+            //Switch axis
+            case ' ':
+                AxisButton.PerformClick();
+                break;
+
+            //Toggle lock
+            case 'h':
+                LockButton.PerformClick();
+                break;
+
+            //Layer down
+            case 'c':
+                LayerBox.DownButton();
+                break;
+
+            //Layer up
+            case 'v':
+                LayerBox.UpButton();
+                break;
+
+            //Reset view
+            case 'r':
+                ResetButton.PerformClick();
+                break;
+
+            //Zoom out
+            case 'z':
+                ZoomOutButton.PerformClick();
+                break;
+
+            //Zoom in
+            case 'x':
+                ZoomInButton.PerformClick();
+                break;
+
+            //Toggle look-at
+            case 'l':
+                LookAtCheck.Checked = !LookAtCheck.Checked;
+                break;
+
+            //Toggle orbit target
+            case 'f':
+                OrbitCheck.Checked = !OrbitCheck.Checked;
+                break;
+
+            //Rotate camera mode
+            case 'o':
+                RotateRadio.PerformClick();
+                break;
+
+            //Pan camera mode
+            case 'p':
+                PanRadio.PerformClick();
+                break;
+
+            //Orbit camera mode
+            case '1':
+                OrbitRadio.PerformClick();
+                break;
+
+            //Tool shortcuts
+            case 'k':
+                ToolButton02.Activate();
+                break;
+
+            case 'b':
+                ToolButton03.Activate();
+                break;
+
+            case '2':
+                ToolButton05.Activate();
+                break;
+
+            case '4':
+                ToolButton06.Activate();
+                break;
+
+            case '5':
+                ToolButton07.Activate();
+                break;
+
+            case '0':
+                ToolButton08.Activate();
+                break;
+
+            case 'i':
+                ToolButton09.Activate();
+                break;
+
+            case 'y':
+                ToolButton10.Activate();
+                break;
+
+            case 'g':
+                ToolButton11.Activate();
+                break;
+
+            case '6':
+                ToolButton13.Activate();
+                break;
+
+            case '7':
+                ToolButton14.Activate();
+                break;
+
+            case '8':
+                ToolButton15.Activate();
+                break;
+
+            case '9':
+                ToolButton16.Activate();
+                break;
+
+            case 't':
+                ToolButton17.Activate();
+                break;
+
+            //Preview
+            case ',':
+                PreviewCheck.Checked = !PreviewCheck.Checked;
+                break;
+
+            //Double-sided
+            case '3':
+                DoubleCheck.Checked = !DoubleCheck.Checked;
+                break;
+
+            //Overdraw
+            case '+':
+                OverdrawBox.UpButton();
+                break;
+
+            case '-':
+                OverdrawBox.DownButton();
+                break;
+
+            //Toggle ovr. detect.
+            case 'u':
+                DetectCheck.Checked = !DetectCheck.Checked;
+                break;
+
+            //Symmetry
+            case 'j':
+                SymmetryCheck.Checked = !SymmetryCheck.Checked;
+                break;
+
+            case '.':
+                UICheck.Checked = !UICheck.Checked;
+                break;
+
+            //Repeat count
+            case '*':
+                RepeatBox.UpButton();
+                break;
+
+            case '/':
+                RepeatBox.DownButton();
+                break;
+
+            //Cancel current tool action
+            case (char)Keys.Escape:
+                AppContext.GetActiveTool().ResetState();
+                break;
+
+            //Jump to the cursor's layer
+            case '=':
+                if (AppContext.GetSession().GetAxis() == Axis.X)
+                {
+                    AppContext.GetSession().SetLayer(AppContext.GetSession().GetCursor().X);
+                }
+                else if (AppContext.GetSession().GetAxis() == Axis.Y)
+                {
+                    AppContext.GetSession().SetLayer(AppContext.GetSession().GetCursor().Y);
+                }
+                else
+                {
+                    AppContext.GetSession().SetLayer(AppContext.GetSession().GetCursor().Z);
+                }
+                break;
+
+            //Switch axis, keeping the cursor's layer
+            case '[':
+                if (!AppContext.GetSettings().IsAxisFixed())
+                {
+                    VoxelCoord Hold = VoxelCoord.Min(AppContext.GetDocument().GetSize() - VoxelCoord.One, VoxelCoord.Max(VoxelCoord.Zero, AppContext.GetSession().GetCursor()));
+                    if (AppContext.GetSession().GetAxis() == Axis.X)
+                    {
+                        AppContext.GetSession().SetAxis(Axis.Y);
+                        LayerBox.Maximum = AppContext.GetDocument().GetHeight() - 1;
+                        LayerBar.Maximum = AppContext.GetDocument().GetHeight() - 1;
+                        LayerBox.Value = Hold.Y;
+                    }
+                    else if (AppContext.GetSession().GetAxis() == Axis.Y)
+                    {
+                        AppContext.GetSession().SetAxis(Axis.Z);
+                        LayerBox.Maximum = AppContext.GetDocument().GetDepth() - 1;
+                        LayerBar.Maximum = AppContext.GetDocument().GetDepth() - 1;
+                        LayerBox.Value = Hold.Z;
+                    }
+                    else
+                    {
+                        AppContext.GetSession().SetAxis(Axis.X);
+                        LayerBox.Maximum = AppContext.GetDocument().GetWidth() - 1;
+                        LayerBar.Maximum = AppContext.GetDocument().GetWidth() - 1;
+                        LayerBox.Value = Hold.X;
+                    }
+                }
+                break;
+        }
+
+        //Typed reset sequence
+        if (e.KeyChar == 'a')
+        {
+            UserColorTempState = 1;
+            return;
+        }
+        if (UserColorTempState == 1 && e.KeyChar == 't' ||
+            UserColorTempState == 2 && e.KeyChar == 'o' ||
+            UserColorTempState == 3 && e.KeyChar == 'm' ||
+            UserColorTempState == 4 && e.KeyChar == 'i')
+        {
+            UserColorTempState++;
+            return;
+        }
+        if (UserColorTempState == 5 && e.KeyChar == 'c')
+        {
+            AppContext.GetActiveTool().ResetState();
+
+            if (SaveReminder())
+            {
+                AppContext.SetDocument(VoxelGrid.CreateDefault());
+                AppContext.SetSession(new EditorState());
+            }
+            UserColorTempState = 0;
+        }
+    }
+
+    //Key down control
+    private void Viewport_KeyDown(object sender, KeyEventArgs e)
+    {
+        if (!PressedKeys.Contains(e.KeyCode))
+        {
+            OrbitCamera Camera;
+            switch (e.KeyCode)
+            {
+                //Camera movement
+                case Keys.W:
+                    PressedKeys.Add(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitY);
+                    break;
+                case Keys.S:
+                    PressedKeys.Add(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitY);
+                    break;
+                case Keys.A:
+                    PressedKeys.Add(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitX);
+                    break;
+                case Keys.D:
+                    PressedKeys.Add(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitX);
+                    break;
+                case Keys.Q:
+                    PressedKeys.Add(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitZ);
+                    break;
+                case Keys.E:
+                    PressedKeys.Add(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitZ);
+                    break;
+            }
+        }
+    }
+
+    //Key up control
+    private void Viewport_KeyUp(object sender, KeyEventArgs e)
+    {
+        if (PressedKeys.Contains(e.KeyCode))
+        {
+            OrbitCamera Camera;
+            switch (e.KeyCode)
+            {
+                //All this just stops the movement
+                case Keys.W:
+                    PressedKeys.Remove(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitY);
+                    break;
+                case Keys.S:
+                    PressedKeys.Remove(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitY);
+                    break;
+                case Keys.A:
+                    PressedKeys.Remove(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitX);
+                    break;
+                case Keys.D:
+                    PressedKeys.Remove(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitX);
+                    break;
+                case Keys.Q:
+                    PressedKeys.Remove(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitZ);
+                    break;
+                case Keys.E:
+                    PressedKeys.Remove(e.KeyCode);
+                    Camera = AppContext.GetSession().GetCamera();
+                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitZ);
+                    break;
+            }
+        }
+    }
+
+    //Focus viewport on mouse-over
+    private void Viewport_MouseEnter(object sender, EventArgs e)
+    {
+        viewport.Focus();
+    }
+
+    //Notify tool of mouse leaving
+    private void Viewport_MouseLeave(object sender, EventArgs e)
+    {
+        AppContext.GetActiveTool().OnMouseLeave();
+    }
+
+    //Mouse clicked
+    private void Viewport_MouseClick(object sender, MouseEventArgs e)
+    {
+        if (e.Button == MouseButtons.Middle && !PanActive && !AppContext.GetSettings().AlternateControls &&
+            !AppContext.GetSettings().IsAxisFixed())
+        {
+            if (AppContext.GetSession().GetAxis() == Axis.X)
+            {
+                AppContext.GetSession().SetAxis(Axis.Y);
+                return;
+            }
+            if (AppContext.GetSession().GetAxis() == Axis.Y)
+            {
+                AppContext.GetSession().SetAxis(Axis.Z);
+                return;
+            }
+            AppContext.GetSession().SetAxis(Axis.X);
+            return;
+        }
+        if (e.Button == MouseButtons.Left || (AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Right))
+        {
+            isRightDrag = e.Button == MouseButtons.Right;
+            AppContext.GetActiveTool().OnMouseDown();
+        }
+    }
+
+    //Mouse down
+    private void Viewport_MouseDown(object sender, MouseEventArgs e)
+    {
+        if (!AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Right ||
+            AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Middle)
+        {
+            if (!PanActive)
+            {
+                if (LookAtCheck.Checked)
+                {
+                    AppContext.GetSession().GetCamera().LookAtBlock(AppContext.GetSession().GetCursor());
+                    LookAtCheck.Checked = false;
+                    return;
+                }
+                if (OrbitCheck.Checked)
+                {
+                    AppContext.GetSession().GetCamera().OrbitBlock(AppContext.GetSession().GetCursor());
+                    OrbitCheck.Checked = false;
+                    return;
+                }
+                PanActive = true;
+                PanX = Cursor.Position.X;
+                PanY = Cursor.Position.Y;
+                return;
+            }
+        }
+        if (e.Button == MouseButtons.Left || (AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Right))
+        {
+            isRightDrag = e.Button == MouseButtons.Right;
+            AppContext.GetActiveTool().OnDragStart();
+        }
+    }
+
+    //Mouse up
+    private void Viewport_MouseUp(object sender, MouseEventArgs e)
+    {
+        if (!AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Right ||
+            AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Middle)
+        {
+            if (PanActive)
+            {
+                PanActive = false;
+                return;
+            }
+        }
+        if (e.Button == MouseButtons.Left || (AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Right))
+        {
+            AppContext.GetActiveTool().OnMouseUp();
+            isRightDrag = false;
+        }
+    }
+
+    //Mouse wheel
+    private void Viewport_MouseWheel(object sender, MouseEventArgs e)
+    {
+        if (PanActive && !AppContext.GetSettings().AlternateControls)
+        {
+            AppContext.GetSession().GetCamera().Zoom(e.Delta > 0 ? -1f : 1f);
+            return;
+        }
+        if (e.Delta > 0)
+        {
+            EditorState Session = AppContext.GetSession();
+            Session.SetLayer(Session.GetLayer() + 1);
+            return;
+        }
+        EditorState Current = AppContext.GetSession();
+        Current.SetLayer(Current.GetLayer() - 1);
+    }
+
+    //Panning
+    private void Viewport_MouseMove(object sender, MouseEventArgs e)
+    {
+        if (PanActive)
+        {
+            if (!AppContext.GetSettings().AlternateControls)
+            {
+                if (RotateRadio.Checked)
+                {
+                    AppContext.GetSession().GetCamera().RotateByMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                        (ModifierKeys & Keys.Shift) != 0);
+                }
+                else if (PanRadio.Checked)
+                {
+                    AppContext.GetSession().GetCamera().PanByMouse(Cursor.Position.X, Cursor.Position.Y, PanX, PanY);
+                }
+                else if (OrbitRadio.Checked)
+                {
+                    AppContext.GetSession().GetCamera().UpdateOrbitFromMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                        (ModifierKeys & Keys.Shift) != 0);
+                }
+            }
+            else if ((ModifierKeys & Keys.Control) == 0 && (ModifierKeys & Keys.Alt) == 0)
+            {
+                AppContext.GetSession().GetCamera().PanByMouse(Cursor.Position.X, Cursor.Position.Y, PanX, PanY);
+            }
+            else if ((ModifierKeys & Keys.Control) == 0 && (ModifierKeys & Keys.Alt) != 0)
+            {
+                if (OrbitRadio.Checked)
+                {
+                    AppContext.GetSession().GetCamera().UpdateOrbitFromMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                        (ModifierKeys & Keys.Shift) != 0);
+                }
+                else
+                {
+                    AppContext.GetSession().GetCamera().RotateByMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                        (ModifierKeys & Keys.Shift) != 0);
+                }
+            }
+            else if ((ModifierKeys & Keys.Control) != 0 && (ModifierKeys & Keys.Alt) != 0)
+            {
+                AppContext.GetSession().GetCamera().Zoom(0.1f * (Cursor.Position.Y - PanY));
+            }
+            PanX = Cursor.Position.X;
+            PanY = Cursor.Position.Y;
+            return;
+        }
+        AppContext.GetSession().UpdateHover();
+    }
+
+    //Reload control
+    private void FileMenu_DropDownOpening(object sender, EventArgs e)
+    {
+        ReloadItem.Enabled = AppContext.GetDocument().GetName() != string.Empty;
+    }
+
+    //New canvas
+    private void NewItem_Click(object sender, EventArgs e)
+    {
+        AppContext.GetActiveTool().ResetState();
+        if (SaveReminder())
+        {
+            ProgramInfoDialog NPD = new ProgramInfoDialog();
+            NPD.ShowDialog();
+        }
+    }
+
+    //Open canvas
+    private void OpenItem_Click(object sender, EventArgs e)
+    {
+        AppContext.GetActiveTool().ResetState();
+        if (SaveReminder())
+        {
+            OpenFileDialog OFD = new OpenFileDialog();
+            OFD.CheckFileExists = true;
+            OFD.Multiselect = false;
+            OFD.Filter = "Canvas Files (*.3pc)|*.3pc|All Files (*.*)|*.*";
+            if (OFD.ShowDialog() == DialogResult.OK)
+            {
+                AppContext.SetDocument(VoxelGrid.LoadVox(OFD.FileName));
+                AppContext.SetSession(new EditorState());
+            }
+        }
+    }
+
+    //Reload canvas
+    private void ReloadItem_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetDocument().GetName() == string.Empty) return;
+        AppContext.GetActiveTool().ResetState();
+        DialogResult Result = MessageBox.Show("The canvas " + AppContext.GetDocument().GetName() + " will be reloaded, undoing any changes. Continue?", StringResources.GetString(-1142228950), MessageBoxButtons.YesNo);
+        if (Result == DialogResult.Yes)
+        {
+            AppContext.SetDocument(VoxelGrid.LoadVox(AppContext.GetDocument().GetName()));
+            AppContext.SetSession(new EditorState());
+        }
+    }
+
+    //Legacy import
+    private void ImportLegacyItem_Click(object sender, EventArgs e)
+    {
+        AppContext.GetActiveTool().ResetState();
+        if (SaveReminder())
+        {
+            OpenFileDialog OFD = new OpenFileDialog();
+            OFD.CheckFileExists = true;
+            OFD.Multiselect = false;
+            OFD.Filter = "Model Files (*.txt *.ini)|*.txt;*.ini|All Files (*.*)|*.*";
+            if (OFD.ShowDialog() == DialogResult.OK)
+            {
+                string ExtName = Path.GetExtension(OFD.FileName).ToLower();
+                if (ExtName == ".txt")
+                {
+                    AppContext.SetDocument(VoxelGrid.LoadCompressed(OFD.FileName, false));
+                }
+                else if (ExtName == ".ini")
+                {
+                    AppContext.SetDocument(VoxelGrid.LoadCompressed(OFD.FileName, true));
+                }
+                else if (ExtName == ".com")
+                {
+                    AppContext.SetDocument(VoxelGrid.LoadPaletted(OFD.FileName));
+                }
+                else if (ExtName == ".tdd")
+                {
+                    AppContext.SetDocument(VoxelGrid.LoadRuns(OFD.FileName));
+                }
+                AppContext.SetSession(new EditorState());
+                AppContext.GetSession().GetHistory().SetDirty(true);
+            }
+        }
+    }
+
+    //Exit
+    private void ExitItem_Click(object sender, EventArgs e)
+    {
+        Application.Exit();
+    }
+
+    //Save
+    private void SaveItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Save as
+    private void SaveAsItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Legacy export
+    private void ExportLegacyItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Other export
+    private void ExportOtherItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Edit control
+    private void EditMenu_DropDownOpening(object sender, EventArgs e)
+    {
+        UndoItem.Enabled = AppContext.GetSession().GetHistory().CanUndo();
+        RedoItem.Enabled = AppContext.GetSession().GetHistory().CanRedo();
+        PasteItem.Enabled = SelectionTool.CanPasteSelection();
+        PasteImageItem.Enabled = SelectionTool.CanPasteImage();
+        DeleteItem.Enabled =
+            AppContext.GetActiveTool() is SelectionTool &&
+            ((SelectionTool)AppContext.GetActiveTool()).HasSelection();
+    }
+
+    //Reset edit control
+    private void EditMenu_DropDownClosed(object sender, EventArgs e)
+    {
+        UndoItem.Enabled = true;
+        RedoItem.Enabled = true;
+        CutItem.Enabled = true;
+        CopyItem.Enabled = true;
+        PasteItem.Enabled = true;
+        CopyToFileItem.Enabled = true;
+        CutImageItem.Enabled = true;
+        CopyImageItem.Enabled = true;
+        PasteImageItem.Enabled = true;
+        CopyImageToFileItem.Enabled = true;
+        DeleteItem.Enabled = true;
+    }
+
+    //Undo
+    private void UndoItem_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetSession().GetHistory().CanUndo())
+        {
+            AppContext.GetActiveTool().ResetState();
+            AppContext.GetSession().GetHistory().Undo();
+        }
+    }
+
+    //Redo
+    private void RedoItem_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetSession().GetHistory().CanRedo())
+        {
+            AppContext.GetActiveTool().ResetState();
+            AppContext.GetSession().GetHistory().Redo();
+        }
+    }
+
+    //Paste selection
+    private void PasteItem_Click(object sender, EventArgs e)
+    {
+        if (SelectionTool.CanPasteSelection())
+        {
+            AppContext.SetTool(new SelectionTool());
+            ((SelectionTool)AppContext.GetActiveTool()).PasteFromClipboard();
+        }
+    }
+
+    //Paste selection from file
+    private void PasteFromFileItem_Click(object sender, EventArgs e)
+    {
+        OpenFileDialog OFD = new OpenFileDialog();
+        OFD.CheckFileExists = true;
+        OFD.Multiselect = false;
+        OFD.Filter = "Canvas Files (*.3pc)|*.3pc|All Files (*.*)|*.*";
+        if (OFD.ShowDialog() == DialogResult.OK)
+        {
+            AppContext.SetTool(new SelectionTool());
+            ((SelectionTool)AppContext.GetActiveTool()).PasteFromText(OFD.FileName);
+        }
+    }
+
+    //Center selection
+    private void CenterItem_Click(object sender, EventArgs e)
+    {
+        AppContext.SetTool(new SelectionTool());
+        ((SelectionTool)AppContext.GetActiveTool()).CenterSelection();
+    }
+
+    //Paste image
+    private void PasteImageItem_Click(object sender, EventArgs e)
+    {
+        if (SelectionTool.CanPasteImage())
+        {
+            AppContext.SetTool(new SelectionTool());
+            ((SelectionTool)AppContext.GetActiveTool()).PasteImage();
+        }
+    }
+
+    //Paste image from file
+    private void PasteImageFromFileItem_Click(object sender, EventArgs e)
+    {
+        OpenFileDialog OFD = new OpenFileDialog();
+        OFD.CheckFileExists = true;
+        OFD.Multiselect = false;
+        OFD.Filter = StringResources.GetString(-1142240156);
+        if (OFD.ShowDialog() == DialogResult.OK)
+        {
+            AppContext.SetTool(new SelectionTool());
+            ((SelectionTool)AppContext.GetActiveTool()).LoadImageFromPath(OFD.FileName);
+        }
+    }
+
+    //Select all
+    private void SelectAllItem_Click(object sender, EventArgs e)
+    {
+        AppContext.SetTool(new SelectionTool());
+        ((SelectionTool)AppContext.GetActiveTool()).SelectAll();
+    }
+
+    //Delete
+    private void DeleteItem_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetActiveTool() is SelectionTool &&
+            ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
+        {
+            ((SelectionTool)AppContext.GetActiveTool()).ClearSelection(false);
+        }
+    }
+
+    //Cut
+    private void CutItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Copy
+    private void CopyItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Copy to file
+    private void CopyToFileItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Cut image
+    private void CutImageItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Copy image
+    private void CopyImageItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Copy image to file
+    private void CopyImageToFileItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Bar visibility
+    private void ViewBarItem_CheckedChanged(object sender, EventArgs e)
+    {
+        ViewBarPanel.Visible = ViewBarItem.Checked;
+    }
+
+    private void ToolBarItem_CheckedChanged(object sender, EventArgs e)
+    {
+        LeftPanel.Visible = ToolBarItem.Checked;
+    }
+
+    private void ColorBarItem_CheckedChanged(object sender, EventArgs e)
+    {
+        ColorPanel.Visible = ColorBarItem.Checked;
+    }
+
+    private void StatusBarItem_CheckedChanged(object sender, EventArgs e)
+    {
+        StatusBar.Visible = StatusBarItem.Checked;
+    }
+
+    //Status label visibility
+    private void FPSItem_CheckedChanged(object sender, EventArgs e)
+    {
+        FPSStatus.Visible = FPSItem.Checked;
+    }
+
+    private void ModeItem_CheckedChanged(object sender, EventArgs e)
+    {
+        ModeStatus.Visible = ModeItem.Checked;
+    }
+
+    private void SizeItem_CheckedChanged(object sender, EventArgs e)
+    {
+        DimensionsStatus.Visible = SizeItem.Checked;
+    }
+
+    private void AxisItem_CheckedChanged(object sender, EventArgs e)
+    {
+        AxisStatus.Visible = AxisItem.Checked;
+    }
+
+    private void PositionItem_CheckedChanged(object sender, EventArgs e)
+    {
+        PositionStatus.Visible = PositionItem.Checked;
+    }
+
+    private void ToolItem_CheckedChanged(object sender, EventArgs e)
+    {
+        ToolStatus.Visible = ToolItem.Checked;
+    }
+
+    //Camera menu control
+    private void CameraMenu_DropDownOpening(object sender, EventArgs e)
+    {
+        LookAtItem.Checked = LookAtCheck.Checked;
+        OrbitItem.Checked = OrbitCheck.Checked;
+        RotateModeItem.Checked = RotateRadio.Checked;
+        PanModeItem.Checked = PanRadio.Checked;
+        OrbitModeItem.Checked = OrbitRadio.Checked;
+        OrthoItem.Checked = AppContext.GetSettings().GetEditModeKind() == EditModeKind.Ortho;
+        PanoItem.Checked = AppContext.GetSettings().GetEditModeKind() == EditModeKind.Pano;
+    }
+
+    //Reset view
+    private void ResetViewItem_Click(object sender, EventArgs e)
+    {
+        ResetButton_Click(new object(), new EventArgs());
+    }
+
+    //Zoom in
+    private void ZoomInItem_Click(object sender, EventArgs e)
+    {
+        ZoomInButton_Click(new object(), new EventArgs());
+    }
+
+    //Zoom out
+    private void ZoomOutItem_Click(object sender, EventArgs e)
+    {
+        ZoomOutButton_Click(new object(), new EventArgs());
+    }
+
+    //Toggle look-at
+    private void LookAtItem_Click(object sender, EventArgs e)
+    {
+        LookAtCheck.Checked = !LookAtCheck.Checked;
+    }
+
+    //Toggle orbit target
+    private void OrbitItem_Click(object sender, EventArgs e)
+    {
+        OrbitCheck.Checked = !OrbitCheck.Checked;
+    }
+
+    //Rotate mode
+    private void RotateModeItem_Click(object sender, EventArgs e)
+    {
+        RotateRadio.Checked = true;
+    }
+
+    //Pan mode
+    private void PanModeItem_Click(object sender, EventArgs e)
+    {
+        PanRadio.Checked = true;
+    }
+
+    //Orbit mode
+    private void OrbitModeItem_Click(object sender, EventArgs e)
+    {
+        OrbitRadio.Checked = true;
+    }
+
+    //Set orthographic
+    private void OrthoItem_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetSettings().Mode == EditorMode.View)
+        {
+            AppContext.GetSettings().ViewModeOptions.Kind = EditModeKind.Ortho;
+            return;
+        }
+        AppContext.GetSettings().EditModeOptions.Kind = EditModeKind.Ortho;
+    }
+
+    //Set panoramic
+    private void PanoItem_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetSettings().Mode == EditorMode.View)
+        {
+            AppContext.GetSettings().ViewModeOptions.Kind = EditModeKind.Pano;
+            return;
+        }
+        AppContext.GetSettings().EditModeOptions.Kind = EditModeKind.Pano;
+    }
+
+    //Preset camera angles
+    private void AngleItem1_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().GetCamera().SetAngles((float)(Math.PI * 1.5d), 0f);
+    }
+
+    private void AngleItem2_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().GetCamera().SetAngles((float)(Math.PI * 1.5d), (float)Math.PI);
+    }
+
+    private void AngleItem3_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().GetCamera().SetAngles((float)Math.PI, (float)(Math.PI * 0.5d));
+    }
+
+    private void AngleItem4_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().GetCamera().SetAngles(0f, (float)(Math.PI * 0.5d));
+    }
+
+    private void AngleItem5_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().GetCamera().SetAngles((float)(Math.PI * 1.5d), (float)(Math.PI * 0.5d));
+    }
+
+    private void AngleItem6_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().GetCamera().SetAngles((float)(Math.PI * 0.5d), (float)(Math.PI * 0.5d));
+    }
+
+    //Snap angles
+    private void SnapAnglesItem_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().GetCamera().SnapAnglesToDiagonal();
+    }
+
+    //Options window
+    private void OptionsItem_Click(object sender, EventArgs e)
+    {
+        OptionsForm2 VMD = new OptionsForm2();
+        VMD.Show(this);
+    }
+
+    //Canvas settings
+    private void CanvasSettingsItem_Click(object sender, EventArgs e)
+    {
+        CanvasSettingsDialog RD = new CanvasSettingsDialog();
+        RD.ShowDialog();
+    }
+
+    //Crop to selection
+    private void CropItem_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
+        {
+            AppContext.GetSession().GetHistory().SaveState();
+            ((SelectionTool)AppContext.GetActiveTool()).CropToSelection();
+            AppContext.GetSession().SetLayer(AppContext.GetSession().GetLayer());
+        }
+    }
+
+    //Trim canvas or selection
+    private void TrimItem_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
+        {
+            SelectionTool ST = (SelectionTool)AppContext.GetActiveTool();
+            ST.GetSelection().Crop();
+            ST.RefreshPreview();
+            ST.UpdateSizeText();
+            return;
+        }
+        AppContext.GetSession().GetHistory().SaveState();
+        AppContext.GetDocument().Crop();
+        AppContext.GetSession().SetLayer(AppContext.GetSession().GetLayer());
+    }
+
+    //Resize
+    private void ResizeItem2_Click(object sender, EventArgs e)
+    {
+        ResizeDialog2 RD = new ResizeDialog2();
+        RD.ShowDialog();
+    }
+
+    //Help dialog
+    private void HelpDialogItem_Click(object sender, EventArgs e)
+    {
+        HelpDialogB HD = new HelpDialogB();
+        HD.ShowDialog();
+    }
+
+    //Options dialog
+    private void OptionsDialogItem_Click(object sender, EventArgs e)
+    {
+        OptionsDialog OD = new OptionsDialog();
+        OD.ShowDialog();
+    }
+
+    //Resize
+    private void ResizeItem_Click(object sender, EventArgs e)
+    {
+        ResizeDialog RD = new ResizeDialog();
+        RD.ShowDialog();
+    }
+
+    //Transform
+    private void TransformItem_Click(object sender, EventArgs e)
+    {
+        TransformOptionsDialog TD = new TransformOptionsDialog();
+        TD.ShowDialog();
+    }
+
+    //Selection actions
+    private void SelectionActionItem_Click(object sender, EventArgs e)
+    {
+        SelectionActionDialog SD = new SelectionActionDialog();
+        SD.ShowDialog();
+    }
+
+    //Shade interior
+    private void ShadeItem_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
+        {
+            SelectionTool ST = (SelectionTool)AppContext.GetActiveTool();
+            ST.GetSelection().ShadeInterior();
+            ST.RefreshPreview();
+            return;
+        }
+        AppContext.GetSession().GetHistory().SaveState();
+        AppContext.GetDocument().ShadeInterior();
+    }
+
+    //Fill
+    private void FillItem_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
+        {
+            SelectionTool ST = (SelectionTool)AppContext.GetActiveTool();
+            ST.GetSelection().Fill();
+            ST.RefreshPreview();
+            return;
+        }
+        AppContext.GetSession().GetHistory().SaveState();
+        AppContext.GetDocument().Fill();
+    }
+
+    //Plugin
+    private void PluginItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Script
+    private void ScriptItem_Click(object sender, EventArgs e)
+    {
+        FeatureIsTemporarilyDisabled();
+    }
+
+    //Local documentation
+    private void HelpItem_Click(object sender, EventArgs e)
+    {
+        try
+        {
+            System.Diagnostics.Process.Start(Path.Combine(
+                Path.GetDirectoryName(Application.ExecutablePath), "manual\\_index.htm"));
+        }
+        catch
+        {
+            MessageBox.Show("Help index not available.", StringResources.GetString(-1142228950), MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+    }
+
+    //Startup tips
+    private void TipsItem_Click(object sender, EventArgs e)
+    {
+        StartupTipsForm STD = new StartupTipsForm();
+        STD.ShowDialog();
+    }
+
+    //Launch url
+    private void WebsiteItem_Click(object sender, EventArgs e)
+    {
+        try
+        {
+            System.Diagnostics.Process.Start("http://www.voxel-editor.example");
+        }
+        catch
+        {
+            MessageBox.Show("Sorry, you do not appear to have a default internet handler installed.", StringResources.GetString(-1142228950), MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+    }
+
+    //About item
+    private void AboutItem_Click(object sender, EventArgs e)
+    {
+        AboutDialog AD = new AboutDialog();
+        AD.ShowDialog();
+    }
+
+    //Toggle editor mode
+    private void ModeButton_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSettings().Mode = AppContext.GetSettings().Mode == EditorMode.View ? EditorMode.Edit : EditorMode.View;
+    }
+
+    //Switch between axes
+    private void AxisButton_Click(object sender, EventArgs e)
+    {
+        if (AppContext.GetSession().GetAxis() == Axis.X)
+        {
+            AppContext.GetSession().SetAxis(Axis.Y);
+            return;
+        }
+        if (AppContext.GetSession().GetAxis() == Axis.Y)
+        {
+            AppContext.GetSession().SetAxis(Axis.Z);
+            return;
+        }
+        if (AppContext.GetSession().GetAxis() == Axis.Z)
+        {
+            AppContext.GetSession().SetAxis(Axis.X);
+        }
+    }
+
+    //Toggle lock
+    private void LockButton_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().SetLocked(!AppContext.GetSession().IsLocked());
+    }
+
+    //Jump to new layer
+    private void LayerBar_ValueChanged(object sender, EventArgs e)
+    {
+        if (AppContext.GetSession().GetLayer() != LayerBar.Value)
+        {
+            AppContext.GetSession().SetLayer(LayerBar.Value);
+        }
+    }
+
+    //Reset view
+    private void ResetButton_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().GetCamera().Reset();
+    }
+
+    //Zoom out
+    private void ZoomOutButton_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().GetCamera().Zoom(1f);
+    }
+
+    //Zoom in
+    private void ZoomInButton_Click(object sender, EventArgs e)
+    {
+        AppContext.GetSession().GetCamera().Zoom(-1f);
+    }
+
+    //Look-at and orbit target exclude each other
+    private void LookAtCheck_CheckedChanged(object sender, EventArgs e)
+    {
+        if (LookAtCheck.Checked)
+        {
+            OrbitCheck.Checked = false;
+        }
+    }
+
+    private void OrbitCheck_CheckedChanged(object sender, EventArgs e)
+    {
+        if (OrbitCheck.Checked)
+        {
+            LookAtCheck.Checked = false;
+        }
+    }
+
+    //Relayout user palette
+    private void ColorPanel_Resize(object sender, EventArgs e)
+    {
+        UpdateUserPalette();
+    }
+
+    //Snap color bar height to swatch rows
+    private void ColorSplitter_SplitterMoving(object sender, SplitterEventArgs e)
+    {
+        e.SplitY = (e.SplitY - (ColorPanel.Top - 3)) / 20 * 20 + (ColorPanel.Top - 3);
+    }
+
+    //Swap primary and secondary colors
+    private void SwapColorsButton_Click(object sender, EventArgs e)
+    {
+        Paint3D.Utilities.Color Hold = AppContext.GetSession().GetPrimaryColor();
+        AppContext.GetSession().SetPrimaryColor(AppContext.GetSession().GetSecondaryColor());
+        AppContext.GetSession().SetSecondaryColor(Hold);
+    }
+
+    //Add primary color to palette
+    private void AddColorButton_Click(object sender, EventArgs e)
+    {
+        customColors.Add(blackSwatch.GetColor());
+        UpdateUserPalette();
+    }
+
+    private void AddColorButton_DragOver(object sender, DragEventArgs e)
+    {
+        if (!e.Data.GetDataPresent(typeof(ColorSwatch)))
+        {
+            e.Effect = DragDropEffects.None;
+            return;
+        }
+        if ((e.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy)
+        {
+            e.Effect = DragDropEffects.Copy;
+            return;
+        }
+        e.Effect = DragDropEffects.None;
+    }
+
+    private void AddColorButton_DragDrop(object sender, DragEventArgs e)
+    {
+        if (e.Data.GetDataPresent(typeof(ColorSwatch)))
+        {
+            ColorSwatch Swatch = (ColorSwatch)e.Data.GetData(typeof(ColorSwatch));
+            if (e.Effect == DragDropEffects.Copy)
+            {
+                customColors.Add(Swatch.GetColor());
+                UpdateUserPalette();
+            }
+        }
+    }
+
+    //Remove last palette color
+    private void RemoveColorButton_Click(object sender, EventArgs e)
+    {
+        if (customColors.Count > 0)
+        {
+            customColors.RemoveAt(customColors.Count - 1);
+            UpdateUserPalette();
+        }
+    }
+
+    private void RemoveColorButton_DragOver(object sender, DragEventArgs e)
+    {
+        if (!e.Data.GetDataPresent(typeof(ColorSwatch)))
+        {
+            e.Effect = DragDropEffects.None;
+            return;
+        }
+        ColorSwatch Swatch = (ColorSwatch)e.Data.GetData(typeof(ColorSwatch));
+        if ((e.AllowedEffect & DragDropEffects.Move) == DragDropEffects.Move && Swatch.SwatchIndex >= 0)
+        {
+            e.Effect = DragDropEffects.Move;
+            return;
+        }
+        e.Effect = DragDropEffects.None;
+    }
+
+    private void RemoveColorButton_DragDrop(object sender, DragEventArgs e)
+    {
+        if (e.Data.GetDataPresent(typeof(ColorSwatch)))
+        {
+            ColorSwatch Swatch = (ColorSwatch)e.Data.GetData(typeof(ColorSwatch));
+            if (e.Effect == DragDropEffects.Move && Swatch.SwatchIndex >= 0)
+            {
+                customColors.RemoveAt(Swatch.SwatchIndex);
+                UpdateUserPalette();
+            }
+        }
+    }
+
+    //Palette menu
+    private void PaletteMenuButton_Click(object sender, EventArgs e)
+    {
+        AddModelColorsItem.Text = AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection()
+            ? StringResources.GetString(-1142239991)
+            : StringResources.GetString(-1142239947);
+        PaletteMenu.Show(MousePosition.X, MousePosition.Y);
+    }
+
+    //Load palette file
+    private void LoadPaletteItem_Click(object sender, EventArgs e)
+    {
+        OpenFileDialog OFD = new OpenFileDialog();
+        OFD.CheckFileExists = true;
+        OFD.Multiselect = false;
+        OFD.Filter = StringResources.GetString(-1142239511);
+        if (OFD.ShowDialog() == DialogResult.OK)
+        {
+            try
+            {
+                using (FileStream FS = File.Open(OFD.FileName, FileMode.Open, FileAccess.Read))
+                {
+                    BinaryFormatter BF = new BinaryFormatter();
+                    BF.Binder = new PaletteBinder();
+                    customColors = (List<Color>)BF.Deserialize(FS);
+                    int Height = (int)BF.Deserialize(FS);
+                    if (ColorPanel.Height == Height)
+                    {
+                        UpdateUserPalette();
+                    }
+                    else
+                    {
+                        ColorPanel.Height = Height;
+                    }
+                }
+            }
+            catch
+            {
+                MessageBox.Show(StringResources.GetString(-1142239569), StringResources.GetString(-1142228950), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
+        }
+    }
+
+    //Save palette file
+    private void SavePaletteItem_Click(object sender, EventArgs e)
+    {
+        SaveFileDialog SFD = new SaveFileDialog();
+        SFD.Filter = StringResources.GetString(-1142239511);
+        if (SFD.ShowDialog() == DialogResult.OK)
+        {
+            using (FileStream FS = File.Create(SFD.FileName))
+            {
+                BinaryFormatter BF = new BinaryFormatter();
+                BF.Serialize(FS, customColors);
+                BF.Serialize(FS, ColorPanel.Height);
+            }
+        }
+    }
+
+    //Clear palette
+    private void ClearPaletteItem_Click(object sender, EventArgs e)
+    {
+        customColors.Clear();
+        UpdateUserPalette();
+    }
+
+    //Reset to the 32 stock colors
+    private void ResetPaletteItem_Click(object sender, EventArgs e)
+    {
+        var colorarray = new[]
+        {
+            Color.FromArgb(0, 0, 0), Color.FromArgb(191, 63, 63), Color.FromArgb(42, 42, 42), Color.FromArgb(255, 0, 0), Color.FromArgb(85, 85, 85), Color.FromArgb(255, 91, 91),
+            Color.FromArgb(128, 128, 128), Color.FromArgb(255, 191, 191), Color.FromArgb(170, 170, 170), Color.FromArgb(21, 127, 21), Color.FromArgb(212, 212, 212), Color.FromArgb(63, 191, 63),
+            Color.FromArgb(255, 255, 255), Color.FromArgb(0, 255, 0), Color.FromArgb(63, 191, 191), Color.FromArgb(191, 255, 191), Color.FromArgb(0, 255, 255), Color.FromArgb(63, 63, 191),
+            Color.FromArgb(191, 255, 255), Color.FromArgb(0, 0, 255), Color.FromArgb(191, 63, 191), Color.FromArgb(112, 112, 255), Color.FromArgb(255, 0, 255), Color.FromArgb(191, 191, 255),
+            Color.FromArgb(255, 191, 255), Color.FromArgb(158, 81, 58), Color.FromArgb(191, 191, 63), Color.FromArgb(197, 118, 95), Color.FromArgb(255, 255, 0), Color.FromArgb(255, 127, 0),
+            Color.FromArgb(255, 255, 191), Color.FromArgb(236, 188, 136)
+        };
+
+        customColors = new List<Color>(colorarray);
+        if (ColorPanel.Height == 46)
+        {
+            UpdateUserPalette();
+            return;
+        }
+        ColorPanel.Height = 46;
+    }
+
+    //Add the colors used by the model or selection
+    private void AddModelColorsItem_Click(object sender, EventArgs e)
+    {
+        VoxelGrid SelectedPlane = AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection()
+            ? ((SelectionTool)AppContext.GetActiveTool()).GetSelection()
+            : AppContext.GetDocument();
+
+        List<Color> ColorCount = new List<Color>();
+        for (int X = 0; X < SelectedPlane.GetWidth(); X++)
+        {
+            for (int Y = 0; Y < SelectedPlane.GetHeight(); Y++)
+            {
+                for (int Z = 0; Z < SelectedPlane.GetDepth(); Z++)
+                {
+                    Paint3D.Utilities.Color Value = SelectedPlane.GetVoxel(X, Y, Z);
+                    Color AddValue = Color.FromArgb(Value.R, SelectedPlane.GetVoxel(X, Y, Z).G,
+                        SelectedPlane.GetVoxel(X, Y, Z).B);
+                    if (!ColorCount.Contains(AddValue))
+                    {
+                        ColorCount.Add(AddValue);
+                    }
+                }
+            }
+        }
+        customColors.AddRange(ColorCount);
+        UpdateUserPalette();
+    }
+
+    private void LoadPalette()
+    {
+        try
+        {
+            string StratupFile = Path.Combine(Application.StartupPath, "user.pal");
+            string RoamFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                "PelriFen\\AM\\user.pal");
+
+            if (!File.Exists(StratupFile) && !File.Exists(RoamFile))
+            {
+                ResetPaletteItem.PerformClick();
+            }
+            else
+            {
+                using (FileStream FS = File.Open(File.Exists(StratupFile) ? StratupFile : RoamFile, FileMode.Open,
+                    FileAccess.Read, FileShare.Read))
+                {
+                    BinaryFormatter BF = new BinaryFormatter();
+                    BF.Binder = new PaletteBinder();
+                    customColors = (List<Color>)BF.Deserialize(FS);
+                    int Height = (int)BF.Deserialize(FS);
+                    if (ColorPanel.Height == Height)
+                    {
+                        UpdateUserPalette();
+                    }
+                    else
+                    {
+                        ColorPanel.Height = Height;
+                    }
+                }
+            }
+        }
+        catch
+        {
+            ResetPaletteItem.PerformClick();
+        }
+    }
+
+    private void SavePalette()
+    {
+        FileStream FS;
+        try
+        {
+            FS = File.Create(Path.Combine(Application.StartupPath, "user.pal"));
+        }
+        catch (UnauthorizedAccessException)
+        {
+            if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                StringResources.GetString(-1142228950))))
+            {
+                Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                    StringResources.GetString(-1142228950)));
+            }
+
+            FS = File.Create(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
+                , "PelriFen\\AM\\user.pal"));
+        }
+        using (FS)
+        {
+            BinaryFormatter BF = new BinaryFormatter();
+            BF.Serialize(FS, customColors);
+            BF.Serialize(FS, ColorPanel.Height);
+        }
+    }
+
+    //Update user palette display
+    private void UpdateUserPalette()
+    {
+        if (customColors == null)
+        {
+            return;
+        }
+        int Width = (ColorPanel.Height - 6) / 20;
+        if (CustomSwatches.Count >= customColors.Count)
+        {
+            for (int I = CustomSwatches.Count - 1; I >= customColors.Count; I--)
+            {
+                ColorPanel.Controls.Remove(CustomSwatches[I]);
+                CustomSwatches[I].Dispose();
+                CustomSwatches.RemoveAt(I);
+            }
+        }
+
+        for (int I = 0; I < customColors.Count; I++)
+        {
+            Point Pos = new Point(160 + I / Width * 20, 3 + (I % Width) * 20);
+            if (I < CustomSwatches.Count)
+            {
+                if (CustomSwatches[I].Location != Pos)
+                {
+                    CustomSwatches[I].Location = Pos;
+                }
+                if (CustomSwatches[I].BackColor != customColors[I])
+                {
+                    CustomSwatches[I].BackColor = customColors[I];
+                }
+            }
+            else
+            {
+                CustomSwatches.Add(new ColorSwatch
+                {
+                    Location = Pos,
+                    Name = "UserColors" + I,
+                    TabIndex = 16,
+                    BackColor = customColors[I],
+                    SwatchIndex = I
+                });
+                ColorPanel.Controls.Add(CustomSwatches[I]);
+            }
+        }
+        PaletteButtonsPanel.Left = Math.Min(customColors.Count == 0 ? 166 : CustomSwatches[customColors.Count - 1].Right + 6, ColorPanel.Width - 53);
+    }
+
+    //Hidden button trigger
+    private void DevTriggerPanel_Click(object sender, EventArgs e)
+    {
+        if (DevButton.Visible)
+            return;
+        if (konamiStep == 0 || (DateTime.Now - DoubleClicked) > TimeSpan.FromSeconds(2))
+        {
+            DoubleClicked = DateTime.Now;
+            konamiStep = 1;
+            return;
+        }
+        konamiStep++;
+        if (konamiStep == 4)
+        {
+            DevButton.Visible = true;
+        }
+    }
+
+    //Initialize interface
+    private void UpdateInterface()
+    {
+        //Form title
+        Text = StringResources.GetString(-1142239631);
+
+        //Status labels
+        sizeLabel.Text = StringResources.GetString(-1142233121);
+        FPSStatus.Text = string.Empty;
+        ModeStatus.Text = AppContext.GetSettings().Mode == EditorMode.View ? "View" : "Edit";
+
+        DimensionsStatus.Text = AppContext.GetDocument().GetWidth() + "x" + AppContext.GetDocument().GetHeight() + "x" + AppContext.GetDocument().GetDepth();
+        AxisStatus.Text = "X";
+        PositionStatus.Text = "0";
+        ToolStatus.Text = string.Empty;
+        AxisButton.Enabled = !AppContext.GetSettings().IsAxisFixed();
+        LockButton.Enabled = !AppContext.GetSettings().IsLockFixed();
+        if (AppContext.GetSession().GetAxis() == Axis.X)
+        {
+            LayerBox.Maximum = AppContext.GetDocument().GetWidth() - 1;
+            LayerBar.Maximum = AppContext.GetDocument().GetWidth() - 1;
+            return;
+        }
+        if (AppContext.GetSession().GetAxis() == Axis.Y)
+        {
+            LayerBox.Maximum = AppContext.GetDocument().GetHeight() - 1;
+            LayerBar.Maximum = AppContext.GetDocument().GetHeight() - 1;
+            return;
+        }
+        LayerBox.Maximum = AppContext.GetDocument().GetDepth() - 1;
+        LayerBar.Maximum = AppContext.GetDocument().GetDepth() - 1;
+    }
+
+    //Update status
+    public void OnDragOverHandler(float delta)
+    {
+        StatusData.ElapsedTime += delta;
+        if (StatusData.ElapsedTime >= 1000f)
+        {
+            StatusData.ElapsedTime = 0f;
+            FPSStatus.Text = (1000f / delta).ToString("0000.##");
+        }
+        if (StatusData.LastFilePath != AppContext.GetDocument().GetName())
+        {
+            StatusData.LastFilePath = AppContext.GetDocument().GetName();
+            Text = (AppContext.GetDocument().GetName() == string.Empty ? "[untitled]" : Path.GetFileName(AppContext.GetDocument().GetName())) + StringResources.GetString(-1142239722);
+        }
+        if (StatusData.LastViewMode != AppContext.GetSettings().Mode)
+        {
+            StatusData.LastViewMode = AppContext.GetSettings().Mode;
+            ModeStatus.Text = AppContext.GetSettings().Mode == EditorMode.View ? "View" : "Edit";
+        }
+        if (StatusData.LastWidth != AppContext.GetDocument().GetWidth() ||
+            StatusData.LastDepth != AppContext.GetDocument().GetHeight() ||
+            StatusData.LastHeight != AppContext.GetDocument().GetDepth() ||
+            StatusData.LastEditMode != AppContext.GetSession().GetAxis())
+        {
+            StatusData.LastWidth = AppContext.GetDocument().GetWidth();
+            StatusData.LastDepth = AppContext.GetDocument().GetHeight();
+            StatusData.LastHeight = AppContext.GetDocument().GetDepth();
+            DimensionsStatus.Text = AppContext.GetDocument().GetWidth() + "x" + AppContext.GetDocument().GetHeight() + "x" + AppContext.GetDocument().GetDepth();
+            if (AppContext.GetSession().GetAxis() == Axis.X)
+            {
+                LayerBox.Maximum = AppContext.GetDocument().GetWidth() - 1;
+                LayerBar.Maximum = AppContext.GetDocument().GetWidth() - 1;
+            }
+            else if (AppContext.GetSession().GetAxis() == Axis.Y)
+            {
+                LayerBox.Maximum = AppContext.GetDocument().GetHeight() - 1;
+                LayerBar.Maximum = AppContext.GetDocument().GetHeight() - 1;
+            }
+            else
+            {
+                LayerBox.Maximum = AppContext.GetDocument().GetDepth() - 1;
+                LayerBar.Maximum = AppContext.GetDocument().GetDepth() - 1;
+            }
+        }
+        if (StatusData.LastEditMode != AppContext.GetSession().GetAxis() ||
+            StatusData.LastLockState != AppContext.GetSession().IsLocked())
+        {
+            StatusData.LastEditMode = AppContext.GetSession().GetAxis();
+            StatusData.LastLockState = AppContext.GetSession().IsLocked();
+            AxisStatus.Text = AppContext.GetSession().IsLocked() ? "Snap" : "Free";
+            if (AppContext.GetSession().GetAxis() == Axis.X)
+            {
+                AxisStatus.Text += @" (width)";
+            }
+            else if (AppContext.GetSession().GetAxis() == Axis.Y)
+            {
+                AxisStatus.Text += @" (depth)";
+            }
+            else
+            {
+                AxisStatus.Text += @" (height)";
+            }
+        }
+        if (StatusData.LastSliderValue != AppContext.GetSession().GetLayer())
+        {
+            StatusData.LastSliderValue = AppContext.GetSession().GetLayer();
+            if (AppContext.GetSession().GetLayer() != LayerBar.Value)
+            {
+                LayerBar.Value = AppContext.GetSession().GetLayer();
+            }
+        }
+        if (StatusData.LastPosition != AppContext.GetSession().GetCursor())
+        {
+            StatusData.LastPosition = AppContext.GetSession().GetCursor();
+            PositionStatus.Text = AppContext.GetSession().GetCursor().X.ToString("000") + "," +
+                                  AppContext.GetSession().GetCursor().Y.ToString("000") + "," +
+                                  AppContext.GetSession().GetCursor().Z.ToString("000");
+        }
+        if (StatusData.LastStatusText != AppContext.GetActiveTool().GetStatusText())
+        {
+            StatusData.LastStatusText = AppContext.GetActiveTool().GetStatusText();
+            ToolStatus.Text = AppContext.GetActiveTool().GetStatusText();
+        }
+        if (StatusData.LastUndoAvailable != AppContext.GetSettings().IsAxisFixed())
+        {
+            StatusData.LastUndoAvailable = AppContext.GetSettings().IsAxisFixed();
+            AxisButton.Enabled = !AppContext.GetSettings().IsAxisFixed();
+        }
+        if (StatusData.LastRedoAvailable != AppContext.GetSettings().IsLockFixed())
+        {
+            StatusData.LastRedoAvailable = AppContext.GetSettings().IsLockFixed();
+            LockButton.Enabled = !AppContext.GetSettings().IsLockFixed();
+        }
+    }
+}

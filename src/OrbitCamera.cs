@@ -1,0 +1,537 @@
+using System;
+
+/// <summary>
+/// Camera orbiting a target point: angles and radius give the position relative to the target, or
+/// the target relative to the position when moving the target.
+/// </summary>
+sealed class OrbitCamera
+{
+	float horAngle;
+	float verAngle;
+	float radius;
+	float horAngleSnapped;
+	float verAngleSnapped;
+	Vector3 location;
+	Vector3 viewLocation;
+	Vector3 viewUp;
+	Matrix3x3 viewMatrix;
+	Matrix3x3 projMatrix;
+	bool snapped;
+	bool originalAngles = true;
+	Vector3 walkVector = Vector3.Zero;
+
+	public OrbitCamera()
+	{
+		Reset();
+	}
+
+	public float Yaw
+	{
+		get
+		{
+			return horAngle;
+		}
+		private set
+		{
+			// One subtraction only, so input has to stay within one turn outside [0, 2π); values
+			// of 4π and beyond stay out of range.
+			if (value >= 6.283185f)
+			{
+				value -= 6.283185f;
+			}
+			else if (value < 0f)
+			{
+				value += 6.283185f;
+			}
+			horAngle = value;
+		}
+	}
+
+	public float Pitch
+	{
+		get
+		{
+			return verAngle;
+		}
+		private set
+		{
+			if (value >= 6.283185f)
+			{
+				value -= 6.283185f;
+			}
+			else if (value < 0f)
+			{
+				value += 6.283185f;
+			}
+			verAngle = value;
+		}
+	}
+
+	public float Radius
+	{
+		get
+		{
+			return radius;
+		}
+		private set
+		{
+			// Zoom is limited to 2 through 5000 world units; Reset's value is clamped the same
+			// way.
+			if (value < 2f)
+			{
+				value = 2f;
+			}
+			else if (value > 5000f)
+			{
+				value = 5000f;
+			}
+			radius = value;
+		}
+	}
+
+	/// <summary>
+	/// Unsnapped mouse accumulation; Yaw and Pitch may jump to snap targets, and these keep the raw
+	/// angle so snapping can release smoothly.
+	/// </summary>
+	float HorizontalAngleSnapped
+	{
+		get
+		{
+			return horAngleSnapped;
+		}
+		set
+		{
+			if (value >= 6.283185f)
+			{
+				value -= 6.283185f;
+			}
+			else if (value < 0f)
+			{
+				value += 6.283185f;
+			}
+			horAngleSnapped = value;
+		}
+	}
+
+	float VerticalAngleSnapped
+	{
+		get
+		{
+			return verAngleSnapped;
+		}
+		set
+		{
+			if (value >= 6.283185f)
+			{
+				value -= 6.283185f;
+			}
+			else if (value < 0f)
+			{
+				value += 6.283185f;
+			}
+			verAngleSnapped = value;
+		}
+	}
+
+	public Vector3 Position
+	{
+		get
+		{
+			return location;
+		}
+	}
+
+	public Vector3 Target
+	{
+		get
+		{
+			return viewLocation;
+		}
+	}
+
+	public Vector3 Up
+	{
+		get
+		{
+			return viewUp;
+		}
+	}
+
+	public Matrix3x3 ViewMatrix
+	{
+		get
+		{
+			return viewMatrix;
+		}
+	}
+
+	public Matrix3x3 ProjectionMatrix
+	{
+		get
+		{
+			return projMatrix;
+		}
+	}
+
+	public Vector3 MoveDirection
+	{
+		set
+		{
+			walkVector = value;
+		}
+		get
+		{
+			return walkVector;
+		}
+	}
+
+	public void Reset()
+	{
+		// 3π/2 yaw with π/2 pitch puts the camera on the horizontal plane at the -Y side of the
+		// target.
+		Yaw = 4.712389f;
+		Pitch = 1.570796f;
+		// 1.5 times the scaled model diagonal; for a 10×10×10 model at scale 1 that is about 26.0.
+		Radius = 1.5f * (AppContext.Document.ModelSize.ToVector3() * AppContext.Document.ModelScale).Length();
+		HorizontalAngleSnapped = Yaw;
+		VerticalAngleSnapped = Pitch;
+		snapped = false;
+		originalAngles = true;
+	}
+
+	public void Zoom(float mouseWheelClicks)
+	{
+		// Factor raised to the click count: with factor 0.9, two clicks give 0.81 times the
+		// radius, and negative clicks zoom out.
+		Radius *= (float)Math.Pow(AppContext.Settings2.CameraZoomFactor, mouseWheelClicks);
+	}
+
+	public void LookAtBlock(VoxelCoord current)
+	{
+		viewLocation = current.ToVector3() + new Vector3(0.5f);
+		CalculateAnglesFromView();
+		originalAngles = false;
+	}
+
+	public void OrbitBlock(VoxelCoord current)
+	{
+		location = current.ToVector3() + new Vector3(0.5f);
+		CalculateAnglesFromView();
+		originalAngles = false;
+	}
+
+	public void RotateByMouse(int x, int y, bool snap)
+	{
+		if (AppContext.Settings2.CameraInvertMouseY)
+		{
+			y *= -1;
+		}
+		// When snapping is released, the raw accumulators restart from the snapped angle so the
+		// view does not jump back.
+		if ((snapped) && !snap)
+		{
+			HorizontalAngleSnapped = Yaw;
+			VerticalAngleSnapped = Pitch;
+			snapped = false;
+		}
+		HorizontalAngleSnapped -= x / AppContext.Settings2.CameraMouseSensitivity;
+		VerticalAngleSnapped -= y / AppContext.Settings2.CameraMouseSensitivity;
+		Yaw = HorizontalAngleSnapped;
+		Pitch = VerticalAngleSnapped;
+		if (snap)
+		{
+			float interval = MathHelper.DegreesToRadians(AppContext.Settings2.CameraSnapInterval);
+			float threshold = MathHelper.DegreesToRadians(AppContext.Settings2.CameraSnapThreshold);
+			// The +1 and the inclusive bound check targets past 2π, so angles near the wrap also
+			// reach the 2π target, which the setter folds to 0.
+			for (int i = 0; i <= (int)(6.283185f / interval) + 1; i++)
+			{
+				float angle = i * interval;
+				float minAngle = Math.Max(angle - threshold, 0f);
+				float maxAngle = Math.Min(angle + threshold, 6.283185f);
+				if ((maxAngle > 0f) && (minAngle < 6.283185f))
+				{
+					if ((Yaw >= minAngle) && (Yaw <= maxAngle))
+					{
+						Yaw = angle;
+					}
+					if ((Pitch >= minAngle) && (Pitch <= maxAngle))
+					{
+						Pitch = angle;
+					}
+				}
+			}
+			snapped = true;
+		}
+	}
+
+	public void PanByMouse(int ox, int oy, int cx, int cy)
+	{
+		Viewport viewport = AppContext.GetState().Viewport;
+		if (AppContext.Settings2.CameraView == EditModeKind.Perspective)
+		{
+			Vector3 startNear = viewport.Unproject(ox, oy, 0f, ProjectionMatrix, ViewMatrix);
+			Vector3 startFar = viewport.Unproject(ox, oy, 1f, ProjectionMatrix, ViewMatrix);
+			Vector3 endNear = viewport.Unproject(cx, cy, 0f, ProjectionMatrix, ViewMatrix);
+			Vector3 endFar = viewport.Unproject(cx, cy, 1f, ProjectionMatrix, ViewMatrix);
+			Vector3 startDir = startFar - startNear;
+			Vector3 endDir = endFar - endNear;
+			// A point Radius/10000 of the way along each ray; 10000 matches the far plane, so this
+			// lies near the orbit distance and the pan follows the cursor at the target depth.
+			Vector3 startPoint = startNear + Radius / 10000f * startDir;
+			Vector3 endPoint = endNear + Radius / 10000f * endDir;
+			viewLocation += (endPoint - startPoint) * AppContext.Document.ModelScale;
+		}
+		else
+		{
+			Vector3 startFar = viewport.Unproject(ox, oy, 1f, ProjectionMatrix, ViewMatrix);
+			Vector3 endFar = viewport.Unproject(cx, cy, 1f, ProjectionMatrix, ViewMatrix);
+			viewLocation += (endFar - startFar) * AppContext.Document.ModelScale;
+		}
+		originalAngles = false;
+	}
+
+	public void UpdateOrbitFromMouse(int x, int y, bool snap)
+	{
+		// Position is fixed from the current angles first; the second pass then moves the target,
+		// so the view turns about the camera, not the target.
+		CalculateLocation(false);
+		RotateByMouse(x, y, snap);
+		CalculateLocation(true);
+		originalAngles = false;
+	}
+
+	void Strafe(float timeElapsed)
+	{
+		float speed = timeElapsed / 1000f * AppContext.Settings2.CameraWalkSpeed;
+		Vector3 direction = MoveDirection.Normalized();
+		if (AppContext.Settings2.CameraMovementMode == MovementMode.Walk)
+		{
+			Vector3 frontView;
+			frontView = viewLocation - location;
+			frontView.Z = 0f;
+			// When looking straight down the flattened forward vector is near zero, and Normalized
+			// would divide by zero, so it is replaced by zero.
+			frontView = (frontView.Length() < 1E-05f) ? Vector3.Zero : frontView.Normalized();
+			Vector3 sideView = -Vector3.Cross(viewUp, frontView);
+			sideView.Z = 0f;
+			sideView = (sideView.Length() < 1E-05f) ? Vector3.Zero : sideView.Normalized();
+			direction = sideView * direction.X + frontView * direction.Y + Vector3.UnitZ * direction.Z;
+		}
+		else if (AppContext.Settings2.CameraMovementMode == MovementMode.Fly)
+		{
+			Vector3 backView = (location - viewLocation).Normalized();
+			Vector3 sideView = Vector3.Cross(viewUp, backView).Normalized();
+			Vector3 upView = Vector3.Cross(backView, sideView).Normalized();
+			direction = sideView * direction.X + -backView * direction.Y + upView * direction.Z;
+		}
+		// The probe reaches one unit past the step so the camera stops before it enters a block.
+		// Blocked axes are removed in X, Y, Z order, each test keeping the axes already kept.
+		if (AppContext.Settings2.CameraCheckCollisions && HitsSolidBlock(Position, Position + (speed + 1f) * direction))
+		{
+			if (HitsSolidBlock(Position, Position + (speed + 1f) * new Vector3(direction.X, 0f, 0f)))
+			{
+				direction.X = 0f;
+			}
+			if (HitsSolidBlock(Position, Position + (speed + 1f) * new Vector3(direction.X, direction.Y, 0f)))
+			{
+				direction.Y = 0f;
+			}
+			if (HitsSolidBlock(Position, Position + (speed + 1f) * direction))
+			{
+				direction.Z = 0f;
+			}
+		}
+		// Only the target moves; Update then rebuilds the position from it, so the whole camera
+		// translates.
+		viewLocation += speed * direction;
+		originalAngles = false;
+	}
+
+	static bool HitsSolidBlock(Vector3 start, Vector3 end)
+	{
+		// Samples every 1/40 unit; a zero length makes Normalized produce NaN and the loop
+		// condition then fails at once.
+		Vector3 step = (end - start).Normalized() / 40f;
+		Vector3 current = start;
+		while ((step.X >= 0f ? current.X <= end.X : current.X >= end.X)
+			&& (step.Y >= 0f ? current.Y <= end.Y : current.Y >= end.Y)
+			&& (step.Z >= 0f ? current.Z <= end.Z : current.Z >= end.Z))
+		{
+			VoxelCoord block = current.ToVoxelCoord();
+			// Only fully opaque cells count as solid; translucent colours can be walked through.
+			if (AppContext.Document.Contains(block) && AppContext.Document.GetColor(block).A == 255)
+			{
+				return true;
+			}
+			current += step;
+		}
+		return false;
+	}
+
+	void CalculateAnglesFromView()
+	{
+		Vector3 dir = location - viewLocation;
+		Radius = dir.Length();
+		dir /= Radius;
+		float newHorAngle = (float)Math.Atan2(dir.Y, dir.X);
+		float newVerAngle = (float)Math.Acos(dir.Z);
+		// An upside-down view is shown as a negative pitch with yaw turned by π, the same
+		// convention CalculateLocation undoes.
+		if (viewUp.Z < 0f)
+		{
+			newVerAngle = -newVerAngle;
+			newHorAngle += 3.141593f;
+		}
+		Yaw = newHorAngle;
+		Pitch = newVerAngle;
+		HorizontalAngleSnapped = newHorAngle;
+		VerticalAngleSnapped = newVerAngle;
+		snapped = false;
+	}
+
+	public void SetAngles(float yaw, float pitch)
+	{
+		Yaw = yaw;
+		Pitch = pitch;
+		HorizontalAngleSnapped = Yaw;
+		VerticalAngleSnapped = Pitch;
+		originalAngles = true;
+	} 
+
+	public void SnapAnglesToDiagonal()
+	{
+		// Each quadrant maps to the cube-diagonal elevation, acos(1/√3) ≈ 0.9553 or its mirror, so
+		// the camera looks along a cube corner.
+		if ((Pitch >= 0f) && (Pitch < 1.570796f))
+		{
+			Pitch = 0.95531636f;
+		}
+		else if ((Pitch >= 1.570796f) && (Pitch < 3.141593f))
+		{
+			Pitch = 2.1862757f;
+		}
+		else if ((Pitch >= 3.141593f) && (Pitch < 4.712389f))
+		{
+			Pitch = 4.0969095f;
+		}
+		else if ((Pitch >= 4.712389f) && (Pitch < 6.283185f))
+		{
+			Pitch = 5.3278685f;
+		}
+		if ((Yaw >= 0f) && (Yaw < 1.570796f))
+		{
+			Yaw = 0.7853982f;
+		} 
+		else if ((Yaw >= 1.570796f) && (Yaw < 3.141593f))
+		{
+			Yaw = 2.3561943f;
+		} 
+		else if ((Yaw >= 3.141593f) && (Yaw < 4.712389f))
+		{
+			Yaw = 3.9269912f;
+		}
+		else if ((Yaw >= 4.712389f) && (Yaw < 6.283185f))
+		{
+			Yaw = 5.497787f;
+		}
+		HorizontalAngleSnapped = Yaw;
+		VerticalAngleSnapped = Pitch;
+		snapped = false;
+		originalAngles = true;
+	}
+
+	public void Update(float timeElapsed)
+	{
+		if (MoveDirection != Vector3.Zero)
+		{
+			Strafe(timeElapsed);
+		}
+		// Until the user moves or pans, the target stays at the model centre, e.g. (5,5,5) for a
+		// 10-cube.
+		if (originalAngles)
+		{
+			viewLocation = AppContext.Document.ModelSize.ToVector3() / 2f;
+		}
+		CalculateLocation(false);
+		CalculateMatrices();
+		if (AppContext.Settings2.OrthogonalView())
+		{
+			Vector3 diff = (location - viewLocation).Abs();
+			// The dominant axis of the view direction picks the edit layer; ties go to Z.
+			if (diff.X > Math.Max(diff.Y, diff.Z))
+			{
+				if (AppContext.EditorSession.CurrentAxis != Axis.X)
+				{
+					AppContext.EditorSession.CurrentAxis = Axis.X;
+				}
+			} 
+			else if (diff.Y > Math.Max(diff.X, diff.Z))
+			{
+				if (AppContext.EditorSession.CurrentAxis != Axis.Y)
+				{
+					AppContext.EditorSession.CurrentAxis = Axis.Y;
+				}
+			} 
+			else if (AppContext.EditorSession.CurrentAxis != Axis.Z)
+			{
+				AppContext.EditorSession.CurrentAxis = Axis.Z;
+			}
+		}
+		if (AppContext.Settings2.HighlightLayers)
+		{
+			Axis axis = AppContext.EditorSession.CurrentAxis;
+			float cameraCoordinate = (axis == Axis.X) ? location.X : (axis == Axis.Y ? location.Y : location.Z);
+			AppContext.EditorSession.CameraAboveLayer = cameraCoordinate > AppContext.EditorSession.LayerPosition;
+		}
+	}
+
+	void CalculateLocation(bool moveTarget)
+	{
+		float verticalAngle = Pitch;
+		float horizontalAngle = Yaw;
+		Vector3 upLocation = Vector3.UnitZ;
+		// Near the poles the Z up vector would be parallel to the view, so up is taken as the
+		// horizontal direction opposite the yaw.
+		if ((verticalAngle < 0.01f) || ((verticalAngle > 3.141593f) && (verticalAngle < 3.151593f)))
+		{
+			upLocation = new Vector3((float)Math.Cos(horizontalAngle + 3.141593f), (float)Math.Sin(horizontalAngle + 3.141593f), 0f);
+		}
+		// Pitches from π to 2π are mirrored so the sine stays valid, with up flipped to keep the
+		// picture upright.
+		if ((verticalAngle >= 3.141593f) && (verticalAngle <= 6.283185f))
+		{
+			verticalAngle = -verticalAngle;
+			horizontalAngle -= 3.141593f;
+			upLocation *= -1f;
+		}
+		Vector3 relative = Radius * new Vector3((float)(Math.Sin(verticalAngle) * Math.Cos(horizontalAngle)), (float)(Math.Sin(verticalAngle) * Math.Sin(horizontalAngle)), (float)Math.Cos(verticalAngle));
+		if (moveTarget)
+		{
+			viewLocation = location - relative;
+		} 
+		else
+		{
+			location = viewLocation + relative;
+		}
+		viewUp = upLocation;
+	}
+
+	void CalculateMatrices()
+	{
+		// The translation offsets the scaled model so its centre stays where it sits at scale 1.
+		viewMatrix = Matrix3x3.CreateTranslation((Vector3.One / AppContext.Document.ModelScale - Vector3.One) / 2f * AppContext.Document.ModelSize.ToVector3())
+			* Matrix3x3.CreateScale(AppContext.Document.ModelScale)
+			* Matrix3x3.LookAt(location, viewLocation, viewUp);
+		float ratio = (float)AppContext.GetState().Viewport.Width / (float)AppContext.GetState().Viewport.Height;
+		if (AppContext.Settings2.CameraView == EditModeKind.Perspective)
+		{
+			projMatrix = Matrix3x3.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(AppContext.Settings2.CameraFOV), ratio, 1f, 10000f);
+			return;
+		}
+		// Ortho height equals the visible size at orbit distance: with a 90° FOV and radius 10 it
+		// gives 20 units.
+		float sized = 2f * (float)Math.Tan(MathHelper.DegreesToRadians(AppContext.Settings2.CameraFOV) / 2f) * AppContext.EditorSession.Camera.Radius;
+		projMatrix = Matrix3x3.CreateOrthographic(sized * ratio, sized, 1f, 10000f);
+	}
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Windows.Forms;
+
+namespace Paint3D.Tools {
+    [ToolName("Add Voxel [I]")]
+    [Label("Adds a voxel adjacent to the one pointed by the mouse " +
+        "(in nearest mode) or at the mouse (in slice mode).")]
+    sealed class AddVoxelTool : ColorGridBase {
+        /// <summary>
+        /// True between a press that started a stroke and the matching release. While it is set,
+        /// ArrayCopy accumulates edits instead of being cloned again.
+        /// </summary>
+        bool Started = false;
+    
+        public AddVoxelTool() { }
+
+        public override void Reset() {
+            Started = false;
+            base.Reset();
+        }
+
+        /// <summary>
+        /// Runs in slice mode, or with a fully transparent primary colour, which erases. A voxel is
+        /// only changed when it flips between empty and filled, so painting over existing colour
+        /// does not recolour it.
+        /// </summary>
+        public override void OnMouseMove() {
+            if (!AppContext.EditorSession().IsNearestMode() ||
+                (AppContext.EditorSession().GetPrimaryColor().A == 0)) {
+                // Before a stroke starts, the document is cloned again on every move, so the
+                // preview shows only the single voxel under the cursor.
+                if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
+                VoxelCoord Pos = AppContext.EditorSession().GetMousePosition();
+                if (AppContext.Document().IsValidPoint(Pos))
+                    if (((AppContext.EditorSession().GetPrimaryColor().A != 0) &&
+                        (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A == 0)) ||
+                        ((AppContext.EditorSession().GetPrimaryColor().A == 0) &&
+                        (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A != 0)))
+                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.EditorSession().GetPrimaryColor();
+            }
+        }
+
+        /// <summary>
+        /// Nearest mode places the voxel next to the face under the mouse, and only into an empty
+        /// cell.
+        /// </summary>
+        public override void ApplyVoxel() {
+            if (AppContext.EditorSession().IsNearestMode())
+                if (AppContext.EditorSession().GetPrimaryColor().A != 0) {
+                    if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
+                    VoxelCoord Pos = AppContext.EditorSession().GetAdjacentPosition();
+                    if (AppContext.Document().IsValidPoint(Pos) &&
+                        (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A == 0))
+                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.EditorSession().GetPrimaryColor();
+                }
+        }
+
+        public override void ClearPreview() {
+            ArrayCopy = null;
+        }
+
+        /// <summary>
+        /// A stroke only starts when the target cell lies inside the image. Otherwise the press is
+        /// ignored and nothing is recorded for undo.
+        /// </summary>
+        public override void OnMouseDown() {
+            if (!Started) {
+                if (AppContext.EditorSession().IsNearestMode() &&
+                    (AppContext.EditorSession().GetPrimaryColor().A != 0)) {
+                    if (AppContext.Document().IsValidPoint(AppContext.EditorSession().GetAdjacentPosition())) {
+                        ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
+                        Started = true;
+                        ApplyVoxel();
+                    }
+                } else {
+                    VoxelCoord Pos = AppContext.EditorSession().GetMousePosition();
+                    if (AppContext.Document().IsValidPoint(Pos)) {
+                        ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
+                        Started = true;
+                        OnMouseMove();
+                    }
+                }
+            }
+        }
+
+        public override void OnMouseUp() {
+            if (Started) {
+                // The undo record is started before the preview array is committed, so the whole
+                // stroke undoes as a single step.
+                AppContext.EditorSession().GetUndo().StartRecord();
+                AppContext.Document().PlotColors(ArrayCopy);
+                Started = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,151 @@
+using System;
+using System.Windows.Forms;
+
+namespace Paint3D.Tools {
+    [ToolName("Brush [B]")]
+    [Label("Draws a free form 2D or 3D line, according to the selected size.")]
+    class BrushTool : ColorGridBase {
+        bool Started = false;
+
+        VoxelCoord StartPoint;
+
+        protected bool UseSecondaryColor = false;
+
+        public BrushTool() { }
+
+        public override string[] GetLabels() {
+            return new string[] { StringResources.GetString(-1142234826), StringResources.GetString(-1142233839),
+                StringResources.GetString(-1142234671) };
+        }
+
+        public override void Reset() {
+            Started = false;
+            base.Reset();
+        }
+
+        /// <summary>
+        /// Before a press, the preview is reset to the document with one stamp at the cursor.
+        /// During a drag, stamps are placed along the line from the previous point to the current
+        /// one, so fast mouse moves leave no gaps.
+        /// </summary>
+        public override void OnMouseMove() {
+            if (!Started) {
+                ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
+                if (AppContext.Document().IsValidPoint(AppContext.EditorSession().GetMousePosition())) {
+                    if (AppContext.GetState().BrushIs3D.Checked)
+                        PlotSolid(AppContext.EditorSession().GetMousePosition());
+                    else PlotFlat(AppContext.EditorSession().GetMousePosition());
+                }
+            } else {
+                Action<VoxelCoord> A;
+                if (AppContext.GetState().BrushIs3D.Checked)
+                    A = new Action<VoxelCoord>(PlotSolid);
+                else A = new Action<VoxelCoord>(PlotFlat);
+                LineTool.TraverseLine(StartPoint, AppContext.EditorSession().GetMousePosition(), A);
+                StartPoint = AppContext.EditorSession().GetMousePosition();
+            }
+        }
+
+        public override void ClearPreview() {
+            ArrayCopy = null;
+        }
+
+        public override void OnMouseDown() {
+            if (!Started)
+                if (AppContext.Document().IsValidPoint(AppContext.EditorSession().GetMousePosition())) {
+                    ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
+                    StartPoint = AppContext.EditorSession().GetMousePosition();
+                    Started = true;
+                    OnMouseMove();
+                }
+        }
+
+        public override void OnMouseUp() {
+            if (Started) {
+                AppContext.EditorSession().GetUndo().StartRecord();
+                AppContext.Document().PlotColors(ArrayCopy);
+                Started = false;
+            }
+        }
+
+        /// <summary>
+        /// Stamps a (2r+1)-square in the plane across the current axis. With round edges, only
+        /// cells within distance r are kept; for example, r=2 keeps 13 of the 25 cells. Cells
+        /// outside the image are skipped.
+        /// </summary>
+        void PlotFlat(VoxelCoord Pos) {
+            int r = (int)AppContext.GetState().BrushSize.Value;
+            bool Smooth = AppContext.GetState().BrushRoundEdges.Checked;
+            Utilities.Color C = (UseSecondaryColor ? AppContext.EditorSession().GetSecondaryColor() : AppContext.EditorSession().GetPrimaryColor());
+
+            if (AppContext.EditorSession().GetAxis() == Axis.X) {
+                int X = Pos.X;
+                for (int Y = Pos.Y - r; Y <= (Pos.Y + r); ++Y) {
+                    for (int Z = Pos.Z - r; Z <= (Pos.Z + r); ++Z) {
+                        VoxelCoord N = new VoxelCoord(X, Y, Z);
+                        if (AppContext.Document().IsValidPoint(N)) {
+                            if (Smooth) {
+                                VoxelCoord Delta = N - Pos;
+                                if ((Delta.Y * Delta.Y + Delta.Z * Delta.Z) <= r * r)
+                                    ArrayCopy[N.X, N.Y, N.Z] = C;
+                            } else ArrayCopy[N.X, N.Y, N.Z] = C;
+                        }
+                    }
+                }
+            } else if (AppContext.EditorSession().GetAxis() == Axis.Y) {
+                int Y = Pos.Y;
+                for (int X = Pos.X - r; X <= (Pos.X + r); ++X) {
+                    for (int Z = Pos.Z - r; Z <= (Pos.Z + r); ++Z) {
+                        VoxelCoord N = new VoxelCoord(X, Y, Z);
+                        if (AppContext.Document().IsValidPoint(N)) {
+                            if (Smooth) {
+                                VoxelCoord Delta = N - Pos;
+                                if ((Delta.X * Delta.X + Delta.Z * Delta.Z) <= r * r)
+                                    ArrayCopy[N.X, N.Y, N.Z] = C;
+                            } else ArrayCopy[N.X, N.Y, N.Z] = C;
+                        }
+                    }
+                }
+            } else {
+                int Z = Pos.Z;
+                for (int X = Pos.X - r; X <= (Pos.X + r); ++X) {
+                    for (int Y = Pos.Y - r; Y <= (Pos.Y + r); ++Y) {
+                        VoxelCoord N = new VoxelCoord(X, Y, Z);
+                        if (AppContext.Document().IsValidPoint(N)) {
+                            if (Smooth) {
+                                VoxelCoord Delta = N - Pos;
+                                if ((Delta.X * Delta.X + Delta.Y * Delta.Y) <= r * r)
+                                    ArrayCopy[N.X, N.Y, N.Z] = C;
+                            } else ArrayCopy[N.X, N.Y, N.Z] = C;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The 3D form of PlotFlat: a (2r+1)-cube, or with round edges a ball of radius r. For
+        /// example, r=1 keeps 7 of the 27 cells.
+        /// </summary>
+        void PlotSolid(VoxelCoord Pos) {
+            int r = (int)AppContext.GetState().BrushSize.Value;
+            bool Smooth = AppContext.GetState().BrushRoundEdges.Checked;
+            Utilities.Color C = (UseSecondaryColor ? AppContext.EditorSession().GetSecondaryColor() : AppContext.EditorSession().GetPrimaryColor());
+
+            for (int X = Pos.X - r; X <= (Pos.X + r); ++X) {
+                for (int Y = Pos.Y - r; Y <= (Pos.Y + r); ++Y) {
+                    for (int Z = Pos.Z - r; Z <= (Pos.Z + r); ++Z) {
+                        VoxelCoord N = new VoxelCoord(X, Y, Z);
+                        if (AppContext.Document().IsValidPoint(N)) {
+                            if (Smooth) {
+                                VoxelCoord Delta = N - Pos;
+                                if ((Delta.X * Delta.X + Delta.Y * Delta.Y + Delta.Z * Delta.Z) <= r * r)
+                                    ArrayCopy[N.X, N.Y, N.Z] = C;
+                            } else ArrayCopy[N.X, N.Y, N.Z] = C;
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,133 @@
+namespace Paint3D.Tools {
+
+	using System;
+	using Paint3D.Utilities;
+
+	/// <summary>
+	/// Three modes: global replaces every match in the plane or volume, volume floods through face
+	/// neighbors, and plane floods within the active axis slice.
+	/// </summary>
+	[Label("Fills the selected same-color/same-alpha 2D or 3D area of the image with another color.")]
+	[ToolName("Fill [4]")]
+	internal sealed class FillTool : ColorGridBase {
+
+		#region Constructors
+
+		public FillTool() {
+		}
+
+		#endregion
+
+		#region Public Methods
+
+		public override string[] GetHints() {
+			return new string[] { StringResources.GetString(-1142234826), StringResources.GetString(-1142231885), StringResources.GetString(-1142231936) };
+		}
+
+		#region Notifications
+
+		public override void HandleClick() {
+			if (AppContext.Document().IsInBounds(AppContext.EditorSession().GetActiveVoxel())) {
+				Color colorToReplace = AppContext.Document().GetVoxel(AppContext.EditorSession().GetActiveVoxel());
+				Color replacementColor = AppContext.EditorSession().GetPrimaryColor();
+				// Filling with the same color would never finish, since filled voxels would still
+				// match; returning here also avoids saving an empty undo state.
+				if (colorToReplace == replacementColor) {
+					return;
+				}
+				AppContext.EditorSession().GetHistory().SaveState();
+				if (AppContext.GetState().GlobalFill.Checked) {
+					FillAll(colorToReplace, replacementColor, AppContext.EditorSession().GetActiveVoxel());
+				} else if (AppContext.GetState().VolumeMode.Checked) {
+					FloodFillVolume(colorToReplace, replacementColor, AppContext.EditorSession().GetActiveVoxel());
+				} else {
+					FloodFillPlane(colorToReplace, replacementColor, AppContext.EditorSession().GetActiveVoxel());
+				}
+			}
+		}
+
+		#endregion
+
+		#endregion
+
+		#region Private Methods
+
+		/// <summary>
+		/// In plane mode the active axis pins one coordinate to the clicked voxel, so only that
+		/// slice is scanned.
+		/// </summary>
+		private void FillAll(Color colorToReplace, Color replacement, VoxelCoord test) {
+			bool matchAlpha = AppContext.GetState().MatchAlpha.Checked;
+			byte alphaToMatch = colorToReplace.A;
+			int minX = 0, minY = 0, minZ = 0;
+			int maxX = AppContext.Document().GetWidth() - 1, maxY = AppContext.Document().GetHeight() - 1, maxZ = AppContext.Document().GetDepth() - 1;
+			if (!AppContext.GetState().VolumeMode.Checked) {
+				if (AppContext.EditorSession().GetActiveAxis() == Axis.X) {
+					minX = maxX = test.X;
+				} else if (AppContext.EditorSession().GetActiveAxis() == Axis.Y) {
+					minY = maxY = test.Y;
+				} else {
+					minZ = maxZ = test.Z;
+				}
+			}
+			for (int i = minX; i <= maxX; i++) {
+				for (int j = minY; j <= maxY; j++) {
+					for (int k = minZ; k <= maxZ; k++) {
+						// With MatchAlpha only the alpha byte is compared, so any color with the
+						// clicked alpha is replaced.
+						if (matchAlpha ? AppContext.Document().GetVoxel(i, j, k).A == alphaToMatch : AppContext.Document().GetVoxel(i, j, k) == colorToReplace) {
+							AppContext.Document().SetVoxel(i, j, k, replacement);
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Uses an explicit stack instead of recursion, so large regions cannot overflow the call
+		/// stack.
+		/// </summary>
+		private void FloodFillPlane(Color colorToReplace, Color replacement, VoxelCoord test) {
+			bool matchAlpha = AppContext.GetState().MatchAlpha.Checked;
+			byte alphaToMatch = colorToReplace.A;
+			System.Collections.Generic.Stack<VoxelCoord> stk = new System.Collections.Generic.Stack<VoxelCoord>();
+			stk.Push(test);
+			while (stk.Count != 0) {
+				test = stk.Pop();                                                                                       // Pop stack.
+				AppContext.Document().SetVoxel(test, replacement);                                                      // Fill current position.
+				foreach (VoxelCoord cur1 in test.GetPlaneNeighbors4(AppContext.EditorSession().GetActiveAxis())) {     // Check neighbors 1.
+					if (AppContext.Document().IsInBounds(cur1)) {
+						// The check against the replacement stops loops in MatchAlpha mode, where
+						// a filled voxel could still match on alpha. A voxel may be pushed more
+						// than once before it is popped; refilling it has no extra effect.
+						if ((matchAlpha ? AppContext.Document().GetVoxel(cur1).A == alphaToMatch : AppContext.Document().GetVoxel(cur1) == colorToReplace) && AppContext.Document().GetVoxel(cur1) != replacement) {
+							stk.Push(cur1);                                                                             // Push color into stack if it matches color in recieved bitmap at selected point.
+						}
+					}
+				}
+			}
+		}
+
+		private void FloodFillVolume(Color colorToReplace, Color replacement, VoxelCoord test) {
+			bool matchAlpha = AppContext.GetState().MatchAlpha.Checked;
+			byte alphaToMatch = colorToReplace.A;
+			System.Collections.Generic.Stack<VoxelCoord> stk = new System.Collections.Generic.Stack<VoxelCoord>();
+			stk.Push(test);
+			while (stk.Count != 0) {
+				test = stk.Pop();                                                           // Pop stack.
+				AppContext.Document().SetVoxel(test, replacement);                          // Fill current position.
+				foreach (VoxelCoord cur in test.GetFaceNeighbors()) {                       // Check neighbors 2.
+					if (AppContext.Document().IsInBounds(cur)) {
+						if ((matchAlpha ? AppContext.Document().GetVoxel(cur).A == alphaToMatch : AppContext.Document().GetVoxel(cur) == colorToReplace) && AppContext.Document().GetVoxel(cur) != replacement) {
+							stk.Push(cur);                                                  // Push color into stack if it matches color in recieved bitmap at selected point.
+						}
+					}
+				}
+			}
+		}
+
+		#endregion
+
+	}
+
+}
