@@ -64,7 +64,7 @@ internal static class AppContext
     {
         try
         {
-            if (render) GetMainForm().viewport.StartRendering();
+            if (render) GetMainForm().viewport.SwapBuffers();
 
             // This is the time in milliseconds since the previous frame. The stopwatch is not
             // started before the first call, so the first frame gets 0.
@@ -79,7 +79,7 @@ internal static class AppContext
             // Multi-core CPU machines don't need this, but single-core ones do
             if (System.Environment.ProcessorCount == 1) Application.DoEvents();
 
-            GetMainForm().viewport.StopRendering();
+            GetMainForm().viewport.BeginFrame();
         }
         catch (Exception e)
         {

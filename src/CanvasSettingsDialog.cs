@@ -1,4 +1,5 @@
 using System;
+using Paint3D.Utilities;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -87,15 +88,15 @@ internal sealed class CanvasSettingsDialog : Form {
         InitializeComponent();
         // The Length box shows the width and the Width box shows the depth; applyClick reads them
         // back in the same order into SetSize.
-        this.tbModelLength.Text = AppContext.Document().GetWidth().ToString();
-        this.tbModelWidth.Text = AppContext.Document().GetDepth().ToString();
-        this.tbModelHeight.Text = AppContext.Document().GetHeight().ToString();
-        this.tbActiveRegionLength.Text = AppContext.Document().GetActiveRegion().X.ToString();
-        this.tbActiveRegionWidth.Text = AppContext.Document().GetActiveRegion().Y.ToString();
-        this.tbActiveRegionHeight.Text = AppContext.Document().GetActiveRegion().Z.ToString();
+        this.tbModelLength.Text = AppContext.GetDocument().GetWidth().ToString();
+        this.tbModelWidth.Text = AppContext.GetDocument().GetDepth().ToString();
+        this.tbModelHeight.Text = AppContext.GetDocument().GetHeight().ToString();
+        this.tbActiveRegionLength.Text = AppContext.GetDocument().GetOrigin().X.ToString();
+        this.tbActiveRegionWidth.Text = AppContext.GetDocument().GetOrigin().Y.ToString();
+        this.tbActiveRegionHeight.Text = AppContext.GetDocument().GetOrigin().Z.ToString();
         // The combo box index is the CompressionMode2 value, so the item order must match that
         // enum.
-        this.cbMetrix.SelectedIndex = (int)AppContext.Document().GetCompressionMode();
+        this.cbMetrix.SelectedIndex = (int)AppContext.GetDocument().GetEncoding();
     }
     /// <summary>
     /// Dispose function
@@ -367,17 +368,17 @@ internal sealed class CanvasSettingsDialog : Form {
                 Single.TryParse(this.tbActiveRegionHeight.Text, out arZ) &&
                 arX > 0 && arY > 0 && arZ > 0) {
                 //Save current state to undo buffer
-                AppContext.EditorSession().AddToUndoBuffer().SaveEverything();
+                AppContext.GetControlState().GetSelection().RecordChange();
                 //Change structure
-                AppContext.Document().SetSize(modelX, modelY, modelZ);
-                AppContext.Document().SetActiveRegion(new Vector3(arX, arY, arZ));
+                AppContext.GetDocument().SetSize(modelX, modelY, modelZ);
+                AppContext.GetDocument().SetOrigin(new Vector3(arX, arY, arZ));
                 // The unit is stored as an enum value cast from the selected index, with no
                 // conversion of the entered numbers.
-                AppContext.Document().SetCompressionMode(
+                AppContext.GetDocument().SetEncoding(
                     (CompressionMode2)this.cbMetrix.SelectedIndex);
                 //Save structure to undo buffer
-                AppContext.EditorSession().AddToUndoBuffer(
-                    AppContext.EditorSession().CreateUndoEntry());
+                AppContext.GetControlState().SetLayer(
+                    AppContext.GetControlState().GetLayer());
                 Close();
             } else {
                 //Show error if region is invalid
@@ -413,14 +414,14 @@ internal sealed class CanvasSettingsDialog : Form {
     /// </summary>
     private void setDefaultStructure() {
         // Only the boxes are filled; nothing is applied until OK is clicked.
-        tbModelLength.Text = AppContext.Settings2().DefaultWidth.ToString();
-        tbModelWidth.Text = AppContext.Settings2().DefaultDepth.ToString();
-        tbModelHeight.Text = AppContext.Settings2().DefaultHeight.ToString();
+        tbModelLength.Text = AppContext.GetOptions().DefaultWidth.ToString();
+        tbModelWidth.Text = AppContext.GetOptions().DefaultDepth.ToString();
+        tbModelHeight.Text = AppContext.GetOptions().DefaultHeight.ToString();
         // The region boxes are filled with text that does not parse, so after Default the user
         // must enter a region before OK succeeds.
         tbActiveRegionLength.Text = "N/I";
         tbActiveRegionWidth.Text = "N/I";
         tbActiveRegionHeight.Text = "N/I";
-        this.cbMetrix.SelectedIndex = (int)AppContext.Settings2().DefaultCompressionMode;
+        this.cbMetrix.SelectedIndex = (int)AppContext.GetOptions().CompressionSetting;
     }
 }

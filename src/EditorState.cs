@@ -52,8 +52,8 @@ sealed class EditorState
         if (!IsSnapChecked()) UpdateHover();
     }
 
-    public bool IsSnapChecked() { return AppContext.GetMainForm().snapCheckBox.Checked; }
-    public void SetSnapChecked( bool value ) { AppContext.GetMainForm().snapCheckBox.Checked = value; }
+    public bool IsSnapChecked() { return AppContext.GetMainForm().PickCheck.Checked; }
+    public void SetSnapChecked( bool value ) { AppContext.GetMainForm().PickCheck.Checked = value; }
     public VoxelCoord GetHoverVoxel() { return hoverVoxel; }
     public VoxelCoord GetAdjacentVoxel() { return adjacentVoxel; }
 
@@ -67,12 +67,12 @@ sealed class EditorState
         if (!swapped)
         {
             swatch = AppContext.GetMainForm().blackSwatch.BackColor;
-            alpha = AppContext.GetMainForm().blackAlphaBar.Value;
+            alpha = AppContext.GetMainForm().PrimaryLevelBar.Value;
         }
         else
         {
             swatch = AppContext.GetMainForm().whiteSwatch.BackColor;
-            alpha = AppContext.GetMainForm().whiteAlphaBar.Value;
+            alpha = AppContext.GetMainForm().SecondaryLevelBar.Value;
         }
         return new Color(swatch.R, swatch.G, swatch.B, (byte)alpha);
     }
@@ -82,12 +82,12 @@ sealed class EditorState
         bool swapped = AppContext.GetOptions().AlternateControls ? AppContext.GetMainForm().isRightDrag : ( Control.ModifierKeys & Keys.Control ) != 0;
         if (!swapped)
         {
-            AppContext.GetMainForm().blackAlphaBar.Value = value.A;
+            AppContext.GetMainForm().PrimaryLevelBar.Value = value.A;
             AppContext.GetMainForm().blackSwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
         }
         else
         {
-            AppContext.GetMainForm().whiteAlphaBar.Value = value.A;
+            AppContext.GetMainForm().SecondaryLevelBar.Value = value.A;
             AppContext.GetMainForm().whiteSwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
         }
     }
@@ -100,12 +100,12 @@ sealed class EditorState
         if (!swapped)
         {
             swatch = AppContext.GetMainForm().whiteSwatch.BackColor;
-            alpha = AppContext.GetMainForm().whiteAlphaBar.Value;
+            alpha = AppContext.GetMainForm().SecondaryLevelBar.Value;
         }
         else
         {
             swatch = AppContext.GetMainForm().blackSwatch.BackColor;
-            alpha = AppContext.GetMainForm().blackAlphaBar.Value;
+            alpha = AppContext.GetMainForm().PrimaryLevelBar.Value;
         }
         return new Color(swatch.R, swatch.G, swatch.B, (byte)alpha);
     }
@@ -115,12 +115,12 @@ sealed class EditorState
         bool swapped = AppContext.GetOptions().AlternateControls ? AppContext.GetMainForm().isRightDrag : ( Control.ModifierKeys & Keys.Control ) != 0;
         if (!swapped)
         {
-            AppContext.GetMainForm().whiteAlphaBar.Value = value.A;
+            AppContext.GetMainForm().SecondaryLevelBar.Value = value.A;
             AppContext.GetMainForm().whiteSwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
         }
         else
         {
-            AppContext.GetMainForm().blackAlphaBar.Value = value.A;
+            AppContext.GetMainForm().PrimaryLevelBar.Value = value.A;
             AppContext.GetMainForm().blackSwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
         }
     }
@@ -129,13 +129,13 @@ sealed class EditorState
     {
         // Unprojecting at depth 0 and depth 1 gives the near and far ends of the pick ray under
         // the cursor.
-        Vector3 nearPoint = AppContext.GetMainForm().viewport.Unproject(Cursor.Position.X, Cursor.Position.Y, 0f, GetView().ProjectionMatrix(), GetView().ViewMatrix());
-        Vector3 farPoint = AppContext.GetMainForm().viewport.Unproject(Cursor.Position.X, Cursor.Position.Y, 1f, GetView().ProjectionMatrix(), GetView().ViewMatrix());
+        Vector3 nearPoint = AppContext.GetMainForm().viewport.ScreenToWorld(Cursor.Position.X, Cursor.Position.Y, 0f, GetView().ProjectionMatrix, GetView().ViewMatrix);
+        Vector3 farPoint = AppContext.GetMainForm().viewport.ScreenToWorld(Cursor.Position.X, Cursor.Position.Y, 1f, GetView().ProjectionMatrix, GetView().ViewMatrix);
         // A NaN end point leaves the hover unchanged.
         if (float.IsNaN(nearPoint.X) || float.IsNaN(nearPoint.Y) || float.IsNaN(nearPoint.Z) || float.IsNaN(farPoint.X) || float.IsNaN(farPoint.Y) || float.IsNaN(farPoint.Z))
             return;
 
-        Vector3 direction = ( farPoint - nearPoint ).Normalized();
+        Vector3 direction = ( farPoint - nearPoint ).Normalize();
         ValuePair ray = new ValuePair(nearPoint, direction);
 
         if (!IsSnapChecked())
@@ -169,9 +169,9 @@ sealed class EditorState
             // The ray walks the grid and stops at the first voxel with nonzero alpha, inside
             // bounds limited by slice visibility.
             VoxelCoord min = VoxelCoord.Zero;
-            VoxelCoord max = AppContext.GetDocument().GetSize();
+            VoxelCoord max = AppContext.GetDocument().GetModelSize();
 
-            if (AppContext.GetOptions().GetSliceVisibility() == SliceVisibility.SingleLayer)
+            if (AppContext.GetOptions().GetSliceVisibility() == SliceVisibility.Shallowest1)
             {
                 // Only the one-cell slab of the current layer is searched.
                 if ( GetAxis() == Axis.X )
@@ -190,7 +190,7 @@ sealed class EditorState
                     max.Z = GetLayer() + 1;
                 }
             }
-            else if (AppContext.GetOptions().GetSliceVisibility() == SliceVisibility.Cutaway)
+            else if (AppContext.GetOptions().GetSliceVisibility() == SliceVisibility.Shallowest2)
             {
                 // Cutaway keeps layers 0..layer when snap is enabled, and layer..end otherwise.
                 // With height 10 and layer 4 on Y, that is [0,5) or [4,10).
@@ -223,7 +223,7 @@ sealed class EditorState
                 nearPoint += direction * (float)entry.Value;
             }
 
-            Vector3 dir = ( farPoint - nearPoint ).Normalized();
+            Vector3 dir = ( farPoint - nearPoint ).Normalize();
             VoxelCoord step = dir.Sign();
             // tMax is the ray distance to the next cell boundary on each axis, and tDelta is the
             // distance per whole cell. For example, x = 2.25 with dir.X = 0.5 gives tMax.X = 1.5

@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Paint3D.Tools;
+using Vector3 = Paint3D.Utilities.Vector3;
 
 //Main form code.
 
@@ -81,32 +82,32 @@ sealed partial class MainForm : Form
         UpdateInterface();
 
         //Viewport setup
-        viewport.Reload();
+        viewport.Start();
     }
 
     //Form opening
     private void MainForm_Load(object sender, EventArgs e)
     {
         //Applying stored settings
-        Size = AppContext.GetSettings().WindowSize;
-        Location = AppContext.GetSettings().WindowLocation;
-        WindowState = AppContext.GetSettings().WindowState;
-        ViewBarItem.Checked = AppContext.GetSettings().ShowViewBar;
-        ToolBarItem.Checked = AppContext.GetSettings().ShowToolBar;
-        ColorBarItem.Checked = AppContext.GetSettings().ShowColorBar;
-        StatusBarItem.Checked = AppContext.GetSettings().ShowStatusBar;
-        FPSItem.Checked = AppContext.GetSettings().ShowFPSStatus;
-        ModeItem.Checked = AppContext.GetSettings().ShowModeStatus;
-        SizeItem.Checked = AppContext.GetSettings().ShowSizeStatus;
-        AxisItem.Checked = AppContext.GetSettings().ShowAxisStatus;
-        PositionItem.Checked = AppContext.GetSettings().ShowPositionStatus;
-        ToolItem.Checked = AppContext.GetSettings().ShowToolStatus;
+        Size = AppContext.GetOptions().WindowSize;
+        Location = AppContext.GetOptions().WindowLocation;
+        WindowState = AppContext.GetOptions().WindowState;
+        ViewBarItem.Checked = AppContext.GetOptions().ShowViewBar;
+        ToolBarItem.Checked = AppContext.GetOptions().ShowToolBar;
+        ColorBarItem.Checked = AppContext.GetOptions().ShowColorBar;
+        StatusBarItem.Checked = AppContext.GetOptions().ShowStatusBar;
+        FPSItem.Checked = AppContext.GetOptions().ShowFPSStatus;
+        ModeItem.Checked = AppContext.GetOptions().ShowModeStatus;
+        SizeItem.Checked = AppContext.GetOptions().ShowSizeStatus;
+        AxisItem.Checked = AppContext.GetOptions().ShowAxisStatus;
+        PositionItem.Checked = AppContext.GetOptions().ShowPositionStatus;
+        ToolItem.Checked = AppContext.GetOptions().ShowToolStatus;
 
         //Loading user palette
         LoadPalette();
 
         //Startup tips
-        if (AppContext.GetSettings().ShowStartupTips)
+        if (AppContext.GetOptions().ShowStartupTips)
         {
             StartupTipsForm SUT = new StartupTipsForm();
             SUT.ShowDialog();
@@ -121,34 +122,34 @@ sealed partial class MainForm : Form
         if (!e.Cancel)
         {
             //Saving settings on form close
-            AppContext.GetSettings().WindowState = WindowState;
+            AppContext.GetOptions().WindowState = WindowState;
 
             if (WindowState == FormWindowState.Normal)
             {
-                AppContext.GetSettings().WindowSize = Size;
-                AppContext.GetSettings().WindowLocation = Location;
+                AppContext.GetOptions().WindowSize = Size;
+                AppContext.GetOptions().WindowLocation = Location;
             }
             else
             {
-                AppContext.GetSettings().WindowSize = RestoreBounds.Size;
-                AppContext.GetSettings().WindowLocation = RestoreBounds.Location;
+                AppContext.GetOptions().WindowSize = RestoreBounds.Size;
+                AppContext.GetOptions().WindowLocation = RestoreBounds.Location;
             }
 
-            AppContext.GetSettings().ShowViewBar = ViewBarItem.Checked;
-            AppContext.GetSettings().ShowToolBar = ToolBarItem.Checked;
-            AppContext.GetSettings().ShowColorBar = ColorBarItem.Checked;
-            AppContext.GetSettings().ShowStatusBar = StatusBarItem.Checked;
-            AppContext.GetSettings().ShowFPSStatus = FPSItem.Checked;
-            AppContext.GetSettings().ShowModeStatus = ModeItem.Checked;
-            AppContext.GetSettings().ShowSizeStatus = SizeItem.Checked;
-            AppContext.GetSettings().ShowAxisStatus = AxisItem.Checked;
-            AppContext.GetSettings().ShowPositionStatus = PositionItem.Checked;
-            AppContext.GetSettings().ShowToolStatus = ToolItem.Checked;
-            AppContext.GetSettings().DefaultWidth = AppContext.GetDocument().GetWidth();
-            AppContext.GetSettings().DefaultDepth = AppContext.GetDocument().GetHeight();
-            AppContext.GetSettings().DefaultHeight = AppContext.GetDocument().GetDepth();
-            AppContext.GetSettings().DefaultEncoding = AppContext.GetDocument().GetEncoding();
-            AppContext.GetSettings().Save();
+            AppContext.GetOptions().ShowViewBar = ViewBarItem.Checked;
+            AppContext.GetOptions().ShowToolBar = ToolBarItem.Checked;
+            AppContext.GetOptions().ShowColorBar = ColorBarItem.Checked;
+            AppContext.GetOptions().ShowStatusBar = StatusBarItem.Checked;
+            AppContext.GetOptions().ShowFPSStatus = FPSItem.Checked;
+            AppContext.GetOptions().ShowModeStatus = ModeItem.Checked;
+            AppContext.GetOptions().ShowSizeStatus = SizeItem.Checked;
+            AppContext.GetOptions().ShowAxisStatus = AxisItem.Checked;
+            AppContext.GetOptions().ShowPositionStatus = PositionItem.Checked;
+            AppContext.GetOptions().ShowToolStatus = ToolItem.Checked;
+            AppContext.GetOptions().DefaultWidth = AppContext.GetDocument().GetWidth();
+            AppContext.GetOptions().DefaultDepth = AppContext.GetDocument().GetHeight();
+            AppContext.GetOptions().DefaultHeight = AppContext.GetDocument().GetDepth();
+            AppContext.GetOptions().CompressionSetting = AppContext.GetDocument().GetEncoding();
+            AppContext.GetOptions().Save();
 
             SavePalette();
         }
@@ -347,42 +348,42 @@ sealed partial class MainForm : Form
 
             //Jump to the cursor's layer
             case '=':
-                if (AppContext.GetSession().GetAxis() == Axis.X)
+                if (AppContext.GetControlState().GetAxis() == Axis.X)
                 {
-                    AppContext.GetSession().SetLayer(AppContext.GetSession().GetCursor().X);
+                    AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetHoverVoxel().X);
                 }
-                else if (AppContext.GetSession().GetAxis() == Axis.Y)
+                else if (AppContext.GetControlState().GetAxis() == Axis.Y)
                 {
-                    AppContext.GetSession().SetLayer(AppContext.GetSession().GetCursor().Y);
+                    AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetHoverVoxel().Y);
                 }
                 else
                 {
-                    AppContext.GetSession().SetLayer(AppContext.GetSession().GetCursor().Z);
+                    AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetHoverVoxel().Z);
                 }
                 break;
 
             //Switch axis, keeping the cursor's layer
             case '[':
-                if (!AppContext.GetSettings().IsAxisFixed())
+                if (!AppContext.GetOptions().IsAutoSwitchAxis())
                 {
-                    VoxelCoord Hold = VoxelCoord.Min(AppContext.GetDocument().GetSize() - VoxelCoord.One, VoxelCoord.Max(VoxelCoord.Zero, AppContext.GetSession().GetCursor()));
-                    if (AppContext.GetSession().GetAxis() == Axis.X)
+                    VoxelCoord Hold = VoxelCoord.Min(AppContext.GetDocument().GetModelSize() - VoxelCoord.One, VoxelCoord.Max(VoxelCoord.Zero, AppContext.GetControlState().GetHoverVoxel()));
+                    if (AppContext.GetControlState().GetAxis() == Axis.X)
                     {
-                        AppContext.GetSession().SetAxis(Axis.Y);
+                        AppContext.GetControlState().SetAxis(Axis.Y);
                         LayerBox.Maximum = AppContext.GetDocument().GetHeight() - 1;
                         LayerBar.Maximum = AppContext.GetDocument().GetHeight() - 1;
                         LayerBox.Value = Hold.Y;
                     }
-                    else if (AppContext.GetSession().GetAxis() == Axis.Y)
+                    else if (AppContext.GetControlState().GetAxis() == Axis.Y)
                     {
-                        AppContext.GetSession().SetAxis(Axis.Z);
+                        AppContext.GetControlState().SetAxis(Axis.Z);
                         LayerBox.Maximum = AppContext.GetDocument().GetDepth() - 1;
                         LayerBar.Maximum = AppContext.GetDocument().GetDepth() - 1;
                         LayerBox.Value = Hold.Z;
                     }
                     else
                     {
-                        AppContext.GetSession().SetAxis(Axis.X);
+                        AppContext.GetControlState().SetAxis(Axis.X);
                         LayerBox.Maximum = AppContext.GetDocument().GetWidth() - 1;
                         LayerBar.Maximum = AppContext.GetDocument().GetWidth() - 1;
                         LayerBox.Value = Hold.X;
@@ -412,7 +413,7 @@ sealed partial class MainForm : Form
             if (SaveReminder())
             {
                 AppContext.SetDocument(VoxelGrid.CreateDefault());
-                AppContext.SetSession(new EditorState());
+                AppContext.SetControlState(new EditorState());
             }
             UserColorTempState = 0;
         }
@@ -429,32 +430,32 @@ sealed partial class MainForm : Form
                 //Camera movement
                 case Keys.W:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitY);
                     break;
                 case Keys.S:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitY);
                     break;
                 case Keys.A:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitX);
                     break;
                 case Keys.D:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitX);
                     break;
                 case Keys.Q:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitZ);
                     break;
                 case Keys.E:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitZ);
                     break;
             }
@@ -472,32 +473,32 @@ sealed partial class MainForm : Form
                 //All this just stops the movement
                 case Keys.W:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitY);
                     break;
                 case Keys.S:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitY);
                     break;
                 case Keys.A:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitX);
                     break;
                 case Keys.D:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitX);
                     break;
                 case Keys.Q:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitZ);
                     break;
                 case Keys.E:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetSession().GetCamera();
+                    Camera = AppContext.GetControlState().GetView();
                     Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitZ);
                     break;
             }
@@ -519,23 +520,23 @@ sealed partial class MainForm : Form
     //Mouse clicked
     private void Viewport_MouseClick(object sender, MouseEventArgs e)
     {
-        if (e.Button == MouseButtons.Middle && !PanActive && !AppContext.GetSettings().AlternateControls &&
-            !AppContext.GetSettings().IsAxisFixed())
+        if (e.Button == MouseButtons.Middle && !PanActive && !AppContext.GetOptions().AlternateControls &&
+            !AppContext.GetOptions().IsAutoSwitchAxis())
         {
-            if (AppContext.GetSession().GetAxis() == Axis.X)
+            if (AppContext.GetControlState().GetAxis() == Axis.X)
             {
-                AppContext.GetSession().SetAxis(Axis.Y);
+                AppContext.GetControlState().SetAxis(Axis.Y);
                 return;
             }
-            if (AppContext.GetSession().GetAxis() == Axis.Y)
+            if (AppContext.GetControlState().GetAxis() == Axis.Y)
             {
-                AppContext.GetSession().SetAxis(Axis.Z);
+                AppContext.GetControlState().SetAxis(Axis.Z);
                 return;
             }
-            AppContext.GetSession().SetAxis(Axis.X);
+            AppContext.GetControlState().SetAxis(Axis.X);
             return;
         }
-        if (e.Button == MouseButtons.Left || (AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Right))
+        if (e.Button == MouseButtons.Left || (AppContext.GetOptions().AlternateControls && e.Button == MouseButtons.Right))
         {
             isRightDrag = e.Button == MouseButtons.Right;
             AppContext.GetActiveTool().OnMouseDown();
@@ -545,20 +546,20 @@ sealed partial class MainForm : Form
     //Mouse down
     private void Viewport_MouseDown(object sender, MouseEventArgs e)
     {
-        if (!AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Right ||
-            AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Middle)
+        if (!AppContext.GetOptions().AlternateControls && e.Button == MouseButtons.Right ||
+            AppContext.GetOptions().AlternateControls && e.Button == MouseButtons.Middle)
         {
             if (!PanActive)
             {
                 if (LookAtCheck.Checked)
                 {
-                    AppContext.GetSession().GetCamera().LookAtBlock(AppContext.GetSession().GetCursor());
+                    AppContext.GetControlState().GetView().LookAtBlock(AppContext.GetControlState().GetHoverVoxel());
                     LookAtCheck.Checked = false;
                     return;
                 }
                 if (OrbitCheck.Checked)
                 {
-                    AppContext.GetSession().GetCamera().OrbitBlock(AppContext.GetSession().GetCursor());
+                    AppContext.GetControlState().GetView().OrbitBlock(AppContext.GetControlState().GetHoverVoxel());
                     OrbitCheck.Checked = false;
                     return;
                 }
@@ -568,7 +569,7 @@ sealed partial class MainForm : Form
                 return;
             }
         }
-        if (e.Button == MouseButtons.Left || (AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Right))
+        if (e.Button == MouseButtons.Left || (AppContext.GetOptions().AlternateControls && e.Button == MouseButtons.Right))
         {
             isRightDrag = e.Button == MouseButtons.Right;
             AppContext.GetActiveTool().OnDragStart();
@@ -578,8 +579,8 @@ sealed partial class MainForm : Form
     //Mouse up
     private void Viewport_MouseUp(object sender, MouseEventArgs e)
     {
-        if (!AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Right ||
-            AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Middle)
+        if (!AppContext.GetOptions().AlternateControls && e.Button == MouseButtons.Right ||
+            AppContext.GetOptions().AlternateControls && e.Button == MouseButtons.Middle)
         {
             if (PanActive)
             {
@@ -587,7 +588,7 @@ sealed partial class MainForm : Form
                 return;
             }
         }
-        if (e.Button == MouseButtons.Left || (AppContext.GetSettings().AlternateControls && e.Button == MouseButtons.Right))
+        if (e.Button == MouseButtons.Left || (AppContext.GetOptions().AlternateControls && e.Button == MouseButtons.Right))
         {
             AppContext.GetActiveTool().OnMouseUp();
             isRightDrag = false;
@@ -597,18 +598,18 @@ sealed partial class MainForm : Form
     //Mouse wheel
     private void Viewport_MouseWheel(object sender, MouseEventArgs e)
     {
-        if (PanActive && !AppContext.GetSettings().AlternateControls)
+        if (PanActive && !AppContext.GetOptions().AlternateControls)
         {
-            AppContext.GetSession().GetCamera().Zoom(e.Delta > 0 ? -1f : 1f);
+            AppContext.GetControlState().GetView().Zoom(e.Delta > 0 ? -1f : 1f);
             return;
         }
         if (e.Delta > 0)
         {
-            EditorState Session = AppContext.GetSession();
+            EditorState Session = AppContext.GetControlState();
             Session.SetLayer(Session.GetLayer() + 1);
             return;
         }
-        EditorState Current = AppContext.GetSession();
+        EditorState Current = AppContext.GetControlState();
         Current.SetLayer(Current.GetLayer() - 1);
     }
 
@@ -617,49 +618,49 @@ sealed partial class MainForm : Form
     {
         if (PanActive)
         {
-            if (!AppContext.GetSettings().AlternateControls)
+            if (!AppContext.GetOptions().AlternateControls)
             {
                 if (RotateRadio.Checked)
                 {
-                    AppContext.GetSession().GetCamera().RotateByMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                    AppContext.GetControlState().GetView().RotateByMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
                         (ModifierKeys & Keys.Shift) != 0);
                 }
                 else if (PanRadio.Checked)
                 {
-                    AppContext.GetSession().GetCamera().PanByMouse(Cursor.Position.X, Cursor.Position.Y, PanX, PanY);
+                    AppContext.GetControlState().GetView().PanByMouse(Cursor.Position.X, Cursor.Position.Y, PanX, PanY);
                 }
                 else if (OrbitRadio.Checked)
                 {
-                    AppContext.GetSession().GetCamera().UpdateOrbitFromMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                    AppContext.GetControlState().GetView().UpdateOrbitFromMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
                         (ModifierKeys & Keys.Shift) != 0);
                 }
             }
             else if ((ModifierKeys & Keys.Control) == 0 && (ModifierKeys & Keys.Alt) == 0)
             {
-                AppContext.GetSession().GetCamera().PanByMouse(Cursor.Position.X, Cursor.Position.Y, PanX, PanY);
+                AppContext.GetControlState().GetView().PanByMouse(Cursor.Position.X, Cursor.Position.Y, PanX, PanY);
             }
             else if ((ModifierKeys & Keys.Control) == 0 && (ModifierKeys & Keys.Alt) != 0)
             {
                 if (OrbitRadio.Checked)
                 {
-                    AppContext.GetSession().GetCamera().UpdateOrbitFromMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                    AppContext.GetControlState().GetView().UpdateOrbitFromMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
                         (ModifierKeys & Keys.Shift) != 0);
                 }
                 else
                 {
-                    AppContext.GetSession().GetCamera().RotateByMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                    AppContext.GetControlState().GetView().RotateByMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
                         (ModifierKeys & Keys.Shift) != 0);
                 }
             }
             else if ((ModifierKeys & Keys.Control) != 0 && (ModifierKeys & Keys.Alt) != 0)
             {
-                AppContext.GetSession().GetCamera().Zoom(0.1f * (Cursor.Position.Y - PanY));
+                AppContext.GetControlState().GetView().Zoom(0.1f * (Cursor.Position.Y - PanY));
             }
             PanX = Cursor.Position.X;
             PanY = Cursor.Position.Y;
             return;
         }
-        AppContext.GetSession().UpdateHover();
+        AppContext.GetControlState().UpdateHover();
     }
 
     //Reload control
@@ -692,7 +693,7 @@ sealed partial class MainForm : Form
             if (OFD.ShowDialog() == DialogResult.OK)
             {
                 AppContext.SetDocument(VoxelGrid.LoadVox(OFD.FileName));
-                AppContext.SetSession(new EditorState());
+                AppContext.SetControlState(new EditorState());
             }
         }
     }
@@ -706,7 +707,7 @@ sealed partial class MainForm : Form
         if (Result == DialogResult.Yes)
         {
             AppContext.SetDocument(VoxelGrid.LoadVox(AppContext.GetDocument().GetName()));
-            AppContext.SetSession(new EditorState());
+            AppContext.SetControlState(new EditorState());
         }
     }
 
@@ -739,8 +740,8 @@ sealed partial class MainForm : Form
                 {
                     AppContext.SetDocument(VoxelGrid.LoadRuns(OFD.FileName));
                 }
-                AppContext.SetSession(new EditorState());
-                AppContext.GetSession().GetHistory().SetDirty(true);
+                AppContext.SetControlState(new EditorState());
+                AppContext.GetControlState().GetSelection().SetModified(true);
             }
         }
     }
@@ -778,8 +779,8 @@ sealed partial class MainForm : Form
     //Edit control
     private void EditMenu_DropDownOpening(object sender, EventArgs e)
     {
-        UndoItem.Enabled = AppContext.GetSession().GetHistory().CanUndo();
-        RedoItem.Enabled = AppContext.GetSession().GetHistory().CanRedo();
+        UndoItem.Enabled = AppContext.GetControlState().GetSelection().CanUndo();
+        RedoItem.Enabled = AppContext.GetControlState().GetSelection().CanRedo();
         PasteItem.Enabled = SelectionTool.CanPasteSelection();
         PasteImageItem.Enabled = SelectionTool.CanPasteImage();
         DeleteItem.Enabled =
@@ -806,20 +807,20 @@ sealed partial class MainForm : Form
     //Undo
     private void UndoItem_Click(object sender, EventArgs e)
     {
-        if (AppContext.GetSession().GetHistory().CanUndo())
+        if (AppContext.GetControlState().GetSelection().CanUndo())
         {
             AppContext.GetActiveTool().ResetState();
-            AppContext.GetSession().GetHistory().Undo();
+            AppContext.GetControlState().GetSelection().Undo();
         }
     }
 
     //Redo
     private void RedoItem_Click(object sender, EventArgs e)
     {
-        if (AppContext.GetSession().GetHistory().CanRedo())
+        if (AppContext.GetControlState().GetSelection().CanRedo())
         {
             AppContext.GetActiveTool().ResetState();
-            AppContext.GetSession().GetHistory().Redo();
+            AppContext.GetControlState().GetSelection().Redo();
         }
     }
 
@@ -828,7 +829,7 @@ sealed partial class MainForm : Form
     {
         if (SelectionTool.CanPasteSelection())
         {
-            AppContext.SetTool(new SelectionTool());
+            AppContext.SetActiveTool(new SelectionTool());
             ((SelectionTool)AppContext.GetActiveTool()).PasteFromClipboard();
         }
     }
@@ -842,7 +843,7 @@ sealed partial class MainForm : Form
         OFD.Filter = "Canvas Files (*.3pc)|*.3pc|All Files (*.*)|*.*";
         if (OFD.ShowDialog() == DialogResult.OK)
         {
-            AppContext.SetTool(new SelectionTool());
+            AppContext.SetActiveTool(new SelectionTool());
             ((SelectionTool)AppContext.GetActiveTool()).PasteFromText(OFD.FileName);
         }
     }
@@ -850,7 +851,7 @@ sealed partial class MainForm : Form
     //Center selection
     private void CenterItem_Click(object sender, EventArgs e)
     {
-        AppContext.SetTool(new SelectionTool());
+        AppContext.SetActiveTool(new SelectionTool());
         ((SelectionTool)AppContext.GetActiveTool()).CenterSelection();
     }
 
@@ -859,7 +860,7 @@ sealed partial class MainForm : Form
     {
         if (SelectionTool.CanPasteImage())
         {
-            AppContext.SetTool(new SelectionTool());
+            AppContext.SetActiveTool(new SelectionTool());
             ((SelectionTool)AppContext.GetActiveTool()).PasteImage();
         }
     }
@@ -873,7 +874,7 @@ sealed partial class MainForm : Form
         OFD.Filter = StringResources.GetString(-1142240156);
         if (OFD.ShowDialog() == DialogResult.OK)
         {
-            AppContext.SetTool(new SelectionTool());
+            AppContext.SetActiveTool(new SelectionTool());
             ((SelectionTool)AppContext.GetActiveTool()).LoadImageFromPath(OFD.FileName);
         }
     }
@@ -881,7 +882,7 @@ sealed partial class MainForm : Form
     //Select all
     private void SelectAllItem_Click(object sender, EventArgs e)
     {
-        AppContext.SetTool(new SelectionTool());
+        AppContext.SetActiveTool(new SelectionTool());
         ((SelectionTool)AppContext.GetActiveTool()).SelectAll();
     }
 
@@ -991,8 +992,8 @@ sealed partial class MainForm : Form
         RotateModeItem.Checked = RotateRadio.Checked;
         PanModeItem.Checked = PanRadio.Checked;
         OrbitModeItem.Checked = OrbitRadio.Checked;
-        OrthoItem.Checked = AppContext.GetSettings().GetEditModeKind() == EditModeKind.Ortho;
-        PanoItem.Checked = AppContext.GetSettings().GetEditModeKind() == EditModeKind.Pano;
+        OrthoItem.Checked = AppContext.GetOptions().GetProjection() == EditModeKind.Orthogonal;
+        PanoItem.Checked = AppContext.GetOptions().GetProjection() == EditModeKind.Perspective;
     }
 
     //Reset view
@@ -1046,60 +1047,60 @@ sealed partial class MainForm : Form
     //Set orthographic
     private void OrthoItem_Click(object sender, EventArgs e)
     {
-        if (AppContext.GetSettings().Mode == EditorMode.View)
+        if (AppContext.GetOptions().CurrentEditorMode == EditorMode.View)
         {
-            AppContext.GetSettings().ViewModeOptions.Kind = EditModeKind.Ortho;
+            AppContext.GetOptions().ViewModeOptions.ProjectionSetting = EditModeKind.Orthogonal;
             return;
         }
-        AppContext.GetSettings().EditModeOptions.Kind = EditModeKind.Ortho;
+        AppContext.GetOptions().EditModeOptions.ProjectionSetting = EditModeKind.Orthogonal;
     }
 
     //Set panoramic
     private void PanoItem_Click(object sender, EventArgs e)
     {
-        if (AppContext.GetSettings().Mode == EditorMode.View)
+        if (AppContext.GetOptions().CurrentEditorMode == EditorMode.View)
         {
-            AppContext.GetSettings().ViewModeOptions.Kind = EditModeKind.Pano;
+            AppContext.GetOptions().ViewModeOptions.ProjectionSetting = EditModeKind.Perspective;
             return;
         }
-        AppContext.GetSettings().EditModeOptions.Kind = EditModeKind.Pano;
+        AppContext.GetOptions().EditModeOptions.ProjectionSetting = EditModeKind.Perspective;
     }
 
     //Preset camera angles
     private void AngleItem1_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().GetCamera().SetAngles((float)(Math.PI * 1.5d), 0f);
+        AppContext.GetControlState().GetView().SetAngles((float)(Math.PI * 1.5d), 0f);
     }
 
     private void AngleItem2_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().GetCamera().SetAngles((float)(Math.PI * 1.5d), (float)Math.PI);
+        AppContext.GetControlState().GetView().SetAngles((float)(Math.PI * 1.5d), (float)Math.PI);
     }
 
     private void AngleItem3_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().GetCamera().SetAngles((float)Math.PI, (float)(Math.PI * 0.5d));
+        AppContext.GetControlState().GetView().SetAngles((float)Math.PI, (float)(Math.PI * 0.5d));
     }
 
     private void AngleItem4_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().GetCamera().SetAngles(0f, (float)(Math.PI * 0.5d));
+        AppContext.GetControlState().GetView().SetAngles(0f, (float)(Math.PI * 0.5d));
     }
 
     private void AngleItem5_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().GetCamera().SetAngles((float)(Math.PI * 1.5d), (float)(Math.PI * 0.5d));
+        AppContext.GetControlState().GetView().SetAngles((float)(Math.PI * 1.5d), (float)(Math.PI * 0.5d));
     }
 
     private void AngleItem6_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().GetCamera().SetAngles((float)(Math.PI * 0.5d), (float)(Math.PI * 0.5d));
+        AppContext.GetControlState().GetView().SetAngles((float)(Math.PI * 0.5d), (float)(Math.PI * 0.5d));
     }
 
     //Snap angles
     private void SnapAnglesItem_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().GetCamera().SnapAnglesToDiagonal();
+        AppContext.GetControlState().GetView().SnapAnglesToDiagonal();
     }
 
     //Options window
@@ -1121,9 +1122,9 @@ sealed partial class MainForm : Form
     {
         if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
         {
-            AppContext.GetSession().GetHistory().SaveState();
+            AppContext.GetControlState().GetSelection().RecordChange();
             ((SelectionTool)AppContext.GetActiveTool()).CropToSelection();
-            AppContext.GetSession().SetLayer(AppContext.GetSession().GetLayer());
+            AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetLayer());
         }
     }
 
@@ -1138,9 +1139,9 @@ sealed partial class MainForm : Form
             ST.UpdateSizeText();
             return;
         }
-        AppContext.GetSession().GetHistory().SaveState();
+        AppContext.GetControlState().GetSelection().RecordChange();
         AppContext.GetDocument().Crop();
-        AppContext.GetSession().SetLayer(AppContext.GetSession().GetLayer());
+        AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetLayer());
     }
 
     //Resize
@@ -1195,7 +1196,7 @@ sealed partial class MainForm : Form
             ST.RefreshPreview();
             return;
         }
-        AppContext.GetSession().GetHistory().SaveState();
+        AppContext.GetControlState().GetSelection().RecordChange();
         AppContext.GetDocument().ShadeInterior();
     }
 
@@ -1209,7 +1210,7 @@ sealed partial class MainForm : Form
             ST.RefreshPreview();
             return;
         }
-        AppContext.GetSession().GetHistory().SaveState();
+        AppContext.GetControlState().GetSelection().RecordChange();
         AppContext.GetDocument().Fill();
     }
 
@@ -1269,59 +1270,59 @@ sealed partial class MainForm : Form
     //Toggle editor mode
     private void ModeButton_Click(object sender, EventArgs e)
     {
-        AppContext.GetSettings().Mode = AppContext.GetSettings().Mode == EditorMode.View ? EditorMode.Edit : EditorMode.View;
+        AppContext.GetOptions().CurrentEditorMode = AppContext.GetOptions().CurrentEditorMode == EditorMode.View ? EditorMode.Edit : EditorMode.View;
     }
 
     //Switch between axes
     private void AxisButton_Click(object sender, EventArgs e)
     {
-        if (AppContext.GetSession().GetAxis() == Axis.X)
+        if (AppContext.GetControlState().GetAxis() == Axis.X)
         {
-            AppContext.GetSession().SetAxis(Axis.Y);
+            AppContext.GetControlState().SetAxis(Axis.Y);
             return;
         }
-        if (AppContext.GetSession().GetAxis() == Axis.Y)
+        if (AppContext.GetControlState().GetAxis() == Axis.Y)
         {
-            AppContext.GetSession().SetAxis(Axis.Z);
+            AppContext.GetControlState().SetAxis(Axis.Z);
             return;
         }
-        if (AppContext.GetSession().GetAxis() == Axis.Z)
+        if (AppContext.GetControlState().GetAxis() == Axis.Z)
         {
-            AppContext.GetSession().SetAxis(Axis.X);
+            AppContext.GetControlState().SetAxis(Axis.X);
         }
     }
 
     //Toggle lock
     private void LockButton_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().SetLocked(!AppContext.GetSession().IsLocked());
+        AppContext.GetControlState().SetSnapEnabled(!AppContext.GetControlState().IsSnapEnabled());
     }
 
     //Jump to new layer
     private void LayerBar_ValueChanged(object sender, EventArgs e)
     {
-        if (AppContext.GetSession().GetLayer() != LayerBar.Value)
+        if (AppContext.GetControlState().GetLayer() != LayerBar.Value)
         {
-            AppContext.GetSession().SetLayer(LayerBar.Value);
+            AppContext.GetControlState().SetLayer(LayerBar.Value);
         }
     }
 
     //Reset view
     private void ResetButton_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().GetCamera().Reset();
+        AppContext.GetControlState().GetView().Reset();
     }
 
     //Zoom out
     private void ZoomOutButton_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().GetCamera().Zoom(1f);
+        AppContext.GetControlState().GetView().Zoom(1f);
     }
 
     //Zoom in
     private void ZoomInButton_Click(object sender, EventArgs e)
     {
-        AppContext.GetSession().GetCamera().Zoom(-1f);
+        AppContext.GetControlState().GetView().Zoom(-1f);
     }
 
     //Look-at and orbit target exclude each other
@@ -1356,9 +1357,9 @@ sealed partial class MainForm : Form
     //Swap primary and secondary colors
     private void SwapColorsButton_Click(object sender, EventArgs e)
     {
-        Paint3D.Utilities.Color Hold = AppContext.GetSession().GetPrimaryColor();
-        AppContext.GetSession().SetPrimaryColor(AppContext.GetSession().GetSecondaryColor());
-        AppContext.GetSession().SetSecondaryColor(Hold);
+        Paint3D.Utilities.Color Hold = AppContext.GetControlState().GetPrimaryColor();
+        AppContext.GetControlState().SetPrimaryColor(AppContext.GetControlState().GetSecondaryColor());
+        AppContext.GetControlState().SetSecondaryColor(Hold);
     }
 
     //Add primary color to palette
@@ -1691,21 +1692,21 @@ sealed partial class MainForm : Form
         //Status labels
         sizeLabel.Text = StringResources.GetString(-1142233121);
         FPSStatus.Text = string.Empty;
-        ModeStatus.Text = AppContext.GetSettings().Mode == EditorMode.View ? "View" : "Edit";
+        ModeStatus.Text = AppContext.GetOptions().CurrentEditorMode == EditorMode.View ? "View" : "Edit";
 
         DimensionsStatus.Text = AppContext.GetDocument().GetWidth() + "x" + AppContext.GetDocument().GetHeight() + "x" + AppContext.GetDocument().GetDepth();
         AxisStatus.Text = "X";
         PositionStatus.Text = "0";
         ToolStatus.Text = string.Empty;
-        AxisButton.Enabled = !AppContext.GetSettings().IsAxisFixed();
-        LockButton.Enabled = !AppContext.GetSettings().IsLockFixed();
-        if (AppContext.GetSession().GetAxis() == Axis.X)
+        AxisButton.Enabled = !AppContext.GetOptions().IsAutoSwitchAxis();
+        LockButton.Enabled = !AppContext.GetOptions().IsAutoSwitchSide();
+        if (AppContext.GetControlState().GetAxis() == Axis.X)
         {
             LayerBox.Maximum = AppContext.GetDocument().GetWidth() - 1;
             LayerBar.Maximum = AppContext.GetDocument().GetWidth() - 1;
             return;
         }
-        if (AppContext.GetSession().GetAxis() == Axis.Y)
+        if (AppContext.GetControlState().GetAxis() == Axis.Y)
         {
             LayerBox.Maximum = AppContext.GetDocument().GetHeight() - 1;
             LayerBar.Maximum = AppContext.GetDocument().GetHeight() - 1;
@@ -1729,26 +1730,26 @@ sealed partial class MainForm : Form
             StatusData.LastFilePath = AppContext.GetDocument().GetName();
             Text = (AppContext.GetDocument().GetName() == string.Empty ? "[untitled]" : Path.GetFileName(AppContext.GetDocument().GetName())) + StringResources.GetString(-1142239722);
         }
-        if (StatusData.LastViewMode != AppContext.GetSettings().Mode)
+        if (StatusData.LastViewMode != AppContext.GetOptions().CurrentEditorMode)
         {
-            StatusData.LastViewMode = AppContext.GetSettings().Mode;
-            ModeStatus.Text = AppContext.GetSettings().Mode == EditorMode.View ? "View" : "Edit";
+            StatusData.LastViewMode = AppContext.GetOptions().CurrentEditorMode;
+            ModeStatus.Text = AppContext.GetOptions().CurrentEditorMode == EditorMode.View ? "View" : "Edit";
         }
         if (StatusData.LastWidth != AppContext.GetDocument().GetWidth() ||
             StatusData.LastDepth != AppContext.GetDocument().GetHeight() ||
             StatusData.LastHeight != AppContext.GetDocument().GetDepth() ||
-            StatusData.LastEditMode != AppContext.GetSession().GetAxis())
+            StatusData.LastEditMode != AppContext.GetControlState().GetAxis())
         {
             StatusData.LastWidth = AppContext.GetDocument().GetWidth();
             StatusData.LastDepth = AppContext.GetDocument().GetHeight();
             StatusData.LastHeight = AppContext.GetDocument().GetDepth();
             DimensionsStatus.Text = AppContext.GetDocument().GetWidth() + "x" + AppContext.GetDocument().GetHeight() + "x" + AppContext.GetDocument().GetDepth();
-            if (AppContext.GetSession().GetAxis() == Axis.X)
+            if (AppContext.GetControlState().GetAxis() == Axis.X)
             {
                 LayerBox.Maximum = AppContext.GetDocument().GetWidth() - 1;
                 LayerBar.Maximum = AppContext.GetDocument().GetWidth() - 1;
             }
-            else if (AppContext.GetSession().GetAxis() == Axis.Y)
+            else if (AppContext.GetControlState().GetAxis() == Axis.Y)
             {
                 LayerBox.Maximum = AppContext.GetDocument().GetHeight() - 1;
                 LayerBar.Maximum = AppContext.GetDocument().GetHeight() - 1;
@@ -1759,17 +1760,17 @@ sealed partial class MainForm : Form
                 LayerBar.Maximum = AppContext.GetDocument().GetDepth() - 1;
             }
         }
-        if (StatusData.LastEditMode != AppContext.GetSession().GetAxis() ||
-            StatusData.LastLockState != AppContext.GetSession().IsLocked())
+        if (StatusData.LastEditMode != AppContext.GetControlState().GetAxis() ||
+            StatusData.LastLockState != AppContext.GetControlState().IsSnapEnabled())
         {
-            StatusData.LastEditMode = AppContext.GetSession().GetAxis();
-            StatusData.LastLockState = AppContext.GetSession().IsLocked();
-            AxisStatus.Text = AppContext.GetSession().IsLocked() ? "Snap" : "Free";
-            if (AppContext.GetSession().GetAxis() == Axis.X)
+            StatusData.LastEditMode = AppContext.GetControlState().GetAxis();
+            StatusData.LastLockState = AppContext.GetControlState().IsSnapEnabled();
+            AxisStatus.Text = AppContext.GetControlState().IsSnapEnabled() ? "Snap" : "Free";
+            if (AppContext.GetControlState().GetAxis() == Axis.X)
             {
                 AxisStatus.Text += @" (width)";
             }
-            else if (AppContext.GetSession().GetAxis() == Axis.Y)
+            else if (AppContext.GetControlState().GetAxis() == Axis.Y)
             {
                 AxisStatus.Text += @" (depth)";
             }
@@ -1778,35 +1779,35 @@ sealed partial class MainForm : Form
                 AxisStatus.Text += @" (height)";
             }
         }
-        if (StatusData.LastSliderValue != AppContext.GetSession().GetLayer())
+        if (StatusData.LastSliderValue != AppContext.GetControlState().GetLayer())
         {
-            StatusData.LastSliderValue = AppContext.GetSession().GetLayer();
-            if (AppContext.GetSession().GetLayer() != LayerBar.Value)
+            StatusData.LastSliderValue = AppContext.GetControlState().GetLayer();
+            if (AppContext.GetControlState().GetLayer() != LayerBar.Value)
             {
-                LayerBar.Value = AppContext.GetSession().GetLayer();
+                LayerBar.Value = AppContext.GetControlState().GetLayer();
             }
         }
-        if (StatusData.LastPosition != AppContext.GetSession().GetCursor())
+        if (StatusData.LastPosition != AppContext.GetControlState().GetHoverVoxel())
         {
-            StatusData.LastPosition = AppContext.GetSession().GetCursor();
-            PositionStatus.Text = AppContext.GetSession().GetCursor().X.ToString("000") + "," +
-                                  AppContext.GetSession().GetCursor().Y.ToString("000") + "," +
-                                  AppContext.GetSession().GetCursor().Z.ToString("000");
+            StatusData.LastPosition = AppContext.GetControlState().GetHoverVoxel();
+            PositionStatus.Text = AppContext.GetControlState().GetHoverVoxel().X.ToString("000") + "," +
+                                  AppContext.GetControlState().GetHoverVoxel().Y.ToString("000") + "," +
+                                  AppContext.GetControlState().GetHoverVoxel().Z.ToString("000");
         }
         if (StatusData.LastStatusText != AppContext.GetActiveTool().GetStatusText())
         {
             StatusData.LastStatusText = AppContext.GetActiveTool().GetStatusText();
             ToolStatus.Text = AppContext.GetActiveTool().GetStatusText();
         }
-        if (StatusData.LastUndoAvailable != AppContext.GetSettings().IsAxisFixed())
+        if (StatusData.LastUndoAvailable != AppContext.GetOptions().IsAutoSwitchAxis())
         {
-            StatusData.LastUndoAvailable = AppContext.GetSettings().IsAxisFixed();
-            AxisButton.Enabled = !AppContext.GetSettings().IsAxisFixed();
+            StatusData.LastUndoAvailable = AppContext.GetOptions().IsAutoSwitchAxis();
+            AxisButton.Enabled = !AppContext.GetOptions().IsAutoSwitchAxis();
         }
-        if (StatusData.LastRedoAvailable != AppContext.GetSettings().IsLockFixed())
+        if (StatusData.LastRedoAvailable != AppContext.GetOptions().IsAutoSwitchSide())
         {
-            StatusData.LastRedoAvailable = AppContext.GetSettings().IsLockFixed();
-            LockButton.Enabled = !AppContext.GetSettings().IsLockFixed();
+            StatusData.LastRedoAvailable = AppContext.GetOptions().IsAutoSwitchSide();
+            LockButton.Enabled = !AppContext.GetOptions().IsAutoSwitchSide();
         }
     }
 }

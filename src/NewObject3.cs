@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using Vector3 = Paint3D.Utilities.Vector3;
 
 /// <summary>
 /// Rotates the selection when the selection tool holds one, otherwise the whole document.
@@ -201,8 +202,8 @@ internal sealed class ResizeDialog : Form {
             MessageBox.Show(StringResources.GetString(-1142241823), StringResources.GetString(-1142228950), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         } else {
             // Selection rotations record no undo snapshot here; only the document path below does.
-            if (AppContext.ActiveTool() is SelectionTool && ((SelectionTool)AppContext.ActiveTool()).HasSelection()) {
-                SelectionTool activeTool = (SelectionTool)AppContext.ActiveTool();
+            if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection()) {
+                SelectionTool activeTool = (SelectionTool)AppContext.GetActiveTool();
                 if (turns == 4) {
                     activeTool.GetSelection().Rotate(axis, angle);
                 } else {
@@ -214,13 +215,13 @@ internal sealed class ResizeDialog : Form {
                 activeTool.UpdateSizeText();
             } else {
                 // The snapshot is taken before rotating so undo restores the unrotated model.
-                AppContext.EditorSession().agl().RecordChange();
+                AppContext.GetControlState().GetSelection().RecordChange();
                 if (turns == 4) {
-                    AppContext.Document().Rotate(axis, angle);
+                    AppContext.GetDocument().Rotate(axis, angle);
                 } else {
-                    AppContext.Document().Rotate90(axis, turns);
+                    AppContext.GetDocument().Rotate90(axis, turns);
                 }
-                AppContext.EditorSession().agl(AppContext.EditorSession().arp());
+                AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetLayer());
             }
             base.Close();
         }
@@ -284,7 +285,7 @@ internal sealed class UndoManager {
         AddHistory(true);
     }
     private void AddHistory(bool clearRedo) {
-        StackAdd<VoxelGrid>(undoList, AppContext.Document().Clone(), AppContext.Settings2().UndoLimit);
+        StackAdd<VoxelGrid>(undoList, AppContext.GetDocument().Clone(), AppContext.GetOptions().UndoLimit);
         if (clearRedo) {
             redoList.Clear();
         }
@@ -292,7 +293,7 @@ internal sealed class UndoManager {
     }
 
     private void AddRedo() {
-        StackAdd<VoxelGrid>(redoList, AppContext.Document().Clone(), AppContext.Settings2().UndoLimit);
+        StackAdd<VoxelGrid>(redoList, AppContext.GetDocument().Clone(), AppContext.GetOptions().UndoLimit);
         SetModified(true);
     }
 
@@ -304,13 +305,13 @@ internal sealed class UndoManager {
         AddRedo();
         // Origin, name and encoding are kept from the current document so undo changes only the
         // model contents.
-        Vector3 origin = AppContext.Document().GetOrigin();
-        string name = AppContext.Document().GetName();
-        CompressionMode2 encoding = AppContext.Document().GetEncoding();
-        AppContext.Settings2(StackPop<VoxelGrid>(undoList));
-        AppContext.Document().SetOrigin(origin);
-        AppContext.Document().SetName(name);
-        AppContext.Document().SetEncoding(encoding);
+        Vector3 origin = AppContext.GetDocument().GetOrigin();
+        string name = AppContext.GetDocument().GetName();
+        CompressionMode2 encoding = AppContext.GetDocument().GetEncoding();
+        AppContext.SetDocument(StackPop<VoxelGrid>(undoList));
+        AppContext.GetDocument().SetOrigin(origin);
+        AppContext.GetDocument().SetName(name);
+        AppContext.GetDocument().SetEncoding(encoding);
     }
 
     /// <summary>
@@ -319,13 +320,13 @@ internal sealed class UndoManager {
     /// </summary>
     public void Redo() {
         AddHistory(false);
-        Vector3 origin = AppContext.Document().GetOrigin();
-        string name = AppContext.Document().GetName();
-        CompressionMode2 encoding = AppContext.Document().GetEncoding();
-        AppContext.Settings2(StackPop<VoxelGrid>(redoList));
-        AppContext.Document().SetOrigin(origin);
-        AppContext.Document().SetName(name);
-        AppContext.Document().SetEncoding(encoding);
+        Vector3 origin = AppContext.GetDocument().GetOrigin();
+        string name = AppContext.GetDocument().GetName();
+        CompressionMode2 encoding = AppContext.GetDocument().GetEncoding();
+        AppContext.SetDocument(StackPop<VoxelGrid>(redoList));
+        AppContext.GetDocument().SetOrigin(origin);
+        AppContext.GetDocument().SetName(name);
+        AppContext.GetDocument().SetEncoding(encoding);
     }
 
     /// <summary>

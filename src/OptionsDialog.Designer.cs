@@ -23,18 +23,18 @@ internal sealed class OptionsDialog : Form
 
     private void ApplyOptions(object sender, EventArgs e)
     {
-        if (AppContext.ActiveTool() is SelectionTool selection &&
+        if (AppContext.GetActiveTool() is SelectionTool selection &&
             selection.HasSelection())
         {
-            SelectionTool st = (SelectionTool)AppContext.ActiveTool();
+            SelectionTool st = (SelectionTool)AppContext.GetActiveTool();
 
             st.GetSelection().fr(xorCheckBox.Checked, intersectCheckBox.Checked, unionCheckBox.Checked);
             st.RefreshPreview();
         }
         else
         {
-            AppContext.EditorSession().agl().asj();
-            AppContext.Document().fr(xorCheckBox.Checked, intersectCheckBox.Checked, unionCheckBox.Checked);
+            AppContext.GetControlState().GetSelection().RecordChange();
+            AppContext.GetDocument().fr(xorCheckBox.Checked, intersectCheckBox.Checked, unionCheckBox.Checked);
         }
 
         Close();

@@ -683,7 +683,7 @@ internal sealed class OptionsForm2 : Form
 	
 	private void OnBackgroundColorClick(object sender, EventArgs e)
 	{
-		var dialog = AppContext.GetState().rb;
+		var dialog = AppContext.GetMainForm().colorDialog;
 		dialog.Color = this.backgroundColorButton.BackColor;
 		if (dialog.ShowDialog() == DialogResult.OK)
 			this.backgroundColorButton.BackColor = dialog.Color;
@@ -705,22 +705,22 @@ internal sealed class OptionsForm2 : Form
 	
 	private void LoadSettings()
 	{
-		this.mouseSensitivityTextBox.Text = AppContext.Settings2().CameraMouseSensitivity.ToString();
-		this.invertMouseYCheckBox.Checked = AppContext.Settings2().CameraInvertMouseY;
+		this.mouseSensitivityTextBox.Text = AppContext.GetOptions().CameraMouseSensitivity.ToString();
+		this.invertMouseYCheckBox.Checked = AppContext.GetOptions().CameraInvertMouseY;
 		// The stored zoom factor is shown multiplied by 100; a stored 0.05 displays as 5.
 		// ApplySettings divides by 100 again.
-		this.zoomFactorTextBox.Text = (100 * AppContext.Settings2().CameraZoomFactor).ToString();
-		this.snapIntervalTextBox.Text = AppContext.Settings2().CameraSnapInterval.ToString();
-		this.snapThresholdTextBox.Text = AppContext.Settings2().CameraSnapThreshold.ToString();
+		this.zoomFactorTextBox.Text = (100 * AppContext.GetOptions().CameraZoomFactor).ToString();
+		this.snapIntervalTextBox.Text = AppContext.GetOptions().CameraSnapInterval.ToString();
+		this.snapThresholdTextBox.Text = AppContext.GetOptions().CameraSnapThreshold.ToString();
 		// The combo index and the enum value are assumed to match one to one, through a byte cast
 		// in both directions.
-		this.walkModeComboBox.SelectedIndex = (byte) AppContext.Settings2().WalkModeSetting;
-		this.walkSpeedTextBox.Text = AppContext.Settings2().CameraWalkSpeed.ToString();
-		this.checkCollisionsCheckBox.Checked = AppContext.Settings2().CameraCheckCollisions;
-		this.alternateControlsCheckBox.Checked = AppContext.Settings2().AlternateControls;
-		this.undoLimitTextBox.Text = AppContext.Settings2().UndoLimit.ToString();
+		this.walkModeComboBox.SelectedIndex = (byte) AppContext.GetOptions().WalkModeSetting;
+		this.walkSpeedTextBox.Text = AppContext.GetOptions().CameraWalkSpeed.ToString();
+		this.checkCollisionsCheckBox.Checked = AppContext.GetOptions().CameraCheckCollisions;
+		this.alternateControlsCheckBox.Checked = AppContext.GetOptions().AlternateControls;
+		this.undoLimitTextBox.Text = AppContext.GetOptions().UndoLimit.ToString();
 		// If the stored tool string matches no item, setting SelectedItem leaves no selection.
-		this.defaultToolComboBox.SelectedItem = AppContext.Settings2().DefaultTool;
+		this.defaultToolComboBox.SelectedItem = AppContext.GetOptions().DefaultTool;
 		this.associateExtensionsCheckBox.Checked = this.AreExtensionsAssociated();
 		this.viewModeOptions = new Paint3D.Paint3DOptions.GraphicOptions();
 		this.editModeOptions = new Paint3D.Paint3DOptions.GraphicOptions();
@@ -730,8 +730,8 @@ internal sealed class OptionsForm2 : Form
 		var fields = this.viewModeOptions.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
 		foreach (FieldInfo field in fields)
 		{
-			field.SetValue(this.viewModeOptions, field.GetValue(AppContext.Settings2().ViewModeOptions));
-			field.SetValue(this.editModeOptions, field.GetValue(AppContext.Settings2().EditModeOptions));
+			field.SetValue(this.viewModeOptions, field.GetValue(AppContext.GetOptions().ViewModeOptions));
+			field.SetValue(this.editModeOptions, field.GetValue(AppContext.GetOptions().EditModeOptions));
 		}
 	}
 	
@@ -773,18 +773,18 @@ internal sealed class OptionsForm2 : Form
 								MessageBox.Show("This must be a nonnegative integer or -1.", "Paint3D", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							else if (this.StoreGraphicOptions())
 							{
-								AppContext.Settings2().CameraMouseSensitivity = mouseSensitivity;
-								AppContext.Settings2().CameraInvertMouseY = this.invertMouseYCheckBox.Checked;
+								AppContext.GetOptions().CameraMouseSensitivity = mouseSensitivity;
+								AppContext.GetOptions().CameraInvertMouseY = this.invertMouseYCheckBox.Checked;
 								// A typed 5 is stored as 0.05.
-								AppContext.Settings2().CameraZoomFactor = zoomFactor / 100f;
-								AppContext.Settings2().CameraSnapInterval = snapInterval;
-								AppContext.Settings2().CameraSnapThreshold = snapThreshold;
-								AppContext.Settings2().WalkModeSetting = (MovementMode) (byte) this.walkModeComboBox.SelectedIndex;
-								AppContext.Settings2().CameraWalkSpeed = walkSpeed;
-								AppContext.Settings2().CameraCheckCollisions = this.checkCollisionsCheckBox.Checked;
-								AppContext.Settings2().AlternateControls = this.alternateControlsCheckBox.Checked;
-								AppContext.Settings2().UndoLimit = undoLimit;
-								AppContext.Settings2().DefaultTool = (string) this.defaultToolComboBox.SelectedItem;
+								AppContext.GetOptions().CameraZoomFactor = zoomFactor / 100f;
+								AppContext.GetOptions().CameraSnapInterval = snapInterval;
+								AppContext.GetOptions().CameraSnapThreshold = snapThreshold;
+								AppContext.GetOptions().WalkModeSetting = (MovementMode) (byte) this.walkModeComboBox.SelectedIndex;
+								AppContext.GetOptions().CameraWalkSpeed = walkSpeed;
+								AppContext.GetOptions().CameraCheckCollisions = this.checkCollisionsCheckBox.Checked;
+								AppContext.GetOptions().AlternateControls = this.alternateControlsCheckBox.Checked;
+								AppContext.GetOptions().UndoLimit = undoLimit;
+								AppContext.GetOptions().DefaultTool = (string) this.defaultToolComboBox.SelectedItem;
 								// The registry is changed only when the checkbox differs from the
 								// current association state; matching states leave it alone.
 								if (!this.AreExtensionsAssociated() && this.associateExtensionsCheckBox.Checked)
@@ -793,8 +793,8 @@ internal sealed class OptionsForm2 : Form
 									this.RemoveExtensionAssociations();
 								// The working copies themselves are assigned to the settings, not
 								// duplicates of them.
-								AppContext.Settings2().ViewModeOptions = this.viewModeOptions;
-								AppContext.Settings2().EditModeOptions = this.editModeOptions;
+								AppContext.GetOptions().ViewModeOptions = this.viewModeOptions;
+								AppContext.GetOptions().EditModeOptions = this.editModeOptions;
 								return true;
 							}
 						}
@@ -866,7 +866,7 @@ internal sealed class OptionsForm2 : Form
 		this.lightingSmoothnessComboBox.SelectedIndex = options.LightingSmoothness;
 		// This mirrors the smoothness rule in OnLightingSelectedIndexChanged and must stay in step
 		// with it.
-		this.lightingSmoothnessComboBox.Enabled = ((byte) options.LightingSetting != 0 && !(options.LightingSetting == LightingMode.NoBlending));
+		this.lightingSmoothnessComboBox.Enabled = ((byte) options.LightingSetting != 0 && !(options.LightingSetting == LightingMode.Simple));
 		this.voxelSizeTextBox.Text = (100 * options.VoxelSize).ToString();
 		this.voxelSizeTextBox.Enabled = options.EnableVoxelSize;
 		this.voxelSizeCheckBox.Checked = options.EnableVoxelSize;

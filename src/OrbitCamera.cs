@@ -1,4 +1,5 @@
 using System;
+using Paint3D.Utilities;
 
 /// <summary>
 /// Camera orbiting a target point: angles and radius give the position relative to the target, or
@@ -192,7 +193,7 @@ sealed class OrbitCamera
 		Yaw = 4.712389f;
 		Pitch = 1.570796f;
 		// 1.5 times the scaled model diagonal; for a 10×10×10 model at scale 1 that is about 26.0.
-		Radius = 1.5f * (AppContext.Document.ModelSize.ToVector3() * AppContext.Document.ModelScale).Length();
+		Radius = 1.5f * (AppContext.GetDocument().GetModelSize().ToVector3() * AppContext.GetDocument().GetOrigin()).Length();
 		HorizontalAngleSnapped = Yaw;
 		VerticalAngleSnapped = Pitch;
 		snapped = false;
@@ -203,7 +204,7 @@ sealed class OrbitCamera
 	{
 		// Factor raised to the click count: with factor 0.9, two clicks give 0.81 times the
 		// radius, and negative clicks zoom out.
-		Radius *= (float)Math.Pow(AppContext.Settings2.CameraZoomFactor, mouseWheelClicks);
+		Radius *= (float)Math.Pow(AppContext.GetOptions().CameraZoomFactor, mouseWheelClicks);
 	}
 
 	public void LookAtBlock(VoxelCoord current)
@@ -222,7 +223,7 @@ sealed class OrbitCamera
 
 	public void RotateByMouse(int x, int y, bool snap)
 	{
-		if (AppContext.Settings2.CameraInvertMouseY)
+		if (AppContext.GetOptions().CameraInvertMouseY)
 		{
 			y *= -1;
 		}
@@ -234,14 +235,14 @@ sealed class OrbitCamera
 			VerticalAngleSnapped = Pitch;
 			snapped = false;
 		}
-		HorizontalAngleSnapped -= x / AppContext.Settings2.CameraMouseSensitivity;
-		VerticalAngleSnapped -= y / AppContext.Settings2.CameraMouseSensitivity;
+		HorizontalAngleSnapped -= x / AppContext.GetOptions().CameraMouseSensitivity;
+		VerticalAngleSnapped -= y / AppContext.GetOptions().CameraMouseSensitivity;
 		Yaw = HorizontalAngleSnapped;
 		Pitch = VerticalAngleSnapped;
 		if (snap)
 		{
-			float interval = MathHelper.DegreesToRadians(AppContext.Settings2.CameraSnapInterval);
-			float threshold = MathHelper.DegreesToRadians(AppContext.Settings2.CameraSnapThreshold);
+			float interval = MathHelper.DegreesToRadians(AppContext.GetOptions().CameraSnapInterval);
+			float threshold = MathHelper.DegreesToRadians(AppContext.GetOptions().CameraSnapThreshold);
 			// The +1 and the inclusive bound check targets past 2π, so angles near the wrap also
 			// reach the 2π target, which the setter folds to 0.
 			for (int i = 0; i <= (int)(6.283185f / interval) + 1; i++)
@@ -267,26 +268,26 @@ sealed class OrbitCamera
 
 	public void PanByMouse(int ox, int oy, int cx, int cy)
 	{
-		Viewport viewport = AppContext.GetState().Viewport;
-		if (AppContext.Settings2.CameraView == EditModeKind.Perspective)
+		Viewport viewport = AppContext.GetMainForm().viewport;
+		if (AppContext.GetOptions().GetProjection() == EditModeKind.Perspective)
 		{
-			Vector3 startNear = viewport.Unproject(ox, oy, 0f, ProjectionMatrix, ViewMatrix);
-			Vector3 startFar = viewport.Unproject(ox, oy, 1f, ProjectionMatrix, ViewMatrix);
-			Vector3 endNear = viewport.Unproject(cx, cy, 0f, ProjectionMatrix, ViewMatrix);
-			Vector3 endFar = viewport.Unproject(cx, cy, 1f, ProjectionMatrix, ViewMatrix);
+			Vector3 startNear = viewport.ScreenToWorld(ox, oy, 0f, ProjectionMatrix, ViewMatrix);
+			Vector3 startFar = viewport.ScreenToWorld(ox, oy, 1f, ProjectionMatrix, ViewMatrix);
+			Vector3 endNear = viewport.ScreenToWorld(cx, cy, 0f, ProjectionMatrix, ViewMatrix);
+			Vector3 endFar = viewport.ScreenToWorld(cx, cy, 1f, ProjectionMatrix, ViewMatrix);
 			Vector3 startDir = startFar - startNear;
 			Vector3 endDir = endFar - endNear;
 			// A point Radius/10000 of the way along each ray; 10000 matches the far plane, so this
 			// lies near the orbit distance and the pan follows the cursor at the target depth.
 			Vector3 startPoint = startNear + Radius / 10000f * startDir;
 			Vector3 endPoint = endNear + Radius / 10000f * endDir;
-			viewLocation += (endPoint - startPoint) * AppContext.Document.ModelScale;
+			viewLocation += (endPoint - startPoint) * AppContext.GetDocument().GetOrigin();
 		}
 		else
 		{
-			Vector3 startFar = viewport.Unproject(ox, oy, 1f, ProjectionMatrix, ViewMatrix);
-			Vector3 endFar = viewport.Unproject(cx, cy, 1f, ProjectionMatrix, ViewMatrix);
-			viewLocation += (endFar - startFar) * AppContext.Document.ModelScale;
+			Vector3 startFar = viewport.ScreenToWorld(ox, oy, 1f, ProjectionMatrix, ViewMatrix);
+			Vector3 endFar = viewport.ScreenToWorld(cx, cy, 1f, ProjectionMatrix, ViewMatrix);
+			viewLocation += (endFar - startFar) * AppContext.GetDocument().GetOrigin();
 		}
 		originalAngles = false;
 	}
@@ -303,31 +304,31 @@ sealed class OrbitCamera
 
 	void Strafe(float timeElapsed)
 	{
-		float speed = timeElapsed / 1000f * AppContext.Settings2.CameraWalkSpeed;
-		Vector3 direction = MoveDirection.Normalized();
-		if (AppContext.Settings2.CameraMovementMode == MovementMode.Walk)
+		float speed = timeElapsed / 1000f * AppContext.GetOptions().CameraWalkSpeed;
+		Vector3 direction = MoveDirection.Normalize();
+		if (AppContext.GetOptions().WalkModeSetting == MovementMode.FirstPerson)
 		{
 			Vector3 frontView;
 			frontView = viewLocation - location;
 			frontView.Z = 0f;
-			// When looking straight down the flattened forward vector is near zero, and Normalized
+			// When looking straight down the flattened forward vector is near zero, and Normalize
 			// would divide by zero, so it is replaced by zero.
-			frontView = (frontView.Length() < 1E-05f) ? Vector3.Zero : frontView.Normalized();
+			frontView = (frontView.Length() < 1E-05f) ? Vector3.Zero : frontView.Normalize();
 			Vector3 sideView = -Vector3.Cross(viewUp, frontView);
 			sideView.Z = 0f;
-			sideView = (sideView.Length() < 1E-05f) ? Vector3.Zero : sideView.Normalized();
+			sideView = (sideView.Length() < 1E-05f) ? Vector3.Zero : sideView.Normalize();
 			direction = sideView * direction.X + frontView * direction.Y + Vector3.UnitZ * direction.Z;
 		}
-		else if (AppContext.Settings2.CameraMovementMode == MovementMode.Fly)
+		else if (AppContext.GetOptions().WalkModeSetting == MovementMode.Noclip)
 		{
-			Vector3 backView = (location - viewLocation).Normalized();
-			Vector3 sideView = Vector3.Cross(viewUp, backView).Normalized();
-			Vector3 upView = Vector3.Cross(backView, sideView).Normalized();
+			Vector3 backView = (location - viewLocation).Normalize();
+			Vector3 sideView = Vector3.Cross(viewUp, backView).Normalize();
+			Vector3 upView = Vector3.Cross(backView, sideView).Normalize();
 			direction = sideView * direction.X + -backView * direction.Y + upView * direction.Z;
 		}
 		// The probe reaches one unit past the step so the camera stops before it enters a block.
 		// Blocked axes are removed in X, Y, Z order, each test keeping the axes already kept.
-		if (AppContext.Settings2.CameraCheckCollisions && HitsSolidBlock(Position, Position + (speed + 1f) * direction))
+		if (AppContext.GetOptions().CameraCheckCollisions && HitsSolidBlock(Position, Position + (speed + 1f) * direction))
 		{
 			if (HitsSolidBlock(Position, Position + (speed + 1f) * new Vector3(direction.X, 0f, 0f)))
 			{
@@ -350,17 +351,17 @@ sealed class OrbitCamera
 
 	static bool HitsSolidBlock(Vector3 start, Vector3 end)
 	{
-		// Samples every 1/40 unit; a zero length makes Normalized produce NaN and the loop
+		// Samples every 1/40 unit; a zero length makes Normalize produce NaN and the loop
 		// condition then fails at once.
-		Vector3 step = (end - start).Normalized() / 40f;
+		Vector3 step = (end - start).Normalize() / 40f;
 		Vector3 current = start;
 		while ((step.X >= 0f ? current.X <= end.X : current.X >= end.X)
 			&& (step.Y >= 0f ? current.Y <= end.Y : current.Y >= end.Y)
 			&& (step.Z >= 0f ? current.Z <= end.Z : current.Z >= end.Z))
 		{
-			VoxelCoord block = current.ToVoxelCoord();
+			VoxelCoord block = current.Floor();
 			// Only fully opaque cells count as solid; translucent colours can be walked through.
-			if (AppContext.Document.Contains(block) && AppContext.Document.GetColor(block).A == 255)
+			if (AppContext.GetDocument().IsInBounds(block) && AppContext.GetDocument().GetVoxel(block).A == 255)
 			{
 				return true;
 			}
@@ -451,38 +452,38 @@ sealed class OrbitCamera
 		// 10-cube.
 		if (originalAngles)
 		{
-			viewLocation = AppContext.Document.ModelSize.ToVector3() / 2f;
+			viewLocation = AppContext.GetDocument().GetModelSize().ToVector3() / 2f;
 		}
 		CalculateLocation(false);
 		CalculateMatrices();
-		if (AppContext.Settings2.OrthogonalView())
+		if (AppContext.GetOptions().IsAutoSwitchAxis())
 		{
 			Vector3 diff = (location - viewLocation).Abs();
 			// The dominant axis of the view direction picks the edit layer; ties go to Z.
 			if (diff.X > Math.Max(diff.Y, diff.Z))
 			{
-				if (AppContext.EditorSession.CurrentAxis != Axis.X)
+				if (AppContext.GetControlState().GetAxis() != Axis.X)
 				{
-					AppContext.EditorSession.CurrentAxis = Axis.X;
+					AppContext.GetControlState().SetAxis(Axis.X);
 				}
 			} 
 			else if (diff.Y > Math.Max(diff.X, diff.Z))
 			{
-				if (AppContext.EditorSession.CurrentAxis != Axis.Y)
+				if (AppContext.GetControlState().GetAxis() != Axis.Y)
 				{
-					AppContext.EditorSession.CurrentAxis = Axis.Y;
+					AppContext.GetControlState().SetAxis(Axis.Y);
 				}
 			} 
-			else if (AppContext.EditorSession.CurrentAxis != Axis.Z)
+			else if (AppContext.GetControlState().GetAxis() != Axis.Z)
 			{
-				AppContext.EditorSession.CurrentAxis = Axis.Z;
+				AppContext.GetControlState().SetAxis(Axis.Z);
 			}
 		}
-		if (AppContext.Settings2.HighlightLayers)
+		if (AppContext.GetOptions().IsAutoSwitchSide())
 		{
-			Axis axis = AppContext.EditorSession.CurrentAxis;
+			Axis axis = AppContext.GetControlState().GetAxis();
 			float cameraCoordinate = (axis == Axis.X) ? location.X : (axis == Axis.Y ? location.Y : location.Z);
-			AppContext.EditorSession.CameraAboveLayer = cameraCoordinate > AppContext.EditorSession.LayerPosition;
+			AppContext.GetControlState().SetSnapEnabled(cameraCoordinate > AppContext.GetControlState().GetLayer());
 		}
 	}
 
@@ -520,18 +521,18 @@ sealed class OrbitCamera
 	void CalculateMatrices()
 	{
 		// The translation offsets the scaled model so its centre stays where it sits at scale 1.
-		viewMatrix = Matrix3x3.CreateTranslation((Vector3.One / AppContext.Document.ModelScale - Vector3.One) / 2f * AppContext.Document.ModelSize.ToVector3())
-			* Matrix3x3.CreateScale(AppContext.Document.ModelScale)
+		viewMatrix = Matrix3x3.CreateTranslation((Vector3.One / AppContext.GetDocument().GetOrigin() - Vector3.One) / 2f * AppContext.GetDocument().GetModelSize().ToVector3())
+			* Matrix3x3.CreateScale(AppContext.GetDocument().GetOrigin())
 			* Matrix3x3.LookAt(location, viewLocation, viewUp);
-		float ratio = (float)AppContext.GetState().Viewport.Width / (float)AppContext.GetState().Viewport.Height;
-		if (AppContext.Settings2.CameraView == EditModeKind.Perspective)
+		float ratio = (float)AppContext.GetMainForm().viewport.Width / (float)AppContext.GetMainForm().viewport.Height;
+		if (AppContext.GetOptions().GetProjection() == EditModeKind.Perspective)
 		{
-			projMatrix = Matrix3x3.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(AppContext.Settings2.CameraFOV), ratio, 1f, 10000f);
+			projMatrix = Matrix3x3.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(AppContext.GetOptions().GetFov()), ratio, 1f, 10000f);
 			return;
 		}
 		// Ortho height equals the visible size at orbit distance: with a 90° FOV and radius 10 it
 		// gives 20 units.
-		float sized = 2f * (float)Math.Tan(MathHelper.DegreesToRadians(AppContext.Settings2.CameraFOV) / 2f) * AppContext.EditorSession.Camera.Radius;
+		float sized = 2f * (float)Math.Tan(MathHelper.DegreesToRadians(AppContext.GetOptions().GetFov()) / 2f) * AppContext.GetControlState().GetView().Radius;
 		projMatrix = Matrix3x3.CreateOrthographic(sized * ratio, sized, 1f, 10000f);
 	}
 }

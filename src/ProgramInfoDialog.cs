@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Vector3 = Paint3D.Utilities.Vector3;
 
 sealed class ProgramInfoDialog : Form
 {

@@ -265,12 +265,12 @@ internal sealed class ResizeDialog2 : Form {
                 propWidth = propWidth / 100f;
             } else {
                 VoxelCoord modelSize;
-                if (AppContext.ActiveTool() is SelectionTool &&
-                    ((SelectionTool)AppContext.ActiveTool()).HasSelection()) {
-                    modelSize = ((SelectionTool)AppContext.ActiveTool()).
+                if (AppContext.GetActiveTool() is SelectionTool &&
+                    ((SelectionTool)AppContext.GetActiveTool()).HasSelection()) {
+                    modelSize = ((SelectionTool)AppContext.GetActiveTool()).
                         GetSelection().GetModelSize();
                 } else {
-                    modelSize = AppContext.Document().GetModelSize();
+                    modelSize = AppContext.GetDocument().GetModelSize();
                 }
                 // Pixel targets are divided by the current size, for example 30 over a size of 20
                 // gives 1.5. The box named DimensionY is paired with X, DimensionZ with Y and
@@ -282,19 +282,19 @@ internal sealed class ResizeDialog2 : Form {
 
             // The selection is resized in place with no undo entry here; only the whole-model
             // branch records undo.
-            if (AppContext.ActiveTool() is SelectionTool && 
-                ((SelectionTool)AppContext.ActiveTool()).HasSelection()) {
-                SelectionTool tool = (SelectionTool)AppContext.ActiveTool();
+            if (AppContext.GetActiveTool() is SelectionTool && 
+                ((SelectionTool)AppContext.GetActiveTool()).HasSelection()) {
+                SelectionTool tool = (SelectionTool)AppContext.GetActiveTool();
                 tool.GetSelection().Resize(gridSize, propHeight, propWidth);
                 tool.RefreshPreview();
                 tool.UpdateSizeText();
             } else {
                 // The state is saved before the resize and an entry is added after it, so undo
                 // returns to the size before the change.
-                AppContext.EditorSession().AddToUndoBuffer().SaveEverything();
-                AppContext.Document().Resize(gridSize, propHeight, propWidth);
-                AppContext.EditorSession().AddToUndoBuffer(
-                    AppContext.EditorSession().CreateUndoEntry());
+                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetDocument().Resize(gridSize, propHeight, propWidth);
+                AppContext.GetControlState().SetLayer(
+                    AppContext.GetControlState().GetLayer());
             }
             // Closes only on success, so an invalid entry leaves the dialog open for correction.
             Close();
@@ -349,12 +349,12 @@ internal sealed class ResizeDialog2 : Form {
                 //Changes are in pixels, we must convert it to remain relative sizes
                 //fit same
                 VoxelCoord model;
-                if (AppContext.ActiveTool() is SelectionTool
-                    && ((SelectionTool)AppContext.ActiveTool()).HasSelection()) {
-                    model = ((SelectionTool)AppContext.ActiveTool()).
+                if (AppContext.GetActiveTool() is SelectionTool
+                    && ((SelectionTool)AppContext.GetActiveTool()).HasSelection()) {
+                    model = ((SelectionTool)AppContext.GetActiveTool()).
                         GetSelection().GetModelSize();
                 } else {
-                    model = AppContext.Document().GetModelSize();
+                    model = AppContext.GetDocument().GetModelSize();
                 }
                 if (tb.Name == this.DimensionY.Name) {
                     // Other boxes follow the edited one's ratio, rounded down; for example 30
@@ -393,12 +393,12 @@ internal sealed class ResizeDialog2 : Form {
         this.lblVertical.Text = (string)this.cbMetrix.SelectedItem;
         //Final model size
         VoxelCoord modelSize;
-        if (AppContext.ActiveTool() is SelectionTool &&
-            ((SelectionTool)AppContext.ActiveTool()).HasSelection()) {
-            modelSize = ((SelectionTool)AppContext.ActiveTool()).
+        if (AppContext.GetActiveTool() is SelectionTool &&
+            ((SelectionTool)AppContext.GetActiveTool()).HasSelection()) {
+            modelSize = ((SelectionTool)AppContext.GetActiveTool()).
                 GetSelection().GetModelSize();
         } else {
-            modelSize = AppContext.Document().GetModelSize();
+            modelSize = AppContext.GetDocument().GetModelSize();
         }
         //Try parse if first
         float dimX, dimY, dimZ;

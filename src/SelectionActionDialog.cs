@@ -142,9 +142,9 @@ internal sealed class SelectionActionDialog : Form
     {
         // With a selection on the active tool, only the selection is filled; otherwise the whole
         // document is filled.
-        if (AppContext.ActiveTool() is SelectionTool && ((SelectionTool)AppContext.ActiveTool()).HasSelection())
+        if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
         {
-            var tool = (SelectionTool)AppContext.ActiveTool();
+            var tool = (SelectionTool)AppContext.GetActiveTool();
 
             // The two radio buttons are exclusive; the border-inner option only reaches Fill, not
             // FillWithBorderColor.
@@ -163,14 +163,14 @@ internal sealed class SelectionActionDialog : Form
         {
             // The undo state is saved before the document changes, so an undo returns to the
             // unfilled image.
-            AppContext.EditorSession().UndoHistory().SaveState();
+            AppContext.GetControlState().GetSelection().RecordChange();
             if (rbTransparentBorder.Checked)
             {
-                AppContext.Document().Fill(chkBorderInner.Checked);
+                AppContext.GetDocument().Fill(chkBorderInner.Checked);
             }
             else if (rbOpaqueBorder.Checked)
             {
-                AppContext.Document().FillWithBorderColor();
+                AppContext.GetDocument().FillWithBorderColor();
             }
         }
         // The form closes after either path, whether or not a fill happened.

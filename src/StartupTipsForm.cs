@@ -17,7 +17,7 @@ sealed class StartupTipsForm : Form
 		InitializeComponent();
 		// The designer default is checked, so this line is what makes the box reflect the saved
 		// choice.
-		checkShow.Checked = AppContext.Settings2.ShowStartupTips;
+		checkShow.Checked = AppContext.GetOptions().ShowStartupTips;
 	}
 
 	protected override void Dispose(bool disposing)
@@ -119,6 +119,6 @@ sealed class StartupTipsForm : Form
 		{
 			MessageBox.Show("Feel free to disable this popup again if you get tired of it!", "Startup Tips", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 		}
-		AppContext.Settings2.ShowStartupTips = checkShow.Checked;
+		AppContext.GetOptions().ShowStartupTips = checkShow.Checked;
 	}
 }

@@ -45,7 +45,7 @@ internal sealed class ToolButton : CheckBox {
     protected override void OnMouseHover(EventArgs e) {
         // The description stays null until Load has succeeded, so hovering before a successful
         // load shows empty status text.
-        AppContext.GetState().rtslUpdate.Text = this.description;
+        AppContext.GetMainForm().sizeLabel.Text = this.description;
         base.OnMouseHover(e);
     }
     /// <summary>
@@ -53,7 +53,7 @@ internal sealed class ToolButton : CheckBox {
     /// </summary>
     /// <param name="e">Event properties</param>
     protected override void OnMouseLeave(EventArgs e) {
-        AppContext.GetState().rtslUpdate.Text = StringResources.GetString(-1142233121);
+        AppContext.GetMainForm().sizeLabel.Text = StringResources.GetString(-1142233121);
         base.OnMouseLeave(e);
     }
     /// <summary>
@@ -69,7 +69,7 @@ internal sealed class ToolButton : CheckBox {
             base.OnClick(e);
         // The click always creates a fresh tool through its parameterless constructor, even when
         // the button was already checked, so re-clicking restarts the active tool.
-        AppContext.Settings2((ColorGridBase)toolType.GetConstructor(
+        AppContext.SetActiveTool((ColorGridBase)toolType.GetConstructor(
             new Type[0]).Invoke(new object[0]));
     }
     /// <summary>
@@ -88,11 +88,11 @@ internal sealed class ToolButton : CheckBox {
             foreach (Attribute attr in attrs) {
                 //Label is needed for status strip label
                 if (attr is LabelAttribute)
-                    this.description = ((LabelAttribute)attr).Label();
+                    this.description = ((LabelAttribute)attr).Label;
                 //Tool name serves as button tooltip text
                 else if (attr is ToolNameAttribute)
-                    AppContext.GetState().tpMenu.SetToolTip(this,
-                        ((ToolNameAttribute)attr).GetDescription());
+                    AppContext.GetMainForm().toolTip.SetToolTip(this,
+                        ((ToolNameAttribute)attr).GetToolName());
             }
             // Reached only when resolution and attribute reading did not throw; on failure loaded
             // stays false and Load is retried on the next enter or click.

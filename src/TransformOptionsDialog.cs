@@ -202,9 +202,9 @@ internal sealed class TransformOptionsDialog : Form
 
         // With a selection on the active tool, only the selection is transformed, and the size
         // text is refreshed since its bounds may change.
-        if (AppContext.ActiveTool() is SelectionTool && ((SelectionTool)AppContext.ActiveTool()).HasSelection())
+        if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
         {
-            var tool = (SelectionTool)AppContext.ActiveTool();
+            var tool = (SelectionTool)AppContext.GetActiveTool();
             // Medium quality is passed as true; Soft quality passes false.
             tool.GetSelection().Transform(axis, rbQualityMedium.Checked, chkAllPixels.Checked);
             tool.RefreshPreview();
@@ -213,11 +213,11 @@ internal sealed class TransformOptionsDialog : Form
         else
         {
             // The undo state is saved before the document changes, then the view is redrawn.
-            AppContext.EditorSession().UndoHistory().SaveState();
-            AppContext.Document().Transform(axis, rbQualityMedium.Checked, chkAllPixels.Checked);
+            AppContext.GetControlState().GetSelection().RecordChange();
+            AppContext.GetDocument().Transform(axis, rbQualityMedium.Checked, chkAllPixels.Checked);
 
             //Update the drawing area
-            AppContext.EditorSession().UpdateView(AppContext.EditorSession().CurrentView());
+            AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetLayer());
         }
         Close();
     }

@@ -179,7 +179,7 @@ internal sealed class Viewport: UserControl {
 		defaultLights[1] = fill;
 		
 		lights = defaultLights;
-		repaintCallback = new Action<bool>(AppContext.Settings2);
+		repaintCallback = new Action<bool>(AppContext.RunFrame);
 		
 		InitializeComponent();
 	}
@@ -208,7 +208,7 @@ internal sealed class Viewport: UserControl {
 	protected override void OnResize (EventArgs e) {
 		// Skipped before Start, while pixelScale is still 0 and the division in UpdateSurface
 		// would throw. Also skipped while minimized.
-		if (initialized && AppContext.GetState().WindowState != FormWindowState.Minimized) {
+		if (initialized && AppContext.GetMainForm().WindowState != FormWindowState.Minimized) {
 			UpdateSurface();
 		}
 		
@@ -221,7 +221,7 @@ internal sealed class Viewport: UserControl {
 			// image.
 			if (needsRepaint) {
 				needsRepaint = false;
-				AppContext.Settings2(false);
+				AppContext.RunFrame(false);
 			}
 			else {
 				Present();
@@ -265,7 +265,7 @@ internal sealed class Viewport: UserControl {
 	
 	
 	public void Start () {
-		pixelScale = AppContext.Settings2().GetRenderScale();
+		pixelScale = AppContext.GetOptions().GetSubsampling();
 		
 		UpdateSurface();
 		InitRenderer();
@@ -300,9 +300,9 @@ internal sealed class Viewport: UserControl {
 	
 	
 	public void BeginFrame () {
-		if (AppContext.GetState().WindowState != FormWindowState.Minimized) {
-			if (pixelScale != AppContext.Settings2().GetRenderScale()) {
-				pixelScale = AppContext.Settings2().GetRenderScale();
+		if (AppContext.GetMainForm().WindowState != FormWindowState.Minimized) {
+			if (pixelScale != AppContext.GetOptions().GetSubsampling()) {
+				pixelScale = AppContext.GetOptions().GetSubsampling();
 				UpdateSurface();
 			}
 			
@@ -403,46 +403,46 @@ internal sealed class Viewport: UserControl {
 	private void RenderFrame () {
 		// Settings, document and camera are read here on the calling thread. The workers only read
 		// these fields.
-		quickRender = AppContext.Settings2().GetQuickRender();
-		backgroundColor = AppContext.Settings2().GetBackgroundColor();
+		quickRender = AppContext.GetOptions().ShouldOptimize();
+		backgroundColor = AppContext.GetOptions().GetBackgroundColor();
 		// Quick render always uses perspective, which is why TraceRayQuick tests only
 		// cameraOutside.
-		projectionMode = quickRender ? EditModeKind.perspective : AppContext.Settings2().GetProjection();
-		fieldOfView = AppContext.Settings2().GetFieldOfView();
-		lightingMode = AppContext.Settings2().GetLightingMode();
-		normalSmoothing = AppContext.Settings2().GetNormalSmoothing();
-		voxelSize = AppContext.Settings2().GetVoxelSize();
-		shrinkVoxels = AppContext.Settings2().GetShrinkVoxels();
-		sliceVisibility = AppContext.Settings2().GetSliceVisibility();
-		showBounds = AppContext.Settings2().GetShowBounds();
-		showSlice = AppContext.Settings2().GetShowSlice();
+		projectionMode = quickRender ? EditModeKind.Perspective : AppContext.GetOptions().GetProjection();
+		fieldOfView = AppContext.GetOptions().GetFov();
+		lightingMode = AppContext.GetOptions().GetLighting();
+		normalSmoothing = AppContext.GetOptions().GetLightingSmoothness();
+		voxelSize = AppContext.GetOptions().GetVoxelSize();
+		shrinkVoxels = AppContext.GetOptions().IsVoxelSizeEnabled();
+		sliceVisibility = AppContext.GetOptions().GetSliceVisibility();
+		showBounds = AppContext.GetOptions().IsImageBorderShown();
+		showSlice = AppContext.GetOptions().IsGridShown();
 		
-		document = AppContext.Document();
-		width = AppContext.Document().GetWidth();
-		height = AppContext.Document().GetHeight();
-		depth = AppContext.Document().GetDepth();
-		voxelScale = AppContext.Document().GetOrigin();
-		if (AppContext.ActiveTool().GetPreview() != null) {
-			voxels = AppContext.ActiveTool().GetPreview();
+		document = AppContext.GetDocument();
+		width = AppContext.GetDocument().GetWidth();
+		height = AppContext.GetDocument().GetHeight();
+		depth = AppContext.GetDocument().GetDepth();
+		voxelScale = AppContext.GetDocument().GetOrigin();
+		if (AppContext.GetActiveTool().GetPreview() != null) {
+			voxels = AppContext.GetActiveTool().GetPreview();
 		}
 		else {
-			voxels = AppContext.Document().GetVoxels();
+			voxels = AppContext.GetDocument().GetVoxels();
 		}
 		
-		zoom = AppContext.EditorSession().GetCamera().GetZoom();
-		cameraPosition = AppContext.EditorSession().GetCamera().GetPosition();
-		cameraTarget = AppContext.EditorSession().GetCamera().GetTarget();
-		cameraUp = AppContext.EditorSession().GetCamera().GetUp();
-		sliceAxis = AppContext.EditorSession().GetSliceAxis();
-		cutAbove = AppContext.EditorSession().GetCutAbove();
-		sliceIndex = AppContext.EditorSession().GetSliceIndex();
+		zoom = AppContext.GetControlState().GetView().Radius;
+		cameraPosition = AppContext.GetControlState().GetView().Position;
+		cameraTarget = AppContext.GetControlState().GetView().Target;
+		cameraUp = AppContext.GetControlState().GetView().Up;
+		sliceAxis = AppContext.GetControlState().GetAxis();
+		cutAbove = AppContext.GetControlState().IsSnapEnabled();
+		sliceIndex = AppContext.GetControlState().GetLayer();
 		
-		cursor = AppContext.EditorSession().GetCursor();
+		cursor = AppContext.GetControlState().GetHoverVoxel();
 		
-		hasSelection = AppContext.ActiveTool().HasSelection();
+		hasSelection = AppContext.GetActiveTool().HasSelection();
 		if (hasSelection) {
-			selectionStart = AppContext.ActiveTool().GetSelectionStart();
-			selectionEnd = AppContext.ActiveTool().GetSelectionEnd();
+			selectionStart = AppContext.GetActiveTool().GetSelectionStart();
+			selectionEnd = AppContext.GetActiveTool().GetSelectionEnd();
 		}
 		
 		ThreadPool.QueueUserWorkItem(new WaitCallback(RenderWorker));
@@ -452,8 +452,8 @@ internal sealed class Viewport: UserControl {
 		BitmapData data = backBuffer.LockBits(backRect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 		scan0 = data.Scan0;
 		
-		perspective = projectionMode == EditModeKind.perspective;
-		drawFullBounds = sliceVisibility != SliceVisibility.none;
+		perspective = projectionMode == EditModeKind.Perspective;
+		drawFullBounds = sliceVisibility != SliceVisibility.Nothing;
 		uniformScale = voxelScale == Vector3.One;
 		
 		imageWidth = backRect.Width;
@@ -461,7 +461,7 @@ internal sealed class Viewport: UserControl {
 		float aspect = imageWidth / (float) imageHeight;
 		// tan(fov/2) gives the plane height at unit distance, and orthographic scales it by zoom.
 		// fov 90 gives viewHeight 2.
-		viewHeight = 2f * (float) Math.Tan(MathHelper.ToRadians(fieldOfView) / 2f) * (perspective ? 1f : zoom);
+		viewHeight = 2f * (float) Math.Tan(MathHelper.DegreesToRadians(fieldOfView) / 2f) * (perspective ? 1f : zoom);
 		viewWidth = viewHeight * aspect;
 		
 		forward = (cameraPosition - cameraTarget).Normalize();
@@ -474,7 +474,7 @@ internal sealed class Viewport: UserControl {
 			// With non-uniform scale, the camera is moved into voxel index space. The basis
 			// vectors are divided by the scale so that steps are in cells. A scale of (1, 2, 1)
 			// halves the y components.
-			Matrix3x3 transform = Matrix3x3.CreateTranslation((Vector3.One / voxelScale - Vector3.One) / 2f * document.GetSize().ToVector3()) * Matrix3x3.CreateScale(voxelScale);
+			Matrix3x3 transform = Matrix3x3.CreateTranslation((Vector3.One / voxelScale - Vector3.One) / 2f * document.GetModelSize().ToVector3()) * Matrix3x3.CreateScale(voxelScale);
 			rayOrigin = Vector3.Transform(cameraPosition, transform.Invert());
 			right /= voxelScale;
 			up /= voxelScale;
@@ -493,12 +493,12 @@ internal sealed class Viewport: UserControl {
 		
 		// half_cut keeps only the slice layer. full_cut keeps the slice plus one side, chosen by
 		// cutAbove.
-		if (sliceVisibility == SliceVisibility.half_cut) {
-			if (sliceAxis == Axis.x) {
+		if (sliceVisibility == SliceVisibility.Shallowest1) {
+			if (sliceAxis == Axis.X) {
 				minX = sliceIndex;
 				maxX = sliceIndex + 1;
 			}
-			else if (sliceAxis == Axis.y) {
+			else if (sliceAxis == Axis.Y) {
 				minY = sliceIndex;
 				maxY = sliceIndex + 1;
 			}
@@ -507,8 +507,8 @@ internal sealed class Viewport: UserControl {
 				maxZ = sliceIndex + 1;
 			}
 		}
-		else if (sliceVisibility == SliceVisibility.full_cut) {
-			if (sliceAxis == Axis.x) {
+		else if (sliceVisibility == SliceVisibility.Shallowest2) {
+			if (sliceAxis == Axis.X) {
 				if (cutAbove) {
 					maxX = sliceIndex + 1;
 				}
@@ -516,7 +516,7 @@ internal sealed class Viewport: UserControl {
 					minX = sliceIndex;
 				}
 			}
-			else if (sliceAxis == Axis.y) {
+			else if (sliceAxis == Axis.Y) {
 				if (cutAbove) {
 					maxY = sliceIndex + 1;
 				}
@@ -585,11 +585,11 @@ internal sealed class Viewport: UserControl {
 			}
 		}
 		
-		Vector3 sliceCenter = document.GetSize().ToVector3() / 2f;
-		if (sliceAxis == Axis.x) {
+		Vector3 sliceCenter = document.GetModelSize().ToVector3() / 2f;
+		if (sliceAxis == Axis.X) {
 			sliceCenter.X = sliceIndex;
 		}
-		else if (sliceAxis == Axis.y) {
+		else if (sliceAxis == Axis.Y) {
 			sliceCenter.Y = sliceIndex;
 		}
 		else {
@@ -617,7 +617,7 @@ internal sealed class Viewport: UserControl {
 		try {
 			// Marshals completion back to the UI thread. Any failure there is ignored, and the
 			// frame is then not announced.
-			AppContext.GetState().Invoke(repaintCallback, new object[]{true});
+			AppContext.GetMainForm().Invoke(repaintCallback, new object[]{true});
 		}
 		catch {}
 	}
@@ -1123,7 +1123,7 @@ internal sealed class Viewport: UserControl {
 					if (face == 1) {
 						// On the slice axis the grid is also drawn on the slice cell's far face,
 						// where the ray leaves it.
-						if (sliceAxis == Axis.x && (x == sliceIndex || x == sliceIndex + stepX) || sliceAxis == Axis.y && y == sliceIndex || sliceAxis == Axis.z && z == sliceIndex) {
+						if (sliceAxis == Axis.X && (x == sliceIndex || x == sliceIndex + stepX) || sliceAxis == Axis.Y && y == sliceIndex || sliceAxis == Axis.Z && z == sliceIndex) {
 							distance = tMaxX - tDeltaX;
 							Vector3 hit = a + distance * b - new Vector3(x, y, z);
 							// In perspective the width grows with the distance from the camera, so
@@ -1140,7 +1140,7 @@ internal sealed class Viewport: UserControl {
 						}
 					}
 					else if (face == 2) {
-						if (sliceAxis == Axis.x && x == sliceIndex || sliceAxis == Axis.y && (y == sliceIndex || y == sliceIndex + stepY) || sliceAxis == Axis.z && z == sliceIndex) {
+						if (sliceAxis == Axis.X && x == sliceIndex || sliceAxis == Axis.Y && (y == sliceIndex || y == sliceIndex + stepY) || sliceAxis == Axis.Z && z == sliceIndex) {
 							distance = tMaxY - tDeltaY;
 							Vector3 hit = a + distance * b - new Vector3(x, y, z);
 							float lineWidth = perspective ? (entryDistance + distance) * lineThickness : lineThickness;
@@ -1154,7 +1154,7 @@ internal sealed class Viewport: UserControl {
 						}
 					}
 					else {
-						if (sliceAxis == Axis.x && x == sliceIndex || sliceAxis == Axis.y && y == sliceIndex || sliceAxis == Axis.z && (z == sliceIndex || z == sliceIndex + stepZ)) {
+						if (sliceAxis == Axis.X && x == sliceIndex || sliceAxis == Axis.Y && y == sliceIndex || sliceAxis == Axis.Z && (z == sliceIndex || z == sliceIndex + stepZ)) {
 							distance = tMaxZ - tDeltaZ;
 							Vector3 hit = a + distance * b - new Vector3(x, y, z);
 							float lineWidth = perspective ? (entryDistance + distance) * lineThickness : lineThickness;
@@ -1277,7 +1277,7 @@ internal sealed class Viewport: UserControl {
 				// Tints the slice cell's entry face. An open translucent run is split here so the
 				// tint sits at the right depth, and the hit distance is kept for the selection
 				// frame.
-				if (drawSliceOverlay && (sliceAxis == Axis.x && x == sliceIndex && face == 1 || (sliceAxis == Axis.y && y == sliceIndex && face == 2) || (sliceAxis == Axis.z && z == sliceIndex && face == 3))) {
+				if (drawSliceOverlay && (sliceAxis == Axis.X && x == sliceIndex && face == 1 || (sliceAxis == Axis.Y && y == sliceIndex && face == 2) || (sliceAxis == Axis.Z && z == sliceIndex && face == 3))) {
 					if (inBlend) {
 						if (face == 1) {
 							distance = tMaxX - tDeltaX;
@@ -1714,7 +1714,7 @@ internal sealed class Viewport: UserControl {
 			}
 			
 			if (showSlice) {
-				if (sliceAxis == Axis.x && x == sliceIndex && face == 1 || (sliceAxis == Axis.y && y == sliceIndex && face == 2 || sliceAxis == Axis.z && z == sliceIndex && face == 3)) {
+				if (sliceAxis == Axis.X && x == sliceIndex && face == 1 || (sliceAxis == Axis.Y && y == sliceIndex && face == 2 || sliceAxis == Axis.Z && z == sliceIndex && face == 3)) {
 					return gridColor;
 				}
 			}
@@ -1763,11 +1763,11 @@ internal sealed class Viewport: UserControl {
 	}
 	
 	private Color ShadeVoxel (VoxelCoord voxel, int face, Vector3 position, int thread) {
-		if (lightingMode == LightingMode.none) {
+		if (lightingMode == LightingMode.None) {
 			return voxels[voxel.X, voxel.Y, voxel.Z];
 		}
 		
-		if (lightingMode == LightingMode.normals) {
+		if (lightingMode == LightingMode.Simple) {
 			if (face < 0) {
 				face *= -1;
 			}
@@ -1828,7 +1828,7 @@ internal sealed class Viewport: UserControl {
 			normal = faceNormals[face + 3];
 		}
 		
-		if (lightingMode == LightingMode.shadows) {
+		if (lightingMode == LightingMode.Advanced) {
 			// forward may have been divided by voxelScale, so it is normalized here. It points
 			// toward the camera, so faces turned away from the viewer come out black.
 			return (voxels[voxel.X, voxel.Y, voxel.Z].ToVector() * Math.Max(Vector3.Dot(forward.Normalize(), normal), 0f)).ToColor();

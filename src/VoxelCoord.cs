@@ -1,4 +1,5 @@
 using System;
+using Paint3D.Utilities;
 
 /// <summary>
 /// Integer block position in the model grid; a mutable value type, so copies do not share changes.

@@ -274,10 +274,10 @@ namespace Paint3D {
                 CurrentModeInternal = CurrentEditorMode == EditorMode.View ? StringResources.GetString(-1142239651) : StringResources.GetString(-1142239670);
 
                 XmlSerializer X = new XmlSerializer(typeof(Paint3DOptions));
-                // Serializes the object returned by AppContext.Settings2(), not necessarily this
+                // Serializes the object returned by AppContext.GetOptions(), not necessarily this
                 // instance, so the string twins filled in above only reach the file if that call
                 // returns this object.
-                X.Serialize(s, AppContext.Settings2());
+                X.Serialize(s, AppContext.GetOptions());
             }
         }
 

@@ -25,18 +25,18 @@ namespace Paint3D.Tools {
         /// does not recolour it.
         /// </summary>
         public override void OnMouseMove() {
-            if (!AppContext.EditorSession().IsNearestMode() ||
-                (AppContext.EditorSession().GetPrimaryColor().A == 0)) {
+            if (!AppContext.GetControlState().IsSnapChecked() ||
+                (AppContext.GetControlState().GetPrimaryColor().A == 0)) {
                 // Before a stroke starts, the document is cloned again on every move, so the
                 // preview shows only the single voxel under the cursor.
-                if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
-                VoxelCoord Pos = AppContext.EditorSession().GetMousePosition();
-                if (AppContext.Document().IsValidPoint(Pos))
-                    if (((AppContext.EditorSession().GetPrimaryColor().A != 0) &&
+                if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                VoxelCoord Pos = AppContext.GetControlState().GetHoverVoxel();
+                if (AppContext.GetDocument().IsInBounds(Pos))
+                    if (((AppContext.GetControlState().GetPrimaryColor().A != 0) &&
                         (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A == 0)) ||
-                        ((AppContext.EditorSession().GetPrimaryColor().A == 0) &&
+                        ((AppContext.GetControlState().GetPrimaryColor().A == 0) &&
                         (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A != 0)))
-                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.EditorSession().GetPrimaryColor();
+                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.GetControlState().GetPrimaryColor();
             }
         }
 
@@ -45,13 +45,13 @@ namespace Paint3D.Tools {
         /// cell.
         /// </summary>
         public override void ApplyVoxel() {
-            if (AppContext.EditorSession().IsNearestMode())
-                if (AppContext.EditorSession().GetPrimaryColor().A != 0) {
-                    if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
-                    VoxelCoord Pos = AppContext.EditorSession().GetAdjacentPosition();
-                    if (AppContext.Document().IsValidPoint(Pos) &&
+            if (AppContext.GetControlState().IsSnapChecked())
+                if (AppContext.GetControlState().GetPrimaryColor().A != 0) {
+                    if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                    VoxelCoord Pos = AppContext.GetControlState().GetAdjacentVoxel();
+                    if (AppContext.GetDocument().IsInBounds(Pos) &&
                         (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A == 0))
-                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.EditorSession().GetPrimaryColor();
+                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.GetControlState().GetPrimaryColor();
                 }
         }
 
@@ -65,17 +65,17 @@ namespace Paint3D.Tools {
         /// </summary>
         public override void OnMouseDown() {
             if (!Started) {
-                if (AppContext.EditorSession().IsNearestMode() &&
-                    (AppContext.EditorSession().GetPrimaryColor().A != 0)) {
-                    if (AppContext.Document().IsValidPoint(AppContext.EditorSession().GetAdjacentPosition())) {
-                        ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
+                if (AppContext.GetControlState().IsSnapChecked() &&
+                    (AppContext.GetControlState().GetPrimaryColor().A != 0)) {
+                    if (AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetAdjacentVoxel())) {
+                        ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                         Started = true;
                         ApplyVoxel();
                     }
                 } else {
-                    VoxelCoord Pos = AppContext.EditorSession().GetMousePosition();
-                    if (AppContext.Document().IsValidPoint(Pos)) {
-                        ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
+                    VoxelCoord Pos = AppContext.GetControlState().GetHoverVoxel();
+                    if (AppContext.GetDocument().IsInBounds(Pos)) {
+                        ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                         Started = true;
                         OnMouseMove();
                     }
@@ -87,8 +87,8 @@ namespace Paint3D.Tools {
             if (Started) {
                 // The undo record is started before the preview array is committed, so the whole
                 // stroke undoes as a single step.
-                AppContext.EditorSession().GetUndo().StartRecord();
-                AppContext.Document().PlotColors(ArrayCopy);
+                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetDocument().PlotColors(ArrayCopy);
                 Started = false;
             }
         }

@@ -30,19 +30,19 @@ namespace Paint3D.Tools {
         /// </summary>
         public override void OnMouseMove() {
             if (!Started) {
-                ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
-                if (AppContext.Document().IsValidPoint(AppContext.EditorSession().GetMousePosition())) {
-                    if (AppContext.GetState().BrushIs3D.Checked)
-                        PlotSolid(AppContext.EditorSession().GetMousePosition());
-                    else PlotFlat(AppContext.EditorSession().GetMousePosition());
+                ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                if (AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetHoverVoxel())) {
+                    if (AppContext.GetMainForm().DoubleCheck.Checked)
+                        PlotSolid(AppContext.GetControlState().GetHoverVoxel());
+                    else PlotFlat(AppContext.GetControlState().GetHoverVoxel());
                 }
             } else {
                 Action<VoxelCoord> A;
-                if (AppContext.GetState().BrushIs3D.Checked)
+                if (AppContext.GetMainForm().DoubleCheck.Checked)
                     A = new Action<VoxelCoord>(PlotSolid);
                 else A = new Action<VoxelCoord>(PlotFlat);
-                LineTool.TraverseLine(StartPoint, AppContext.EditorSession().GetMousePosition(), A);
-                StartPoint = AppContext.EditorSession().GetMousePosition();
+                LineTool.TraverseLine(StartPoint, AppContext.GetControlState().GetHoverVoxel(), A);
+                StartPoint = AppContext.GetControlState().GetHoverVoxel();
             }
         }
 
@@ -52,9 +52,9 @@ namespace Paint3D.Tools {
 
         public override void OnMouseDown() {
             if (!Started)
-                if (AppContext.Document().IsValidPoint(AppContext.EditorSession().GetMousePosition())) {
-                    ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
-                    StartPoint = AppContext.EditorSession().GetMousePosition();
+                if (AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetHoverVoxel())) {
+                    ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                    StartPoint = AppContext.GetControlState().GetHoverVoxel();
                     Started = true;
                     OnMouseMove();
                 }
@@ -62,8 +62,8 @@ namespace Paint3D.Tools {
 
         public override void OnMouseUp() {
             if (Started) {
-                AppContext.EditorSession().GetUndo().StartRecord();
-                AppContext.Document().PlotColors(ArrayCopy);
+                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetDocument().PlotColors(ArrayCopy);
                 Started = false;
             }
         }
@@ -74,16 +74,16 @@ namespace Paint3D.Tools {
         /// outside the image are skipped.
         /// </summary>
         void PlotFlat(VoxelCoord Pos) {
-            int r = (int)AppContext.GetState().BrushSize.Value;
-            bool Smooth = AppContext.GetState().BrushRoundEdges.Checked;
-            Utilities.Color C = (UseSecondaryColor ? AppContext.EditorSession().GetSecondaryColor() : AppContext.EditorSession().GetPrimaryColor());
+            int r = (int)AppContext.GetMainForm().OverdrawBox.Value;
+            bool Smooth = AppContext.GetMainForm().DetectCheck.Checked;
+            Utilities.Color C = (UseSecondaryColor ? AppContext.GetControlState().GetSecondaryColor() : AppContext.GetControlState().GetPrimaryColor());
 
-            if (AppContext.EditorSession().GetAxis() == Axis.X) {
+            if (AppContext.GetControlState().GetAxis() == Axis.X) {
                 int X = Pos.X;
                 for (int Y = Pos.Y - r; Y <= (Pos.Y + r); ++Y) {
                     for (int Z = Pos.Z - r; Z <= (Pos.Z + r); ++Z) {
                         VoxelCoord N = new VoxelCoord(X, Y, Z);
-                        if (AppContext.Document().IsValidPoint(N)) {
+                        if (AppContext.GetDocument().IsInBounds(N)) {
                             if (Smooth) {
                                 VoxelCoord Delta = N - Pos;
                                 if ((Delta.Y * Delta.Y + Delta.Z * Delta.Z) <= r * r)
@@ -92,12 +92,12 @@ namespace Paint3D.Tools {
                         }
                     }
                 }
-            } else if (AppContext.EditorSession().GetAxis() == Axis.Y) {
+            } else if (AppContext.GetControlState().GetAxis() == Axis.Y) {
                 int Y = Pos.Y;
                 for (int X = Pos.X - r; X <= (Pos.X + r); ++X) {
                     for (int Z = Pos.Z - r; Z <= (Pos.Z + r); ++Z) {
                         VoxelCoord N = new VoxelCoord(X, Y, Z);
-                        if (AppContext.Document().IsValidPoint(N)) {
+                        if (AppContext.GetDocument().IsInBounds(N)) {
                             if (Smooth) {
                                 VoxelCoord Delta = N - Pos;
                                 if ((Delta.X * Delta.X + Delta.Z * Delta.Z) <= r * r)
@@ -111,7 +111,7 @@ namespace Paint3D.Tools {
                 for (int X = Pos.X - r; X <= (Pos.X + r); ++X) {
                     for (int Y = Pos.Y - r; Y <= (Pos.Y + r); ++Y) {
                         VoxelCoord N = new VoxelCoord(X, Y, Z);
-                        if (AppContext.Document().IsValidPoint(N)) {
+                        if (AppContext.GetDocument().IsInBounds(N)) {
                             if (Smooth) {
                                 VoxelCoord Delta = N - Pos;
                                 if ((Delta.X * Delta.X + Delta.Y * Delta.Y) <= r * r)
@@ -128,15 +128,15 @@ namespace Paint3D.Tools {
         /// example, r=1 keeps 7 of the 27 cells.
         /// </summary>
         void PlotSolid(VoxelCoord Pos) {
-            int r = (int)AppContext.GetState().BrushSize.Value;
-            bool Smooth = AppContext.GetState().BrushRoundEdges.Checked;
-            Utilities.Color C = (UseSecondaryColor ? AppContext.EditorSession().GetSecondaryColor() : AppContext.EditorSession().GetPrimaryColor());
+            int r = (int)AppContext.GetMainForm().OverdrawBox.Value;
+            bool Smooth = AppContext.GetMainForm().DetectCheck.Checked;
+            Utilities.Color C = (UseSecondaryColor ? AppContext.GetControlState().GetSecondaryColor() : AppContext.GetControlState().GetPrimaryColor());
 
             for (int X = Pos.X - r; X <= (Pos.X + r); ++X) {
                 for (int Y = Pos.Y - r; Y <= (Pos.Y + r); ++Y) {
                     for (int Z = Pos.Z - r; Z <= (Pos.Z + r); ++Z) {
                         VoxelCoord N = new VoxelCoord(X, Y, Z);
-                        if (AppContext.Document().IsValidPoint(N)) {
+                        if (AppContext.GetDocument().IsInBounds(N)) {
                             if (Smooth) {
                                 VoxelCoord Delta = N - Pos;
                                 if ((Delta.X * Delta.X + Delta.Y * Delta.Y + Delta.Z * Delta.Z) <= r * r)

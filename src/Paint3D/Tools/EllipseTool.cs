@@ -19,10 +19,10 @@ namespace Paint3D.Tools {
             if (Started) {
                 // Recomputed from the document on every move, so the preview shows only the
                 // current shape and no earlier ones.
-                ArrayCopy = (Utilities.Color[,,])AppContext.Document().GetVoxels().Clone();
+                ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 
                 VoxelCoord CornerA = StartPoint;
-                VoxelCoord CornerB = AppContext.EditorSession().GetMousePosition();
+                VoxelCoord CornerB = AppContext.GetControlState().GetHoverVoxel();
                 if ((Control.ModifierKeys & Keys.Shift) != 0) CornerB = RectangleTool.ConstrainToAxis(CornerA, CornerB);
                 //checks which axes are common to CornerA and CornerB and performs the
                 //calculations on the reduced vector space. This improves
@@ -47,13 +47,13 @@ namespace Paint3D.Tools {
         /// </summary>
         public override void OnClick() {
             if (!Started) {
-                StartPoint = AppContext.EditorSession().GetMousePosition();
+                StartPoint = AppContext.GetControlState().GetHoverVoxel();
                 Started = true;
                 OnMouseMove();
             } else {
                 OnMouseMove();
-                AppContext.EditorSession().GetUndo().StartRecord();
-                AppContext.Document().PlotColors(ArrayCopy);
+                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetDocument().PlotColors(ArrayCopy);
                 Started = false;
                 StatusText = StringResources.GetString(-1142233772);
                 ArrayCopy = null;
@@ -61,7 +61,7 @@ namespace Paint3D.Tools {
         }
 
         void DrawOneCommonAxis(VoxelCoord CornerA, VoxelCoord CornerB, Axis Direction) {
-            Utilities.Color C = AppContext.EditorSession().GetPrimaryColor();
+            Utilities.Color C = AppContext.GetControlState().GetPrimaryColor();
             int MinX = Math.Min(CornerA.X, CornerB.X);
             int MinY = Math.Min(CornerA.Y, CornerB.Y);
             int MinZ = Math.Min(CornerA.Z, CornerB.Z);
@@ -76,7 +76,7 @@ namespace Paint3D.Tools {
                 if ((YSize == 0) | (ZSize == 0)) return;
                 for (int Y = MinY; Y <= MaxY; ++Y)
                     for (int Z = MinZ; Z <= MaxZ; ++Z)
-                        if (AppContext.Document().IsValidCoords(MinX, Y, Z)) {
+                        if (AppContext.GetDocument().IsInBounds(MinX, Y, Z)) {
                             // Each coordinate is normalised to the range -0.5 to 0.5 across the
                             // bounding box. A cell is filled when it lies inside the circle of
                             // radius 0.5; for example, a box of size 4 keeps the centre row end to
@@ -89,7 +89,7 @@ namespace Paint3D.Tools {
                 if ((XSize == 0) | (ZSize == 0)) return;
                 for (int X = MinX; X <= MaxX; ++X)
                     for (int Z = MinZ; Z <= MaxZ; ++Z)
-                        if (AppContext.Document().IsValidCoords(X, MinY, Z)) {
+                        if (AppContext.GetDocument().IsInBounds(X, MinY, Z)) {
                             float NX = ((X - MinX) / XSize) - 0.5f;
                             float NZ = ((Z - MinZ) / ZSize) - 0.5f;
                             if (NX * NX + NZ * NZ <= 0.25f) ArrayCopy[X, MinY, Z] = C;
@@ -98,7 +98,7 @@ namespace Paint3D.Tools {
                 if ((XSize == 0) | (YSize == 0)) return;
                 for (int X = MinX; X <= MaxX; ++X)
                     for (int Y = MinY; Y <= MaxY; ++Y)
-                        if (AppContext.Document().IsValidCoords(X, Y, MinZ)) {
+                        if (AppContext.GetDocument().IsInBounds(X, Y, MinZ)) {
                             float NX = ((X - MinX) / XSize) - 0.5f;
                             float NY = ((Y - MinY) / YSize) - 0.5f;
                             if (NX * NX + NY * NY <= 0.25f) ArrayCopy[X, Y, MinZ] = C;
@@ -107,7 +107,7 @@ namespace Paint3D.Tools {
         }
 
         void DrawNoCommonAxes(VoxelCoord CornerA, VoxelCoord CornerB) {
-            Utilities.Color C = AppContext.EditorSession().GetPrimaryColor();
+            Utilities.Color C = AppContext.GetControlState().GetPrimaryColor();
             int MinX = Math.Min(CornerA.X, CornerB.X);
             int MinY = Math.Min(CornerA.Y, CornerB.Y);
             int MinZ = Math.Min(CornerA.Z, CornerB.Z);
@@ -121,7 +121,7 @@ namespace Paint3D.Tools {
             for (int X = MinX; X <= MaxX; ++X)
                 for (int Y = MinY; Y <= MaxY; ++Y)
                     for (int Z = MinZ; Z <= MaxZ; ++Z)
-                        if (AppContext.Document().IsValidCoords(X, Y, Z)) {
+                        if (AppContext.GetDocument().IsInBounds(X, Y, Z)) {
                             float NX = ((X - MinX) / XSize) - 0.5f;
                             float NY = ((Y - MinY) / YSize) - 0.5f;
                             float NZ = ((Z - MinZ) / ZSize) - 0.5f;

@@ -1,6 +1,6 @@
+using System;
 namespace Paint3D.Tools {
 
-	using System;
 	using Paint3D.Utilities;
 
 	/// <summary>
@@ -48,12 +48,12 @@ namespace Paint3D.Tools {
 
 				// A valid base needs the cursor to share one coordinate with the first corner;
 				// otherwise the preview box is hidden and no size is shown.
-				if (firstCorner.X == AppContext.EditorSession().GetActiveVoxel().X || firstCorner.Y == AppContext.EditorSession().GetActiveVoxel().Y || firstCorner.Z == AppContext.EditorSession().GetActiveVoxel().Z) {
+				if (firstCorner.X == AppContext.GetControlState().GetHoverVoxel().X || firstCorner.Y == AppContext.GetControlState().GetHoverVoxel().Y || firstCorner.Z == AppContext.GetControlState().GetHoverVoxel().Z) {
 					// Sizes are inclusive voxel counts, so corners 2 and 5 on X give 4.
-					SetStatus((Math.Abs(AppContext.EditorSession().GetActiveVoxel().X - firstCorner.X) + 1) + StringResources.GetString(-1142233093) + (Math.Abs(AppContext.EditorSession().GetActiveVoxel().Y - firstCorner.Y) + 1) + StringResources.GetString(-1142233093) + (Math.Abs(AppContext.EditorSession().GetActiveVoxel().Z - firstCorner.Z) + 1));
+					SetStatus((Math.Abs(AppContext.GetControlState().GetHoverVoxel().X - firstCorner.X) + 1) + StringResources.GetString(-1142233093) + (Math.Abs(AppContext.GetControlState().GetHoverVoxel().Y - firstCorner.Y) + 1) + StringResources.GetString(-1142233093) + (Math.Abs(AppContext.GetControlState().GetHoverVoxel().Z - firstCorner.Z) + 1));
 					SetOverlayVisible(true);
-					SetBoundsMin(VoxelCoord.Min(firstCorner, AppContext.EditorSession().GetActiveVoxel()));
-					SetBoundsMax(VoxelCoord.Max(firstCorner, AppContext.EditorSession().GetActiveVoxel()));
+					SetBoundsMin(VoxelCoord.Min(firstCorner, AppContext.GetControlState().GetHoverVoxel()));
+					SetBoundsMax(VoxelCoord.Max(firstCorner, AppContext.GetControlState().GetHoverVoxel()));
 					return;
 				}
 				SetStatus(StringResources.GetString(-1142233772));
@@ -63,7 +63,7 @@ namespace Paint3D.Tools {
 
 				// The overlay starts as a copy of the document so extrusion writes only to the
 				// preview until the final click commits it.
-				SetOverlay((Color[,,])AppContext.Document().GetVoxels().Clone());
+				SetOverlay((Color[,,])AppContext.GetDocument().GetVoxels().Clone());
 				Extrusion();
 
 			}
@@ -71,10 +71,10 @@ namespace Paint3D.Tools {
 
 		public override void HandleClick() {
 			if (!selectingBase && !extruding) {
-				firstCorner = AppContext.EditorSession().GetActiveVoxel();
+				firstCorner = AppContext.GetControlState().GetHoverVoxel();
 				selectingBase = true;
 			} else if (selectingBase) {
-				secondCorner = AppContext.EditorSession().GetActiveVoxel();
+				secondCorner = AppContext.GetControlState().GetHoverVoxel();
 				// A second corner that shares no coordinate with the first is ignored and the tool
 				// keeps waiting for a valid one.
 				if (firstCorner.X == secondCorner.X || firstCorner.Y == secondCorner.Y || firstCorner.Z == secondCorner.Z) {
@@ -86,8 +86,8 @@ namespace Paint3D.Tools {
 				// The overlay is rebuilt from the current cursor before committing, and the undo
 				// state is saved before the document is replaced.
 				UpdatePreview();
-				AppContext.EditorSession().GetHistory().SaveState();
-				AppContext.Document().SetVoxels(GetOverlay());
+				AppContext.GetControlState().GetSelection().RecordChange();
+				AppContext.GetDocument().PlotColors(GetOverlay());
 				extruding = false;
 				SetOverlay(null);
 				SetStatus(StringResources.GetString(-1142233772));
@@ -107,9 +107,9 @@ namespace Paint3D.Tools {
 		/// </summary>
 		private void Extrusion() {
 
-			VoxelCoord target = AppContext.EditorSession().GetActiveVoxel();                          // Destination voxel location.
-			bool solid = AppContext.GetState().SolidMode.Checked;
-			Color backColor = AppContext.EditorSession().GetSecondaryColor();
+			VoxelCoord target = AppContext.GetControlState().GetHoverVoxel();                          // Destination voxel location.
+			bool solid = AppContext.GetMainForm().PreviewCheck.Checked;
+			Color backColor = AppContext.GetControlState().GetSecondaryColor();
 
 #pragma warning disable IDE0018
 
@@ -132,14 +132,14 @@ namespace Paint3D.Tools {
 				for (j = minY; j <= maxY; j++) {
 					for (k = minZ; k <= maxZ; k++) {
 						source = new VoxelCoord(firstCorner.X, j, k);
-						if (AppContext.Document().IsInBounds(source)) {
+						if (AppContext.GetDocument().IsInBounds(source)) {
 							for (i = minX; i <= maxX; i++) {
 								VoxelCoord destination = new VoxelCoord(i, j, k);
-								if (AppContext.Document().IsInBounds(destination)) {
+								if (AppContext.GetDocument().IsInBounds(destination)) {
 									// Without Solid, voxels in the back color are not copied, so
 									// they leave the existing content in place.
-									if (solid || AppContext.Document().GetVoxel(source) != backColor) {
-										GetOverlay()[destination.X, destination.Y, destination.Z] = AppContext.Document().GetVoxel(source);
+									if (solid || AppContext.GetDocument().GetVoxel(source) != backColor) {
+										GetOverlay()[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
 									}
 								}
 							}
@@ -164,12 +164,12 @@ namespace Paint3D.Tools {
 				for (i = minX; i <= maxX; i++) {
 					for (k = minZ; k <= maxZ; k++) {
 						source = new VoxelCoord(i, firstCorner.Y, k);
-						if (AppContext.Document().IsInBounds(source)) {
+						if (AppContext.GetDocument().IsInBounds(source)) {
 							for (j = minY; j <= maxY; j++) {
 								VoxelCoord destination = new VoxelCoord(i, j, k);
-								if (AppContext.Document().IsInBounds(destination)) {
-									if (solid || AppContext.Document().GetVoxel(source) != backColor) {
-										GetOverlay()[destination.X, destination.Y, destination.Z] = AppContext.Document().GetVoxel(source);
+								if (AppContext.GetDocument().IsInBounds(destination)) {
+									if (solid || AppContext.GetDocument().GetVoxel(source) != backColor) {
+										GetOverlay()[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
 									}
 								}
 							}
@@ -192,12 +192,12 @@ namespace Paint3D.Tools {
 				for (i = minX; i <= maxX; i++) {
 					for (j = minY; j <= maxY; j++) {
 						source = new VoxelCoord(i, j, firstCorner.Z);
-						if (AppContext.Document().IsInBounds(source)) {
+						if (AppContext.GetDocument().IsInBounds(source)) {
 							for (k = minZ; k <= maxZ; k++) {
 								VoxelCoord destination = new VoxelCoord(i, j, k);
-								if (AppContext.Document().IsInBounds(destination)) {
-									if (solid || AppContext.Document().GetVoxel(source) != backColor) {
-										GetOverlay()[destination.X, destination.Y, destination.Z] = AppContext.Document().GetVoxel(source);
+								if (AppContext.GetDocument().IsInBounds(destination)) {
+									if (solid || AppContext.GetDocument().GetVoxel(source) != backColor) {
+										GetOverlay()[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
 									}
 								}
 							}

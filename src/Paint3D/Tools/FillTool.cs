@@ -1,6 +1,6 @@
+using System;
 namespace Paint3D.Tools {
 
-	using System;
 	using Paint3D.Utilities;
 
 	/// <summary>
@@ -27,21 +27,21 @@ namespace Paint3D.Tools {
 		#region Notifications
 
 		public override void HandleClick() {
-			if (AppContext.Document().IsInBounds(AppContext.EditorSession().GetActiveVoxel())) {
-				Color colorToReplace = AppContext.Document().GetVoxel(AppContext.EditorSession().GetActiveVoxel());
-				Color replacementColor = AppContext.EditorSession().GetPrimaryColor();
+			if (AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetHoverVoxel())) {
+				Color colorToReplace = AppContext.GetDocument().GetVoxel(AppContext.GetControlState().GetHoverVoxel());
+				Color replacementColor = AppContext.GetControlState().GetPrimaryColor();
 				// Filling with the same color would never finish, since filled voxels would still
 				// match; returning here also avoids saving an empty undo state.
 				if (colorToReplace == replacementColor) {
 					return;
 				}
-				AppContext.EditorSession().GetHistory().SaveState();
-				if (AppContext.GetState().GlobalFill.Checked) {
-					FillAll(colorToReplace, replacementColor, AppContext.EditorSession().GetActiveVoxel());
-				} else if (AppContext.GetState().VolumeMode.Checked) {
-					FloodFillVolume(colorToReplace, replacementColor, AppContext.EditorSession().GetActiveVoxel());
+				AppContext.GetControlState().GetSelection().RecordChange();
+				if (AppContext.GetMainForm().SymmetryCheck.Checked) {
+					FillAll(colorToReplace, replacementColor, AppContext.GetControlState().GetHoverVoxel());
+				} else if (AppContext.GetMainForm().DoubleCheck.Checked) {
+					FloodFillVolume(colorToReplace, replacementColor, AppContext.GetControlState().GetHoverVoxel());
 				} else {
-					FloodFillPlane(colorToReplace, replacementColor, AppContext.EditorSession().GetActiveVoxel());
+					FloodFillPlane(colorToReplace, replacementColor, AppContext.GetControlState().GetHoverVoxel());
 				}
 			}
 		}
@@ -57,14 +57,14 @@ namespace Paint3D.Tools {
 		/// slice is scanned.
 		/// </summary>
 		private void FillAll(Color colorToReplace, Color replacement, VoxelCoord test) {
-			bool matchAlpha = AppContext.GetState().MatchAlpha.Checked;
+			bool matchAlpha = AppContext.GetMainForm().UICheck.Checked;
 			byte alphaToMatch = colorToReplace.A;
 			int minX = 0, minY = 0, minZ = 0;
-			int maxX = AppContext.Document().GetWidth() - 1, maxY = AppContext.Document().GetHeight() - 1, maxZ = AppContext.Document().GetDepth() - 1;
-			if (!AppContext.GetState().VolumeMode.Checked) {
-				if (AppContext.EditorSession().GetActiveAxis() == Axis.X) {
+			int maxX = AppContext.GetDocument().GetWidth() - 1, maxY = AppContext.GetDocument().GetHeight() - 1, maxZ = AppContext.GetDocument().GetDepth() - 1;
+			if (!AppContext.GetMainForm().DoubleCheck.Checked) {
+				if (AppContext.GetControlState().GetAxis() == Axis.X) {
 					minX = maxX = test.X;
-				} else if (AppContext.EditorSession().GetActiveAxis() == Axis.Y) {
+				} else if (AppContext.GetControlState().GetAxis() == Axis.Y) {
 					minY = maxY = test.Y;
 				} else {
 					minZ = maxZ = test.Z;
@@ -75,8 +75,8 @@ namespace Paint3D.Tools {
 					for (int k = minZ; k <= maxZ; k++) {
 						// With MatchAlpha only the alpha byte is compared, so any color with the
 						// clicked alpha is replaced.
-						if (matchAlpha ? AppContext.Document().GetVoxel(i, j, k).A == alphaToMatch : AppContext.Document().GetVoxel(i, j, k) == colorToReplace) {
-							AppContext.Document().SetVoxel(i, j, k, replacement);
+						if (matchAlpha ? AppContext.GetDocument().GetVoxel(i, j, k).A == alphaToMatch : AppContext.GetDocument().GetVoxel(i, j, k) == colorToReplace) {
+							AppContext.GetDocument().SetVoxel(i, j, k, replacement);
 						}
 					}
 				}
@@ -88,19 +88,19 @@ namespace Paint3D.Tools {
 		/// stack.
 		/// </summary>
 		private void FloodFillPlane(Color colorToReplace, Color replacement, VoxelCoord test) {
-			bool matchAlpha = AppContext.GetState().MatchAlpha.Checked;
+			bool matchAlpha = AppContext.GetMainForm().UICheck.Checked;
 			byte alphaToMatch = colorToReplace.A;
 			System.Collections.Generic.Stack<VoxelCoord> stk = new System.Collections.Generic.Stack<VoxelCoord>();
 			stk.Push(test);
 			while (stk.Count != 0) {
 				test = stk.Pop();                                                                                       // Pop stack.
-				AppContext.Document().SetVoxel(test, replacement);                                                      // Fill current position.
-				foreach (VoxelCoord cur1 in test.GetPlaneNeighbors4(AppContext.EditorSession().GetActiveAxis())) {     // Check neighbors 1.
-					if (AppContext.Document().IsInBounds(cur1)) {
+				AppContext.GetDocument().SetVoxel(test, replacement);                                                      // Fill current position.
+				foreach (VoxelCoord cur1 in test.GetPlaneNeighbors4(AppContext.GetControlState().GetAxis())) {     // Check neighbors 1.
+					if (AppContext.GetDocument().IsInBounds(cur1)) {
 						// The check against the replacement stops loops in MatchAlpha mode, where
 						// a filled voxel could still match on alpha. A voxel may be pushed more
 						// than once before it is popped; refilling it has no extra effect.
-						if ((matchAlpha ? AppContext.Document().GetVoxel(cur1).A == alphaToMatch : AppContext.Document().GetVoxel(cur1) == colorToReplace) && AppContext.Document().GetVoxel(cur1) != replacement) {
+						if ((matchAlpha ? AppContext.GetDocument().GetVoxel(cur1).A == alphaToMatch : AppContext.GetDocument().GetVoxel(cur1) == colorToReplace) && AppContext.GetDocument().GetVoxel(cur1) != replacement) {
 							stk.Push(cur1);                                                                             // Push color into stack if it matches color in recieved bitmap at selected point.
 						}
 					}
@@ -109,16 +109,16 @@ namespace Paint3D.Tools {
 		}
 
 		private void FloodFillVolume(Color colorToReplace, Color replacement, VoxelCoord test) {
-			bool matchAlpha = AppContext.GetState().MatchAlpha.Checked;
+			bool matchAlpha = AppContext.GetMainForm().UICheck.Checked;
 			byte alphaToMatch = colorToReplace.A;
 			System.Collections.Generic.Stack<VoxelCoord> stk = new System.Collections.Generic.Stack<VoxelCoord>();
 			stk.Push(test);
 			while (stk.Count != 0) {
 				test = stk.Pop();                                                           // Pop stack.
-				AppContext.Document().SetVoxel(test, replacement);                          // Fill current position.
+				AppContext.GetDocument().SetVoxel(test, replacement);                          // Fill current position.
 				foreach (VoxelCoord cur in test.GetFaceNeighbors()) {                       // Check neighbors 2.
-					if (AppContext.Document().IsInBounds(cur)) {
-						if ((matchAlpha ? AppContext.Document().GetVoxel(cur).A == alphaToMatch : AppContext.Document().GetVoxel(cur) == colorToReplace) && AppContext.Document().GetVoxel(cur) != replacement) {
+					if (AppContext.GetDocument().IsInBounds(cur)) {
+						if ((matchAlpha ? AppContext.GetDocument().GetVoxel(cur).A == alphaToMatch : AppContext.GetDocument().GetVoxel(cur) == colorToReplace) && AppContext.GetDocument().GetVoxel(cur) != replacement) {
 							stk.Push(cur);                                                  // Push color into stack if it matches color in recieved bitmap at selected point.
 						}
 					}

@@ -1,6 +1,6 @@
+using System;
 namespace Paint3D.Tools {
 
-	using System;
 	using Paint3D.Utilities;
 	using System.Collections.Generic;
 
@@ -45,17 +45,17 @@ namespace Paint3D.Tools {
 
 		public override void ApplyGrowth(float strength) {
 			if (growing) {
-				Color replacementColor = useSecondaryColor ? AppContext.EditorSession().GetSecondaryColor() : AppContext.EditorSession().GetPrimaryColor();
-				int size = (int)AppContext.GetState().SizeInput.Value;
+				Color replacementColor = useSecondaryColor ? AppContext.GetControlState().GetSecondaryColor() : AppContext.GetControlState().GetPrimaryColor();
+				int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
 				// The multiplier can be fractional, so the loop runs ceil(multiplier) times and
 				// the last pass is scaled by the fraction. For 2.5 with threshold 4, the passes
 				// add 4, 4 and 2 voxels.
-				float multiplier = 0.001f * strength * (float)AppContext.GetState().SpeedInput.Value;
+				float multiplier = 0.001f * strength * (float)AppContext.GetMainForm().RepeatBox.Value;
 				// Size 0 adds half a voxel per pass, so through remainder one voxel grows every
 				// two passes.
 				float threshold = size == 0 ? 0.5f : size * size;
 				for (int i = 0; i < multiplier; i++) {
-					AppContext.EditorSession().Jitter();
+					AppContext.GetControlState().UpdateHover();
 					float difference = threshold;
 					if (i == (int)multiplier) {
 						difference *= multiplier - (float)Math.Truncate(multiplier);
@@ -65,15 +65,15 @@ namespace Paint3D.Tools {
 					// make progress.
 					remainder = difference - (float)Math.Truncate(difference);
 					if (difference >= 1f) {
-						GrowSurface(AppContext.EditorSession().GetActiveVoxel(), replacementColor, (int)difference);
+						GrowSurface(AppContext.GetControlState().GetHoverVoxel(), replacementColor, (int)difference);
 					}
 				}
 			}
 		}
 
 		public override void BeginGrow() {
-			if (!growing && AppContext.Document().IsInBounds(AppContext.EditorSession().GetActiveVoxel())) {
-				AppContext.EditorSession().GetHistory().SaveState();
+			if (!growing && AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetHoverVoxel())) {
+				AppContext.GetControlState().GetSelection().RecordChange();
 				growing = true;
 				remainder = 0;
 			}
@@ -95,14 +95,14 @@ namespace Paint3D.Tools {
 		/// </summary>
 		protected void GrowSurface(VoxelCoord point, Color a, int iterations) {
 
-			VoxelGrid data = AppContext.Document();
-			Color[,,] dataBGR = AppContext.Document().GetVoxels();
+			VoxelGrid data = AppContext.GetDocument();
+			Color[,,] dataBGR = AppContext.GetDocument().GetVoxels();
 
 			bool doingWhole = a.A != 0;
 			bool doingClear = !doingWhole;
-			bool squareSize = !AppContext.GetState().RoundBrush.Checked;
+			bool squareSize = !AppContext.GetMainForm().DetectCheck.Checked;
 
-			int size = (int)AppContext.GetState().SizeInput.Value;
+			int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
 			// Large brushes score with a smaller neighborhood to limit the cubic cost: size 9
 			// gives 4, and size 12 gives 4.
 			int internalSize = size <= 6 ? size : size <= 10 ? size / 2 : size / 3;
@@ -113,8 +113,8 @@ namespace Paint3D.Tools {
 			// size is 0.
 			int internalSizePlusOne = Math.Max(1, internalSize + size);
 
-			if (doingWhole && size == 0 && AppContext.EditorSession().IsMirroring()) {
-				point = AppContext.EditorSession().GetMirrorCenter();
+			if (doingWhole && size == 0 && AppContext.GetControlState().IsSnapChecked()) {
+				point = AppContext.GetControlState().GetAdjacentVoxel();
 			}
 
 			int regionSideLength = 1 + 2 * internalSizePlusOne;

@@ -1,6 +1,6 @@
+using System;
 namespace Paint3D.Tools {
 
-	using System;
 	using Paint3D.Utilities;
 
 	/// <summary>
@@ -45,16 +45,16 @@ namespace Paint3D.Tools {
 
 		public override void UpdatePreview() {
 			if (drawing) {
-				SetOverlay((Color[,,])AppContext.Document().GetVoxels().Clone());
+				SetOverlay((Color[,,])AppContext.GetDocument().GetVoxels().Clone());
 
 				Action<VoxelCoord> brush;
-				if (AppContext.GetState().VolumeMode.Checked) {
+				if (AppContext.GetMainForm().DoubleCheck.Checked) {
 					brush = DrawVolumeBrush;
 				} else {
 					brush = DrawPlaneBrush;
 				}
 
-				end = AppContext.EditorSession().GetActiveVoxel();
+				end = AppContext.GetControlState().GetHoverVoxel();
 
 				// Holding Shift snaps the end to the nearest of the VoxelCoord.AllOffsets
 				// directions, keeping the length.
@@ -69,25 +69,25 @@ namespace Paint3D.Tools {
 			}
 
 			// When not drawing, the preview shows only the brush at the cursor.
-			SetOverlay((Color[,,])AppContext.Document().GetVoxels().Clone());
-			if (AppContext.GetState().VolumeMode.Checked) {
-				DrawVolumeBrush(AppContext.EditorSession().GetActiveVoxel());
+			SetOverlay((Color[,,])AppContext.GetDocument().GetVoxels().Clone());
+			if (AppContext.GetMainForm().DoubleCheck.Checked) {
+				DrawVolumeBrush(AppContext.GetControlState().GetHoverVoxel());
 			} else {
-				DrawPlaneBrush(AppContext.EditorSession().GetActiveVoxel());
+				DrawPlaneBrush(AppContext.GetControlState().GetHoverVoxel());
 			}
 		}
 
 		public override void HandleClick() {
 			if (!drawing) {
-				start = AppContext.EditorSession().GetActiveVoxel();
-				startSize = (int)AppContext.GetState().SizeInput.Value;
+				start = AppContext.GetControlState().GetHoverVoxel();
+				startSize = (int)AppContext.GetMainForm().OverdrawBox.Value;
 				drawing = true;
 				UpdatePreview();
 				return;
 			}
 			UpdatePreview();
-			AppContext.EditorSession().GetHistory().SaveState();
-			AppContext.Document().SetVoxels(GetOverlay());
+			AppContext.GetControlState().GetSelection().RecordChange();
+			AppContext.GetDocument().PlotColors(GetOverlay());
 			drawing = false;
 			SetStatus(StringResources.GetString(-1142233772));
 			SetOverlay(null);
@@ -101,9 +101,9 @@ namespace Paint3D.Tools {
 
 		private void DrawPlaneBrush(VoxelCoord point3) {
 
-			bool squareSize = !AppContext.GetState().RoundBrush.Checked; //just a setting
-			Color replacementColor = AppContext.EditorSession().GetPrimaryColor();
-			int size = (int)AppContext.GetState().SizeInput.Value;
+			bool squareSize = !AppContext.GetMainForm().DetectCheck.Checked; //just a setting
+			Color replacementColor = AppContext.GetControlState().GetPrimaryColor();
+			int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
 			int sizeSquared = size * size;
 
 			// The size is interpolated by the distance from the start over the line length. Start
@@ -116,12 +116,12 @@ namespace Paint3D.Tools {
 				sizeSquared = (int)Math.Truncate(analgous * analgous);
 			}
 
-			if (AppContext.EditorSession().GetActiveAxis() == Axis.X) {
+			if (AppContext.GetControlState().GetAxis() == Axis.X) {
 				int fixedX = point3.X;
 				for (int j = point3.Y - size; j <= point3.Y + size; j++) {
 					for (int k = point3.Z - size; k <= point3.Z + size; k++) {
 						VoxelCoord loc = new VoxelCoord(fixedX, j, k);
-						if (AppContext.Document().IsInBounds(loc)) {
+						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
 								GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
@@ -133,12 +133,12 @@ namespace Paint3D.Tools {
 						}
 					}
 				}
-			} else if (AppContext.EditorSession().GetActiveAxis() == Axis.Y) {
+			} else if (AppContext.GetControlState().GetAxis() == Axis.Y) {
 				int fixedY = point3.Y;
 				for (int i = point3.X - size; i <= point3.X + size; i++) {
 					for (int k = point3.Z - size; k <= point3.Z + size; k++) {
 						VoxelCoord loc = new VoxelCoord(i, fixedY, k);
-						if (AppContext.Document().IsInBounds(loc)) {
+						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
 								GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
@@ -155,7 +155,7 @@ namespace Paint3D.Tools {
 				for (int i = point3.X - size; i <= point3.X + size; i++) {
 					for (int j = point3.Y - size; j <= point3.Y + size; j++) {
 						VoxelCoord loc = new VoxelCoord(i, j, fixedZ);
-						if (AppContext.Document().IsInBounds(loc)) {
+						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
 								GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
@@ -172,9 +172,9 @@ namespace Paint3D.Tools {
 
 		private void DrawVolumeBrush(VoxelCoord a) {
 
-			bool squareSize = !AppContext.GetState().RoundBrush.Checked; //just a setting
-			Color replacementColor = AppContext.EditorSession().GetPrimaryColor();
-			int size = (int)AppContext.GetState().SizeInput.Value;
+			bool squareSize = !AppContext.GetMainForm().DetectCheck.Checked; //just a setting
+			Color replacementColor = AppContext.GetControlState().GetPrimaryColor();
+			int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
 			int sizeSquared = size * size;
 
 			if (drawing && size != startSize && end != start) {
@@ -187,7 +187,7 @@ namespace Paint3D.Tools {
 				for (int j = a.Y - size; j <= a.Y + size; j++) {
 					for (int k = a.Z - size; k <= a.Z + size; k++) {
 						VoxelCoord loc = new VoxelCoord(i, j, k);
-						if (AppContext.Document().IsInBounds(loc)) {
+						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
 								GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {

@@ -1,0 +1,42 @@
+using System;
+
+namespace Paint3D.Utilities {
+	/// <summary>
+	/// An axis-aligned box from Min to Max, both corners inside.
+	/// </summary>
+	public struct Segment {
+		public Vector3 Min;
+		public Vector3 Max;
+
+		public Segment(Vector3 min, Vector3 max) {
+			Min = min;
+			Max = max;
+		}
+
+		public bool Contains(Vector3 p) {
+			return p.X >= Min.X && p.X <= Max.X && p.Y >= Min.Y && p.Y <= Max.Y && p.Z >= Min.Z && p.Z <= Max.Z;
+		}
+
+		/// <summary>
+		/// The distance along the ray (First the origin, Second the direction) at which it enters
+		/// the box, 0 when it starts inside, or null when it misses or the box is behind it.
+		/// </summary>
+		internal float? Intersect(ValuePair ray) {
+			float near = 0f, far = float.MaxValue;
+			if (!Slab(ray.First.X, ray.Second.X, Min.X, Max.X, ref near, ref far)
+				|| !Slab(ray.First.Y, ray.Second.Y, Min.Y, Max.Y, ref near, ref far)
+				|| !Slab(ray.First.Z, ray.Second.Z, Min.Z, Max.Z, ref near, ref far))
+				return null;
+			return near;
+		}
+
+		private static bool Slab(float origin, float direction, float min, float max, ref float near, ref float far) {
+			if (direction == 0f)
+				return origin >= min && origin <= max;
+			float t1 = (min - origin) / direction, t2 = (max - origin) / direction;
+			near = Math.Max(near, Math.Min(t1, t2));
+			far = Math.Min(far, Math.Max(t1, t2));
+			return near <= far;
+		}
+	}
+}
