@@ -281,7 +281,7 @@ sealed class EditorState
             if (oldMouseOn != adjacentVoxel)
             {
                 adjacentVoxel = oldMouseOn;
-                AppContext.GetActiveTool().OnAdjacentMove();
+                AppContext.GetActiveTool().ApplyVoxel();
             }
         }
     }

@@ -343,7 +343,7 @@ sealed partial class MainForm : Form
 
             //Cancel current tool action
             case (char)Keys.Escape:
-                AppContext.GetActiveTool().ResetState();
+                AppContext.GetActiveTool().Reset();
                 break;
 
             //Jump to the cursor's layer
@@ -408,7 +408,7 @@ sealed partial class MainForm : Form
         }
         if (UserColorTempState == 5 && e.KeyChar == 'c')
         {
-            AppContext.GetActiveTool().ResetState();
+            AppContext.GetActiveTool().Reset();
 
             if (SaveReminder())
             {
@@ -431,32 +431,32 @@ sealed partial class MainForm : Form
                 case Keys.W:
                     PressedKeys.Add(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitY);
+                    Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitY;
                     break;
                 case Keys.S:
                     PressedKeys.Add(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitY);
+                    Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitY;
                     break;
                 case Keys.A:
                     PressedKeys.Add(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitX);
+                    Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitX;
                     break;
                 case Keys.D:
                     PressedKeys.Add(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitX);
+                    Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitX;
                     break;
                 case Keys.Q:
                     PressedKeys.Add(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitZ);
+                    Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitZ;
                     break;
                 case Keys.E:
                     PressedKeys.Add(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitZ);
+                    Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitZ;
                     break;
             }
         }
@@ -474,32 +474,32 @@ sealed partial class MainForm : Form
                 case Keys.W:
                     PressedKeys.Remove(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitY);
+                    Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitY;
                     break;
                 case Keys.S:
                     PressedKeys.Remove(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitY);
+                    Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitY;
                     break;
                 case Keys.A:
                     PressedKeys.Remove(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitX);
+                    Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitX;
                     break;
                 case Keys.D:
                     PressedKeys.Remove(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitX);
+                    Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitX;
                     break;
                 case Keys.Q:
                     PressedKeys.Remove(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() + Vector3.UnitZ);
+                    Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitZ;
                     break;
                 case Keys.E:
                     PressedKeys.Remove(e.KeyCode);
                     Camera = AppContext.GetControlState().GetView();
-                    Camera.MoveDirection(Camera.MoveDirection() - Vector3.UnitZ);
+                    Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitZ;
                     break;
             }
         }
@@ -514,7 +514,7 @@ sealed partial class MainForm : Form
     //Notify tool of mouse leaving
     private void Viewport_MouseLeave(object sender, EventArgs e)
     {
-        AppContext.GetActiveTool().OnMouseLeave();
+        AppContext.GetActiveTool().ClearPreview();
     }
 
     //Mouse clicked
@@ -539,7 +539,7 @@ sealed partial class MainForm : Form
         if (e.Button == MouseButtons.Left || (AppContext.GetOptions().AlternateControls && e.Button == MouseButtons.Right))
         {
             isRightDrag = e.Button == MouseButtons.Right;
-            AppContext.GetActiveTool().OnMouseDown();
+            AppContext.GetActiveTool().HandleClick();
         }
     }
 
@@ -572,7 +572,7 @@ sealed partial class MainForm : Form
         if (e.Button == MouseButtons.Left || (AppContext.GetOptions().AlternateControls && e.Button == MouseButtons.Right))
         {
             isRightDrag = e.Button == MouseButtons.Right;
-            AppContext.GetActiveTool().OnDragStart();
+            AppContext.GetActiveTool().OnMouseDown();
         }
     }
 
@@ -672,7 +672,7 @@ sealed partial class MainForm : Form
     //New canvas
     private void NewItem_Click(object sender, EventArgs e)
     {
-        AppContext.GetActiveTool().ResetState();
+        AppContext.GetActiveTool().Reset();
         if (SaveReminder())
         {
             ProgramInfoDialog NPD = new ProgramInfoDialog();
@@ -683,7 +683,7 @@ sealed partial class MainForm : Form
     //Open canvas
     private void OpenItem_Click(object sender, EventArgs e)
     {
-        AppContext.GetActiveTool().ResetState();
+        AppContext.GetActiveTool().Reset();
         if (SaveReminder())
         {
             OpenFileDialog OFD = new OpenFileDialog();
@@ -702,7 +702,7 @@ sealed partial class MainForm : Form
     private void ReloadItem_Click(object sender, EventArgs e)
     {
         if (AppContext.GetDocument().GetName() == string.Empty) return;
-        AppContext.GetActiveTool().ResetState();
+        AppContext.GetActiveTool().Reset();
         DialogResult Result = MessageBox.Show("The canvas " + AppContext.GetDocument().GetName() + " will be reloaded, undoing any changes. Continue?", StringResources.GetString(-1142228950), MessageBoxButtons.YesNo);
         if (Result == DialogResult.Yes)
         {
@@ -714,7 +714,7 @@ sealed partial class MainForm : Form
     //Legacy import
     private void ImportLegacyItem_Click(object sender, EventArgs e)
     {
-        AppContext.GetActiveTool().ResetState();
+        AppContext.GetActiveTool().Reset();
         if (SaveReminder())
         {
             OpenFileDialog OFD = new OpenFileDialog();
@@ -809,7 +809,7 @@ sealed partial class MainForm : Form
     {
         if (AppContext.GetControlState().GetSelection().CanUndo())
         {
-            AppContext.GetActiveTool().ResetState();
+            AppContext.GetActiveTool().Reset();
             AppContext.GetControlState().GetSelection().Undo();
         }
     }
@@ -819,7 +819,7 @@ sealed partial class MainForm : Form
     {
         if (AppContext.GetControlState().GetSelection().CanRedo())
         {
-            AppContext.GetActiveTool().ResetState();
+            AppContext.GetActiveTool().Reset();
             AppContext.GetControlState().GetSelection().Redo();
         }
     }

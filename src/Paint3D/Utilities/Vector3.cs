@@ -47,14 +47,14 @@ namespace Paint3D.Utilities {
 		}
 
 		/// <summary>
-		/// Components 0..1 become colour channels 0..255, clamped, fully opaque.
+		/// Components 0..1 become colour channels 0..255, clamped and rounded, fully opaque.
 		/// </summary>
 		public Color ToColor() {
 			return new Color(ToByte(X), ToByte(Y), ToByte(Z));
 		}
 
 		private static byte ToByte(float value) {
-			return (byte)Math.Max(0f, Math.Min(255f, value * 255f));
+			return (byte)(Math.Max(0f, Math.Min(255f, value * 255f)) + 0.5f);
 		}
 
 		public static float Dot(Vector3 a, Vector3 b) {
