@@ -13,7 +13,7 @@ namespace Paint3D.Tools {
 
         public BrushTool() { }
 
-        public override string[] GetLabels() {
+        public override string[] GetHints() {
             return new string[] { StringResources.GetString(-1142234826), StringResources.GetString(-1142233839),
                 StringResources.GetString(-1142234671) };
         }

@@ -34,10 +34,10 @@ namespace Paint3D.Tools {
 
                 // Shows the inclusive extent on each axis. For example, corners at x=2 and x=5
                 // give a width of 4.
-                StatusText =
+                SetStatus(
                     (Math.Abs(CornerB.X - CornerA.X) + 1).ToString() + StringResources.GetString(-1142233093) +
                     (Math.Abs(CornerB.Y - CornerA.Y) + 1) + StringResources.GetString(-1142233093) +
-                    (Math.Abs(CornerB.Z - CornerA.Z) + 1);
+                    (Math.Abs(CornerB.Z - CornerA.Z) + 1));
             }
         }
 
@@ -45,7 +45,7 @@ namespace Paint3D.Tools {
         /// The first click fixes one corner and the second click commits the shape. Between the two
         /// clicks, moving the mouse updates the preview.
         /// </summary>
-        public override void OnClick() {
+        public override void HandleClick() {
             if (!Started) {
                 StartPoint = AppContext.GetControlState().GetHoverVoxel();
                 Started = true;
@@ -55,7 +55,7 @@ namespace Paint3D.Tools {
                 AppContext.GetControlState().GetSelection().RecordChange();
                 AppContext.GetDocument().PlotColors(ArrayCopy);
                 Started = false;
-                StatusText = StringResources.GetString(-1142233772);
+                SetStatus(StringResources.GetString(-1142233772));
                 ArrayCopy = null;
             }
         }

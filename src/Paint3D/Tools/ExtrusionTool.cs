@@ -43,7 +43,7 @@ namespace Paint3D.Tools {
 
 		#region Notifications
 
-		public override void UpdatePreview() {
+		public override void OnMouseMove() {
 			if (selectingBase) {
 
 				// A valid base needs the cursor to share one coordinate with the first corner;
@@ -63,7 +63,7 @@ namespace Paint3D.Tools {
 
 				// The overlay starts as a copy of the document so extrusion writes only to the
 				// preview until the final click commits it.
-				SetOverlay((Color[,,])AppContext.GetDocument().GetVoxels().Clone());
+				ArrayCopy = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 				Extrusion();
 
 			}
@@ -80,16 +80,16 @@ namespace Paint3D.Tools {
 				if (firstCorner.X == secondCorner.X || firstCorner.Y == secondCorner.Y || firstCorner.Z == secondCorner.Z) {
 					selectingBase = false;
 					extruding = true;
-					UpdatePreview();
+					OnMouseMove();
 				}
 			} else {
 				// The overlay is rebuilt from the current cursor before committing, and the undo
 				// state is saved before the document is replaced.
-				UpdatePreview();
+				OnMouseMove();
 				AppContext.GetControlState().GetSelection().RecordChange();
-				AppContext.GetDocument().PlotColors(GetOverlay());
+				AppContext.GetDocument().PlotColors(ArrayCopy);
 				extruding = false;
-				SetOverlay(null);
+				ArrayCopy = null;
 				SetStatus(StringResources.GetString(-1142233772));
 				SetOverlayVisible(false);
 			}
@@ -139,7 +139,7 @@ namespace Paint3D.Tools {
 									// Without Solid, voxels in the back color are not copied, so
 									// they leave the existing content in place.
 									if (solid || AppContext.GetDocument().GetVoxel(source) != backColor) {
-										GetOverlay()[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
+										ArrayCopy[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
 									}
 								}
 							}
@@ -152,7 +152,7 @@ namespace Paint3D.Tools {
 					// rewritten.
 					SetBoundsMin(new VoxelCoord(Math.Min(firstCorner.X, target.X), minY, minZ));
 					SetBoundsMax(new VoxelCoord(Math.Max(firstCorner.X, target.X), maxY, maxZ));
-					SetStatus((GetBoundsMax().X - GetBoundsMin().X + 1) + StringResources.GetString(-1142233093) + (GetBoundsMax().Y - GetBoundsMin().Y + 1) + StringResources.GetString(-1142233093) + (GetBoundsMax().Z - GetBoundsMin().Z + 1));
+					SetStatus((GetSelectionEnd().X - GetSelectionStart().X + 1) + StringResources.GetString(-1142233093) + (GetSelectionEnd().Y - GetSelectionStart().Y + 1) + StringResources.GetString(-1142233093) + (GetSelectionEnd().Z - GetSelectionStart().Z + 1));
 				}
 			} else if (firstCorner.Y == secondCorner.Y) {
 				minX = Math.Min(firstCorner.X, secondCorner.X);
@@ -169,7 +169,7 @@ namespace Paint3D.Tools {
 								VoxelCoord destination = new VoxelCoord(i, j, k);
 								if (AppContext.GetDocument().IsInBounds(destination)) {
 									if (solid || AppContext.GetDocument().GetVoxel(source) != backColor) {
-										GetOverlay()[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
+										ArrayCopy[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
 									}
 								}
 							}
@@ -180,7 +180,7 @@ namespace Paint3D.Tools {
 					SetOverlayVisible(true);
 					SetBoundsMin(new VoxelCoord(minX, Math.Min(firstCorner.Y, target.Y), minZ));
 					SetBoundsMax(new VoxelCoord(maxX, Math.Max(firstCorner.Y, target.Y), maxZ));
-					SetStatus((GetBoundsMax().X - GetBoundsMin().X + 1) + StringResources.GetString(-1142233093) + (GetBoundsMax().Y - GetBoundsMin().Y + 1) + StringResources.GetString(-1142233093) + (GetBoundsMax().Z - GetBoundsMin().Z + 1));
+					SetStatus((GetSelectionEnd().X - GetSelectionStart().X + 1) + StringResources.GetString(-1142233093) + (GetSelectionEnd().Y - GetSelectionStart().Y + 1) + StringResources.GetString(-1142233093) + (GetSelectionEnd().Z - GetSelectionStart().Z + 1));
 				}
 			} else {
 				minX = Math.Min(firstCorner.X, secondCorner.X);
@@ -197,7 +197,7 @@ namespace Paint3D.Tools {
 								VoxelCoord destination = new VoxelCoord(i, j, k);
 								if (AppContext.GetDocument().IsInBounds(destination)) {
 									if (solid || AppContext.GetDocument().GetVoxel(source) != backColor) {
-										GetOverlay()[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
+										ArrayCopy[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
 									}
 								}
 							}
@@ -208,7 +208,7 @@ namespace Paint3D.Tools {
 					SetOverlayVisible(true);
 					SetBoundsMin(new VoxelCoord(minX, minY, Math.Min(firstCorner.Z, target.Z)));
 					SetBoundsMax(new VoxelCoord(maxX, maxY, Math.Max(firstCorner.Z, target.Z)));
-					SetStatus((GetBoundsMax().X - GetBoundsMin().X + 1) + StringResources.GetString(-1142233093) + (GetBoundsMax().Y - GetBoundsMin().Y + 1) + StringResources.GetString(-1142233093) + (GetBoundsMax().Z - GetBoundsMin().Z + 1));
+					SetStatus((GetSelectionEnd().X - GetSelectionStart().X + 1) + StringResources.GetString(-1142233093) + (GetSelectionEnd().Y - GetSelectionStart().Y + 1) + StringResources.GetString(-1142233093) + (GetSelectionEnd().Z - GetSelectionStart().Z + 1));
 				}
 			}
 

@@ -11,8 +11,8 @@ namespace Paint3D.Tools {
 		#region Private Fields
 
 		/// <summary>
-		/// growing is set between BeginGrow and EndGrow; remainder carries fractional voxel counts
-		/// from one ApplyGrowth call to the next.
+		/// growing is set between the press and the release; remainder carries fractional voxel
+		/// counts from one per-frame Update call to the next.
 		/// </summary>
 		private bool growing;
 		private float remainder;
@@ -43,7 +43,7 @@ namespace Paint3D.Tools {
 			base.Reset();
 		}
 
-		public override void ApplyGrowth(float strength) {
+		public override void Update(float strength) {
 			if (growing) {
 				Color replacementColor = useSecondaryColor ? AppContext.GetControlState().GetSecondaryColor() : AppContext.GetControlState().GetPrimaryColor();
 				int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
@@ -71,7 +71,7 @@ namespace Paint3D.Tools {
 			}
 		}
 
-		public override void BeginGrow() {
+		public override void OnMouseDown() {
 			if (!growing && AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetHoverVoxel())) {
 				AppContext.GetControlState().GetSelection().RecordChange();
 				growing = true;
@@ -79,7 +79,7 @@ namespace Paint3D.Tools {
 			}
 		}
 
-		public override void EndGrow() {
+		public override void OnMouseUp() {
 			if (growing) {
 				growing = false;
 			}
@@ -225,8 +225,8 @@ namespace Paint3D.Tools {
 				lookups.Sort((first, second) => -second.score.CompareTo(first.score));
 			}
 
-			// Writes straight into the live voxel array; the undo state was saved once in
-			// BeginGrow.
+			// Writes straight into the live voxel array; the undo state was saved once at the
+			// press.
 			for (int i = 0; i < Math.Min(lookups.Count, iterations); i++) {
 				VoxelCoord changingLoc = lookups[i].position;
 				dataBGR[changingLoc.X, changingLoc.Y, changingLoc.Z] = a;
@@ -246,6 +246,27 @@ namespace Paint3D.Tools {
 		private sealed partial class GrowContext {
 			public GrowParameters parameters;
 			public Vector3 normal;
+		}
+
+		/// <summary>
+		/// Square-brush order: growth fills the candidates deepest along the outward normal first,
+		/// so the surface rises in flat layers; erosion takes the outermost first. Ties go by
+		/// score as with the round brush.
+		/// </summary>
+		private sealed partial class GrowContext {
+			public int CompareForGrowth(GrowCandidate first, GrowCandidate second) {
+				int order = Depth(first).CompareTo(Depth(second));
+				return order != 0 ? order : -first.score.CompareTo(second.score);
+			}
+
+			public int CompareForShrink(GrowCandidate first, GrowCandidate second) {
+				int order = -Depth(first).CompareTo(Depth(second));
+				return order != 0 ? order : first.score.CompareTo(second.score);
+			}
+
+			private float Depth(GrowCandidate candidate) {
+				return Vector3.Dot((candidate.position - parameters.origin).ToVector3(), normal);
+			}
 		}
 
 		#endregion

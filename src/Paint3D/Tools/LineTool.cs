@@ -43,9 +43,9 @@ namespace Paint3D.Tools {
 
 		#region Notifications
 
-		public override void UpdatePreview() {
+		public override void OnMouseMove() {
 			if (drawing) {
-				SetOverlay((Color[,,])AppContext.GetDocument().GetVoxels().Clone());
+				ArrayCopy = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 
 				Action<VoxelCoord> brush;
 				if (AppContext.GetMainForm().DoubleCheck.Checked) {
@@ -69,7 +69,7 @@ namespace Paint3D.Tools {
 			}
 
 			// When not drawing, the preview shows only the brush at the cursor.
-			SetOverlay((Color[,,])AppContext.GetDocument().GetVoxels().Clone());
+			ArrayCopy = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 			if (AppContext.GetMainForm().DoubleCheck.Checked) {
 				DrawVolumeBrush(AppContext.GetControlState().GetHoverVoxel());
 			} else {
@@ -82,15 +82,15 @@ namespace Paint3D.Tools {
 				start = AppContext.GetControlState().GetHoverVoxel();
 				startSize = (int)AppContext.GetMainForm().OverdrawBox.Value;
 				drawing = true;
-				UpdatePreview();
+				OnMouseMove();
 				return;
 			}
-			UpdatePreview();
+			OnMouseMove();
 			AppContext.GetControlState().GetSelection().RecordChange();
-			AppContext.GetDocument().PlotColors(GetOverlay());
+			AppContext.GetDocument().PlotColors(ArrayCopy);
 			drawing = false;
 			SetStatus(StringResources.GetString(-1142233772));
-			SetOverlay(null);
+			ArrayCopy = null;
 		}
 
 		#endregion
@@ -123,11 +123,11 @@ namespace Paint3D.Tools {
 						VoxelCoord loc = new VoxelCoord(fixedX, j, k);
 						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
-								GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
+								ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
 								VoxelCoord distance = loc - point3;
 								if (distance.Y * distance.Y + distance.Z * distance.Z <= sizeSquared) {
-									GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
+									ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
 								}
 							}
 						}
@@ -140,11 +140,11 @@ namespace Paint3D.Tools {
 						VoxelCoord loc = new VoxelCoord(i, fixedY, k);
 						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
-								GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
+								ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
 								VoxelCoord distance = loc - point3;
 								if (distance.X * distance.X + distance.Z * distance.Z <= sizeSquared) {
-									GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
+									ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
 								}
 							}
 						}
@@ -157,11 +157,11 @@ namespace Paint3D.Tools {
 						VoxelCoord loc = new VoxelCoord(i, j, fixedZ);
 						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
-								GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
+								ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
 								VoxelCoord distance = loc - point3;
 								if (distance.X * distance.X + distance.Y * distance.Y <= sizeSquared) {
-									GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
+									ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
 								}
 							}
 						}
@@ -189,11 +189,11 @@ namespace Paint3D.Tools {
 						VoxelCoord loc = new VoxelCoord(i, j, k);
 						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
-								GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
+								ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
 								VoxelCoord dist = loc - a;
 								if (dist.X * dist.X + dist.Y * dist.Y + dist.Z * dist.Z <= sizeSquared) {
-									GetOverlay()[loc.X, loc.Y, loc.Z] = replacementColor;
+									ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
 								}
 							}
 						}
