@@ -361,8 +361,7 @@ internal sealed class CanvasSettingsDialog : Form {
             Int32.TryParse(this.tbModelHeight.Text, out modelZ) &&
             modelX > 0 && modelY > 0 && modelZ > 0) {
             float arX, arY, arZ;
-            // Region values are floats and must be strictly positive; the "N/I" text set by
-            // Default fails to parse here and blocks applying.
+            // Region values are floats and must be strictly positive.
             if (Single.TryParse(this.tbActiveRegionLength.Text, out arX) &&
                 Single.TryParse(this.tbActiveRegionWidth.Text, out arY) &&
                 Single.TryParse(this.tbActiveRegionHeight.Text, out arZ) &&
@@ -413,15 +412,15 @@ internal sealed class CanvasSettingsDialog : Form {
     /// Loads default values
     /// </summary>
     private void setDefaultStructure() {
-        // Only the boxes are filled; nothing is applied until OK is clicked.
+        // Only the boxes are filled; nothing is applied until OK is clicked. The Width box holds
+        // the depth (Z), which File > New takes from DefaultHeight, so the model matches New's.
         tbModelLength.Text = AppContext.GetOptions().DefaultWidth.ToString();
-        tbModelWidth.Text = AppContext.GetOptions().DefaultDepth.ToString();
-        tbModelHeight.Text = AppContext.GetOptions().DefaultHeight.ToString();
-        // The region boxes are filled with text that does not parse, so after Default the user
-        // must enter a region before OK succeeds.
-        tbActiveRegionLength.Text = "N/I";
-        tbActiveRegionWidth.Text = "N/I";
-        tbActiveRegionHeight.Text = "N/I";
+        tbModelWidth.Text = AppContext.GetOptions().DefaultHeight.ToString();
+        tbModelHeight.Text = AppContext.GetOptions().DefaultDepth.ToString();
+        // The region boxes get the default voxel scale that File > New starts with.
+        tbActiveRegionLength.Text = StringResources.GetString(-1142240780);
+        tbActiveRegionWidth.Text = StringResources.GetString(-1142240780);
+        tbActiveRegionHeight.Text = StringResources.GetString(-1142240780);
         this.cbMetrix.SelectedIndex = (int)AppContext.GetOptions().CompressionSetting;
     }
 }

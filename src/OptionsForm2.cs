@@ -126,7 +126,7 @@ internal sealed class OptionsForm2 : Form
 		this.commonPage.UseVisualStyleBackColor = true;
 		this.defaultToolComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 		this.defaultToolComboBox.FormattingEnabled = true;
-		this.defaultToolComboBox.Items.AddRange(new object[] { "Off", "10mm", "14mm", "28mm", "50mm", "105mm", "200mm", "85mm/f1.7", "85mm/f1.8", "15mm/f2.8", "20mm/f3.5", "35mm/f1.4", "35mm/f1.8", "Orthographic", "Linear parallel", "Perspective" });
+		this.defaultToolComboBox.Items.AddRange(new object[] { "AddVoxel", "Brush", "Ellipse", "Eraser", "Extrusion", "Fill", "Grow", "Line" });
 		this.defaultToolComboBox.Location = new System.Drawing.Point(113, 269);
 		this.defaultToolComboBox.MaxDropDownItems = 16;
 		this.defaultToolComboBox.Name = "bb";
@@ -883,7 +883,7 @@ internal sealed class OptionsForm2 : Form
 		{
 			// Any failure, such as a missing key returning null, falls into the catch and is
 			// reported as not associated.
-			if ((string) Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".p3d").GetValue(String.Empty) == "Paint3D" && (string) Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("Paint3D").GetValue(System.String.Empty) == Application.ExecutablePath + " \"%1\"")
+			if ((string) Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".3pc").GetValue(String.Empty) == "Paint3D" && (string) Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("Paint3D\\shell\\open\\command").GetValue(System.String.Empty) == Application.ExecutablePath + " \"%1\"")
 				return true;
 		}
 		catch
@@ -899,7 +899,7 @@ internal sealed class OptionsForm2 : Form
 			// The extension points at the class name, and the open and edit commands both pass the
 			// document path quoted as the first argument. AreExtensionsAssociated checks this same
 			// value.
-			Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(".p3d").SetValue(String.Empty, "Paint3D");
+			Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(".3pc").SetValue(String.Empty, "Paint3D");
 			using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey("Paint3D"))
 			{
 				k.SetValue(String.Empty, "Paint3D file");
@@ -919,7 +919,7 @@ internal sealed class OptionsForm2 : Form
 		{
 			// Both the extension key and the class key are deleted; a failure in either one is
 			// reported with a single warning.
-			Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(".p3d");
+			Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(".3pc");
 			Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree("Paint3D");
 		}
 		catch

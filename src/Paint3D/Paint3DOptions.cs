@@ -51,8 +51,7 @@ namespace Paint3D {
 
         /// <summary>
         /// Holds the value in use at runtime; Save turns it into DefaultCompressionInternal and
-        /// Load turns it back. Load maps any stored string other than the no-compression one to
-        /// BestCompression, so Default itself never comes back from the file.
+        /// Load turns it back.
         /// </summary>
         [NonSerialized]
         internal CompressionMode2 CompressionSetting = CompressionMode2.Default;
@@ -268,16 +267,14 @@ namespace Paint3D {
                     StringResources.GetString(-1142231985) : EditModeOptions.SliceVisibilitySetting == SliceVisibility.Shallowest1 ?
                     StringResources.GetString(-1142229919) : StringResources.GetString(-1142229899);
                 DefaultCompressionInternal = CompressionSetting == CompressionMode2.NoCompression ?
-                    StringResources.GetString(-1142231985) : StringResources.GetString(-1142241535);
+                    StringResources.GetString(-1142231985) : CompressionSetting == CompressionMode2.BestCompression ?
+                    StringResources.GetString(-1142241535) : StringResources.GetString(-1142241525);
                 CameraWalkModeInternal = WalkModeSetting == MovementMode.Noclip ? StringResources.GetString(-1142231075) :
                     WalkModeSetting == MovementMode.FirstPerson ? StringResources.GetString(-1142231124) : StringResources.GetString(-1142231119);
                 CurrentModeInternal = CurrentEditorMode == EditorMode.View ? StringResources.GetString(-1142239651) : StringResources.GetString(-1142239670);
 
                 XmlSerializer X = new XmlSerializer(typeof(Paint3DOptions));
-                // Serializes the object returned by AppContext.GetOptions(), not necessarily this
-                // instance, so the string twins filled in above only reach the file if that call
-                // returns this object.
-                X.Serialize(s, AppContext.GetOptions());
+                X.Serialize(s, this);
             }
         }
 
@@ -327,7 +324,8 @@ namespace Paint3D {
                         SliceVisibility.Nothing : opt.EditModeOptions.HideSlicesInternal == StringResources.GetString(-1142229919) ?
                         SliceVisibility.Shallowest1 : SliceVisibility.Shallowest2;
                     opt.CompressionSetting = opt.DefaultCompressionInternal == StringResources.GetString(-1142231985) ?
-                        CompressionMode2.NoCompression : CompressionMode2.BestCompression;
+                        CompressionMode2.NoCompression : opt.DefaultCompressionInternal == StringResources.GetString(-1142241535) ?
+                        CompressionMode2.BestCompression : CompressionMode2.Default;
                     opt.WalkModeSetting = opt.CameraWalkModeInternal == StringResources.GetString(-1142231075) ?
                         MovementMode.Noclip : opt.CameraWalkModeInternal == StringResources.GetString(-1142231124) ?
                         MovementMode.FirstPerson : MovementMode.Spectator;
