@@ -606,8 +606,8 @@ internal sealed class OptionsForm2 : Form
 					this.tabControl.Controls.Add(this.viewModePage);
 				if (!this.tabControl.Controls.Contains(this.editModePage))
 					this.tabControl.Controls.Add(this.editModePage);
-				this.tabControl.TabPages[1] = this.viewModePage;
-				this.tabControl.TabPages[2] = this.editModePage;
+				this.tabControl.TabPages.Insert(1, this.viewModePage);
+				this.tabControl.TabPages.Insert(2, this.editModePage);
 			}
 			else if (e.TabPage == this.viewModePage)
 			{
@@ -628,8 +628,8 @@ internal sealed class OptionsForm2 : Form
 				// neighbour.
 				this.tabControl.SelectTab(this.graphicPage);
 				this.tabControl.Controls.Remove(this.viewModePage);
-				this.tabControl.TabPages[1] = this.graphicPage;
-				this.tabControl.TabPages[2] = this.editModePage;
+				this.tabControl.TabPages.Insert(1, this.graphicPage);
+				this.tabControl.TabPages.Insert(2, this.editModePage);
 				this.tabControl.SelectTab(this.graphicPage);
 			}
 			else if (e.TabPage == this.editModePage)
@@ -642,8 +642,8 @@ internal sealed class OptionsForm2 : Form
 					this.tabControl.Controls.Add(this.viewModePage);
 				this.tabControl.SelectTab(this.graphicPage);
 				this.tabControl.Controls.Remove(this.editModePage);
-				this.tabControl.TabPages[1] = this.viewModePage;
-				this.tabControl.TabPages[2] = this.graphicPage;
+				this.tabControl.TabPages.Insert(1, this.viewModePage);
+				this.tabControl.TabPages.Insert(2, this.graphicPage);
 				this.tabControl.SelectTab(this.graphicPage);
 			}
 			// The tab control is hidden during the rearrangement and only shown again once the
