@@ -108,7 +108,7 @@ internal sealed class OptionsDialog : Form
         this.okButton.TabIndex = 11;
         this.okButton.Text = "OK";
         this.okButton.UseVisualStyleBackColor = true;
-        this.okButton.Click += new System.EventHandler(this.CloseDialog);
+        this.okButton.Click += new System.EventHandler(this.ApplyOptions);
         // 
         // cancelButton
         // 
@@ -118,7 +118,7 @@ internal sealed class OptionsDialog : Form
         this.cancelButton.TabIndex = 10;
         this.cancelButton.Text = "Cancel";
         this.cancelButton.UseVisualStyleBackColor = true;
-        this.cancelButton.Click += new System.EventHandler(this.ApplyOptions);
+        this.cancelButton.Click += new System.EventHandler(this.CloseDialog);
         // 
         // xorLabel
         // 
@@ -149,10 +149,10 @@ internal sealed class OptionsDialog : Form
         // 
         // SelectionOptionsForm
         // 
-        this.AcceptButton = this.cancelButton;
+        this.AcceptButton = this.okButton;
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
         this.AutoScaleMode = AutoScaleMode.Font;
-        this.CancelButton = this.okButton;
+        this.CancelButton = this.cancelButton;
         this.ClientSize = new System.Drawing.Size(160, 122);
         this.Controls.Add(this.unionLabel);
         this.Controls.Add(this.intersectLabel);
