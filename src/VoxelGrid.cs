@@ -402,7 +402,6 @@ public class VoxelGrid
 				for (int i = 0; i < grid.voxels.Length; ) {
 					int run = reader.ReadInt32();
 					Color c = new Color(reader.ReadUInt32());
-					if (run <= 0 || run > grid.voxels.Length - i) throw new FormatException("bad run length " + run);
 					for (int end = i + run; i < end; i++)
 						grid.SetAt(i, c);
 				}
