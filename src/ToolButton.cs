@@ -27,6 +27,13 @@ internal sealed class ToolButton : CheckBox {
         this.Appearance = Appearance.Button;
     }
     /// <summary>
+    /// The button of the tool active at start (the default tool) starts pressed
+    /// </summary>
+    protected override void OnCreateControl() {
+        this.Checked = this.Name == AppContext.GetActiveTool().GetType().Name + StringResources.GetString(-1142233854);
+        base.OnCreateControl();
+    }
+    /// <summary>
     /// Occurs when mouse first enters a button. Loads tool attributes
     /// </summary>
     /// <param name="e">Event properties</param>
@@ -64,9 +71,16 @@ internal sealed class ToolButton : CheckBox {
         //Load attributes if has not been loaded
         if (!loaded) 
             Load();
-        //Only an unchecked button changes its check state
-        if (!this.Checked)
+        // A button whose tool these sources do not hold does nothing
+        if (toolType == null)
+            return;
+        //Only an unchecked button changes its check state; the other tool buttons are released
+        if (!this.Checked) {
             base.OnClick(e);
+            foreach (Control c in Parent.Controls)
+                if (c is ToolButton && c != this)
+                    ((ToolButton)c).Checked = false;
+        }
         // The click always creates a fresh tool through its parameterless constructor, even when
         // the button was already checked, so re-clicking restarts the active tool.
         AppContext.SetActiveTool((ColorGridBase)toolType.GetConstructor(
