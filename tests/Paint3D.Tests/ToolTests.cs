@@ -29,6 +29,7 @@ public class ToolTests
             AppContext.SetMainForm(form = new MainForm());
             form.Show();
         }
+        AppContext.SetMainForm(form);
         form.PickCheck.Checked = form.DoubleCheck.Checked = form.DetectCheck.Checked = false;
         form.SymmetryCheck.Checked = form.UICheck.Checked = form.PreviewCheck.Checked = false;
         form.OverdrawBox.Value = 0;
