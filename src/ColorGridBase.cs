@@ -3,9 +3,10 @@ using System.Windows.Forms;
 using Paint3D.Utilities;
 
 /// <summary>
-/// Base of every drawing tool. The program drives the active tool through these hooks, which do
-/// nothing by default: press, release, click, hover moved, adjacent moved, mouse left, cancel and
-/// one call per frame. VoxelCoord is internal, so the members that carry one are internal too.
+/// Base of every drawing tool. The program drives the active tool through these hooks: press,
+/// release, click, hover moved, adjacent moved, mouse left, cancel and one call per frame. By
+/// default the mouse hooks do nothing, except that leaving drops the preview. VoxelCoord is
+/// internal, so the members that carry one are internal too.
 /// </summary>
 public abstract class ColorGridBase {
     /// <summary>
