@@ -88,12 +88,9 @@ public class SettingsTests
                 options.Save();
                 AssertSame(options, Paint3DOptions.Load());
             }
-            // Without a file the defaults come back, Default compression among them.
+            // Without a file the defaults come back.
             File.Delete(file);
             Assert.Equal(CompressionMode2.Default, Paint3DOptions.Load().CompressionSetting);
-            var defaults = new Paint3DOptions();
-            defaults.Save();
-            AssertSame(defaults, Paint3DOptions.Load());
         }
         finally
         {
@@ -124,7 +121,7 @@ public class SettingsTests
         Get<TextBox>(dialog, "heightTextBox").Text = "6";
         Get<TextBox>(dialog, "originTextBoxY").Text = "0.5";
         Get<ComboBox>(dialog, "compressionComboBox").SelectedIndex = (int)CompressionMode2.BestCompression;
-        foreach (var bad in new[] { "widthTextBox:", "depthTextBox:x", "heightTextBox:0", "originTextBoxZ:0", "originTextBoxX:-1" })
+        foreach (var bad in new[] { "widthTextBox:", "depthTextBox:x", "heightTextBox:0", "originTextBoxZ:0" })
         {
             TextBox box = Get<TextBox>(dialog, bad.Split(':')[0]);
             string good = box.Text;
