@@ -15,7 +15,7 @@ using Voxel = Paint3D.Utilities.Color;
 public class SelectionTests
 {
     static readonly Voxel Red = new Voxel(255, 0, 0), Blue = new Voxel(0, 0, 255);
-    static MainForm form;
+    static MainForm form { get { return AppContext.GetMainForm(); } }
 
     public SelectionTests()
     {
@@ -23,7 +23,7 @@ public class SelectionTests
         AppContext.SetDocument(new VoxelGrid(4, 4, 4));
         Doc.SetVoxel(1, 1, 1, Red);
         AppContext.SetControlState(new EditorState());
-        if (form == null) AppContext.SetMainForm(form = new MainForm());
+        if (form == null) AppContext.SetMainForm(new MainForm());
         typeof(AppContext).GetField("tool", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new SelectionTool());
     }
 
@@ -82,6 +82,7 @@ public class SelectionTests
         Menu("DeleteItem");
         Assert.False(Tool.HasSelection());
         Assert.Null(Tool.GetPreview());
+        Assert.NotEqual("4x4x4", form.sizeLabel.Text);
         Assert.Equal(0, Doc.GetVoxel(1, 1, 1).A);
         Menu("UndoItem");
         Assert.Equal(Red, Doc.GetVoxel(1, 1, 1));

@@ -148,11 +148,14 @@ namespace Paint3D.Tools {
 
 		/// <summary>
 		/// With apply the selection's filled voxels are stamped into the document; either way it
-		/// is dropped.
+		/// is dropped and the size label goes back to idle.
 		/// </summary>
 		public void ClearSelection(bool apply) {
-			if (apply && HasSelection()) {
-				Stamp(AppContext.GetDocument().GetVoxels());
+			if (HasSelection()) {
+				if (apply) {
+					Stamp(AppContext.GetDocument().GetVoxels());
+				}
+				AppContext.GetMainForm().sizeLabel.Text = StringResources.GetString(-1142233121);
 			}
 			selection = null;
 			dragging = false;
