@@ -20,6 +20,11 @@ public class ColorSwatch : Control
         set { borderStyle = value; Invalidate(); }
     }
 
+    protected override Size DefaultSize
+    {
+        get { return new Size(20, 20); }
+    }
+
     public Color GetColor() { return BackColor; }
 
     public void SetColor(Color value) { BackColor = value; }

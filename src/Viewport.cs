@@ -376,6 +376,8 @@ internal sealed class Viewport: UserControl {
 				graphics.ReleaseHdc(targetDc);
 				DeleteObject(bitmapHandle);
 			}
+			// Mono's GDI+ queues drawing on a window until it is flushed.
+			graphics.Flush();
 		}
 	}
 	
