@@ -926,7 +926,6 @@ sealed partial class MainForm
         //
         // CropItem
         //
-        CropItem.Enabled = false;
         CropItem.Name = StringResources.GetString(-1142236841);
         CropItem.Size = new Size(229, 22);
         CropItem.Text = StringResources.GetString(-1142236894);
