@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Paint3D;
+using Xunit;
+using Voxel = Paint3D.Utilities.Color;
+
+// The main window's own jobs, joined as AppContext.Main joins them: options, a document, an editor
+// state, the default tool and the window.
+[Collection("AppContext")]
+public class AppTests
+{
+    const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+    static MainForm form { get { return AppContext.GetMainForm(); } }
+
+    static void Start(VoxelGrid document)
+    {
+        Paint3DOptions options = new Paint3DOptions();
+        options.ShowStartupTips = false;
+        AppContext.SetOptions(options);
+        AppContext.SetDocument(document);
+        AppContext.SetControlState(new EditorState());
+        // Main's lookup of the default tool, with the type prefix from the string table.
+        Type tool = typeof(AppContext).Assembly.GetType(StringResources.GetString(-1142233764) + options.DefaultTool + "Tool");
+        Assert.NotNull(tool);
+        typeof(AppContext).GetField("tool", Any).SetValue(null, Activator.CreateInstance(tool));
+        if (form == null) AppContext.SetMainForm(new MainForm());
+        if (!form.Visible) form.Show();
+        form.OnDragOverHandler(0f);
+        Get<TrackBar>(form, "LayerBar").Value = 0;
+        AppContext.GetControlState().SetPrimaryColor(new Voxel(255, 0, 0));
+    }
+
+    static object Call(object target, string method, params object[] args)
+    {
+        return target.GetType().GetMethod(method, Any).Invoke(target, args);
+    }
+
+    static T Get<T>(object owner, string field) { return (T)owner.GetType().GetField(field, Any).GetValue(owner); }
+
+    static void Key(char key) { Call(form, "Viewport_KeyPress", form.viewport, new KeyPressEventArgs(key)); }
+
+    [Fact]
+    public void StartOpensTheModelFileAndTheViewportKeepsRenderingIt()
+    {
+        string path = Path.GetTempFileName();
+        using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
+        {
+            writer.Write((byte)CompressionMode2.NoCompression);
+            writer.Write(4); writer.Write(4); writer.Write(4);
+            writer.Write(1f); writer.Write(1f); writer.Write(1f);
+            for (int i = 0; i < 64; i++) writer.Write(0xffff0000u);
+        }
+        Start(VoxelGrid.LoadVox(path));
+        // Frames arrive through the message loop; wait for red model pixels in the view.
+        int red = 0;
+        for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && red == 0;)
+        {
+            Application.DoEvents();
+            Bitmap front = Get<Bitmap>(form.viewport, "frontBuffer");
+            if (front == null || Get<bool>(form.viewport, "stretchOnDraw")) continue;
+            for (int x = 0; x < front.Width; x += 4)
+            {
+                Color pixel = front.GetPixel(x, front.Height / 2);
+                if (pixel.R > 2 * pixel.G && pixel.R > 2 * pixel.B) red++;
+            }
+        }
+        Assert.True(red > 0);
+        Assert.Equal("4x4x4", Get<ToolStripStatusLabel>(form, "DimensionsStatus").Text);
+    }
+
+    [Fact]
+    public void TheLayerIsClampedToTheExtentOfItsAxis()
+    {
+        Start(new VoxelGrid(4, 6, 8));
+        EditorState state = AppContext.GetControlState();
+        state.SetAxis(Axis.Z);
+        state.SetLayer(100);
+        Assert.Equal(7, state.GetLayer());
+        state.SetAxis(Axis.Y);
+        Assert.Equal(5, state.GetLayer());
+        state.SetLayer(-3);
+        Assert.Equal(0, state.GetLayer());
+        state.SetAxis(Axis.X);
+        state.SetLayer(4);
+        Assert.Equal(3, state.GetLayer());
+    }
+
+    [Fact]
+    public void TheCameraResetsToTheModelAndZoomsWithinItsBounds()
+    {
+        Start(new VoxelGrid(10, 10, 10));
+        OrbitCamera camera = AppContext.GetControlState().GetView();
+        camera.Reset();
+        Assert.Equal(1.5f * (float)Math.Sqrt(300), camera.Radius, 2);
+        float radius = camera.Radius;
+        Key('x');
+        Assert.Equal(radius / 1.2f, camera.Radius, 2);
+        Key('z');
+        Key('z');
+        Assert.Equal(radius * 1.2f, camera.Radius, 2);
+        camera.Zoom(-100f);
+        Assert.Equal(2f, camera.Radius);
+        camera.Zoom(100f);
+        Assert.Equal(5000f, camera.Radius);
+    }
+
+    [Fact]
+    public void KeysSwitchModeAxisLockAndLayer()
+    {
+        Start(new VoxelGrid(5, 5, 5));
+        EditorState state = AppContext.GetControlState();
+        Key('m');
+        Assert.Equal(EditorMode.View, AppContext.GetOptions().CurrentEditorMode);
+        Axis axis = state.GetAxis();
+        Key(' ');
+        Assert.Equal((Axis)(((byte)axis + 1) % 3), state.GetAxis());
+        Key('h');
+        Assert.True(state.IsSnapEnabled());
+        Key('v');
+        Key('v');
+        Key('c');
+        Assert.Equal(1, state.GetLayer());
+    }
+
+    [Fact]
+    public void UndoKeepsNoMoreSnapshotsThanTheLimit()
+    {
+        Start(new VoxelGrid(2, 2, 2));
+        AppContext.GetOptions().UndoLimit = 2;
+        UndoManager undo = AppContext.GetControlState().GetSelection();
+        for (byte i = 1; i <= 3; i++)
+        {
+            undo.RecordChange();
+            AppContext.GetDocument().SetVoxel(0, 0, 0, new Voxel(i, 0, 0));
+        }
+        undo.Undo();
+        undo.Undo();
+        Assert.False(undo.CanUndo());
+        Assert.Equal(1, AppContext.GetDocument().GetVoxel(0, 0, 0).R);
+        undo.Redo();
+        Assert.Equal(2, AppContext.GetDocument().GetVoxel(0, 0, 0).R);
+    }
+
+    [Fact]
+    public void ThePaletteResetsAddsRemovesAndTakesTheModelsColours()
+    {
+        Start(new VoxelGrid(2, 1, 1));
+        AppContext.GetDocument().SetVoxel(0, 0, 0, new Voxel(1, 2, 3));
+        AppContext.GetDocument().SetVoxel(1, 0, 0, new Voxel(4, 5, 6));
+        Call(form, "ResetPaletteItem_Click", null, EventArgs.Empty);
+        Assert.Equal(32, form.customColors.Count);
+        Call(form, "AddColorButton_Click", null, EventArgs.Empty);
+        Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), form.customColors[32].ToArgb());
+        Call(form, "RemoveColorButton_Click", null, EventArgs.Empty);
+        Call(form, "AddModelColorsItem_Click", null, EventArgs.Empty);
+        Assert.Equal(new[] { Color.FromArgb(1, 2, 3), Color.FromArgb(4, 5, 6) }, form.customColors.GetRange(32, 2));
+        Assert.Equal(34, Get<List<ColorSwatch>>(form, "CustomSwatches").Count);
+    }
+
+    [Fact]
+    public void SwatchesSetThePrimaryAndSecondaryColoursAndSwap()
+    {
+        Start(new VoxelGrid(1, 1, 1));
+        AppContext.GetControlState().SetSecondaryColor(new Voxel(255, 255, 255, 0));
+        ColorSwatch swatch = new ColorSwatch { SwatchIndex = 0, BackColor = Color.FromArgb(10, 20, 30) };
+        Call(swatch, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+        Assert.Equal(new Voxel(10, 20, 30), AppContext.GetControlState().GetPrimaryColor());
+        Call(form, "SwapColorsButton_Click", null, EventArgs.Empty);
+        Assert.Equal(new Voxel(10, 20, 30), AppContext.GetControlState().GetSecondaryColor());
+        Assert.Equal(new Voxel(255, 255, 255, 0), AppContext.GetControlState().GetPrimaryColor());
+    }
+
+    [Fact]
+    public void ViewTogglesAndTheModelSizeSurviveARestart()
+    {
+        Start(new VoxelGrid(3, 4, 5));
+        ToolStripMenuItem fps = Get<ToolStripMenuItem>(form, "FPSItem");
+        fps.Checked = false;
+        fps.PerformClick();
+        Assert.True(fps.Checked);
+        Assert.True(Get<ToolStripStatusLabel>(form, "FPSStatus").Available);
+        Call(form, "MainForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
+        Paint3DOptions loaded = Paint3DOptions.Load();
+        Assert.True(loaded.ShowFPSStatus);
+        Assert.Equal(form.Size, loaded.WindowSize);
+        Assert.Equal(new[] { 3, 4, 5 }, new[] { loaded.DefaultWidth, loaded.DefaultDepth, loaded.DefaultHeight });
+    }
+}
