@@ -69,14 +69,17 @@ public abstract class ColorGridBase {
 
     /// <summary>
     /// A check box's caption is its text; the two number boxes have none on the form, so their
-    /// hint captions name them.
+    /// hint captions name them. The shown controls stack from the top in the hints' order, at the
+    /// form's 24-pixel pitch, since the lower part of the side bar lies below the window's edge.
     /// </summary>
     static void ShowSideBar(string[] hints) {
         MainForm form = AppContext.GetMainForm();
         foreach (Control c in form.sideBarPanel.Controls) {
             string caption = c == form.OverdrawBox ? StringResources.GetString(-1142233839) :
                 c == form.RepeatBox ? StringResources.GetString(-1142233585) : c.Text;
-            c.Visible = Array.IndexOf(hints, caption) >= 0;
+            int slot = Array.IndexOf(hints, caption);
+            c.Visible = slot >= 0;
+            if (slot >= 0) c.Top = 3 + 24 * slot;
         }
     }
 }
