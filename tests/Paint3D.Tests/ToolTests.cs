@@ -90,6 +90,8 @@ public class ToolTests
             foreach (Control c in sideBar)
                 Assert.Equal(Array.IndexOf(key.Item3, c) >= 0, c.Visible);
         }
+        Key('g');   // the shown options stack from the top in hint order
+        Assert.True(f.OverdrawBox.Top == 3 && f.DetectCheck.Top == 27 && f.RepeatBox.Top == 51);
 
         ToolButton eraser = (ToolButton)typeof(MainForm).GetField("ToolButton04", Any).GetValue(f);
         eraser.Activate();
