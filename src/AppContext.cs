@@ -1,6 +1,7 @@
 using Paint3D;
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Windows.Forms;
 
 internal static class AppContext
@@ -49,6 +50,9 @@ internal static class AppContext
             // "Tool". It needs a public parameterless constructor.
             tool = (ColorGridBase)Type.GetType("Paint3D.Tools." + options.DefaultTool + "Tool").GetConstructor(new Type[0]).Invoke(new object[0]);
 
+            // A failure in a menu or button handler, such as a file that is not a model, is shown
+            // and the window stays open.
+            Application.ThreadException += (sender, e) => MessageBox.Show(e.Exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             Application.SetCompatibleTextRenderingDefault(false);
             form = new MainForm();
             tool.OnActivate();
@@ -57,6 +61,10 @@ internal static class AppContext
         catch (OutOfMemoryException)
         {
             MessageBox.Show("Out of memory!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        }
+        catch (InvalidDataException e)
+        {
+            MessageBox.Show(e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
     }
 

@@ -155,7 +155,7 @@ sealed class EditorState
             if ( result.HasValue )
             {
                 Vector3 collisionPoint = nearPoint + direction * (float)result.Value;
-                collisionPoint += new Vector3( collisionPoint.X < 0 ? -1f : 0f, collisionPoint.Y < 0 ? -1.5f : 0f, collisionPoint.Z < 0 ? -1f : 0f );
+                collisionPoint += new Vector3( collisionPoint.X < 0 ? -1f : 0f, collisionPoint.Y < 0 ? -1f : 0f, collisionPoint.Z < 0 ? -1f : 0f );
                 VoxelCoord voxel = collisionPoint.Floor();
                 if (voxel != hoverVoxel)
                 {

@@ -237,6 +237,14 @@ internal sealed class Viewport: UserControl {
 	/// </summary>
 	protected override void OnPaintBackground (PaintEventArgs e) {}
 	
+	/// <summary>
+	/// Every typed character is a viewport key (see MainForm's KeyPress), so none of them is taken
+	/// as a menu mnemonic, which Mono would otherwise do without Alt.
+	/// </summary>
+	protected override bool IsInputChar (char charCode) {
+		return true;
+	}
+	
 	
 	public Vector3 ScreenToWorld (int x, int y, float depth, Matrix3x3 view, Matrix3x3 projection) {
 		// x and y are screen coordinates.

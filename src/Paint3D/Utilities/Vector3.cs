@@ -38,8 +38,12 @@ namespace Paint3D.Utilities {
 			return new Vector3(Math.Abs(X), Math.Abs(Y), Math.Abs(Z));
 		}
 
+		/// <summary>
+		/// The cell as whole numbers cut toward zero; callers step negative components down by one
+		/// first where they need the cell below.
+		/// </summary>
 		internal VoxelCoord Floor() {
-			return new VoxelCoord((int)Math.Floor(X), (int)Math.Floor(Y), (int)Math.Floor(Z));
+			return new VoxelCoord((int)X, (int)Y, (int)Z);
 		}
 
 		internal VoxelCoord Sign() {
