@@ -215,12 +215,13 @@ public class VoxelGrid
 	}
 
 	/// <summary>
-	/// A filled voxel with an empty face neighbour or on the box's side, so it can be seen.
+	/// A filled voxel of grid (a copy of this model's voxels) with an empty face neighbour or on the
+	/// box's side, so it can be seen.
 	/// </summary>
-	private static bool IsSurface(Color[,,] grid, VoxelCoord p)
+	private bool IsSurface(Color[,,] grid, VoxelCoord p)
 	{
 		foreach (VoxelCoord n in p.GetFaceNeighbors())
-			if (n.X < 0 || n.Y < 0 || n.Z < 0 || n.X >= grid.GetLength(0) || n.Y >= grid.GetLength(1) || n.Z >= grid.GetLength(2) || grid[n.X, n.Y, n.Z].A == 0)
+			if (!IsInBounds(n) || grid[n.X, n.Y, n.Z].A == 0)
 				return true;
 		return false;
 	}
@@ -348,10 +349,19 @@ public class VoxelGrid
 	/// </summary>
 	public static VoxelGrid LoadCompressed(string path, bool ini)
 	{
-		return Load(path, ini ? ".ini" : ".txt", () => {
+		return ReadCompressed(path, File.ReadAllLines(path), ini);
+	}
+
+	/// <summary>
+	/// The lines of a .txt or .ini model (a file's, or the clipboard's text); name is used in the
+	/// error message.
+	/// </summary>
+	internal static VoxelGrid ReadCompressed(string name, string[] lines, bool ini)
+	{
+		return Load(name, ini ? ".ini" : ".txt", () => {
 			VoxelGrid grid = null;
 			Dictionary<string, int> size = new Dictionary<string, int>();
-			foreach (string text in File.ReadAllLines(path)) {
+			foreach (string text in lines) {
 				string line = text.Trim();
 				string[] f = line.Split(ini ? new[] { ',', '=' } : new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 				if (line.Length == 0 || ini && line == "[Model]") continue;

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
 
 namespace Paint3D.Tools {
@@ -101,10 +100,7 @@ namespace Paint3D.Tools {
 		}
 
 		public void PasteFromClipboard() {
-			string path = Path.GetTempFileName();
-			File.WriteAllText(path, Clipboard.GetText());
-			Hold(VoxelGrid.LoadCompressed(path, false));
-			File.Delete(path);
+			Hold(VoxelGrid.ReadCompressed("Clipboard", Clipboard.GetText().Split('\n'), false));
 		}
 
 		public void PasteFromText(string path) {
