@@ -1134,7 +1134,7 @@ sealed partial class MainForm : Form
         if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
         {
             SelectionTool ST = (SelectionTool)AppContext.GetActiveTool();
-            ST.GetSelection().Crop();
+            ST.Trim();
             ST.RefreshPreview();
             ST.UpdateSizeText();
             return;

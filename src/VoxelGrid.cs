@@ -137,9 +137,10 @@ public class VoxelGrid
 	}
 
 	/// <summary>
-	/// Trim: shrinks the box to the filled voxels; an empty model is left as it is.
+	/// Trim: shrinks the box to the filled voxels and returns the margin removed before them; an
+	/// empty model is left as it is.
 	/// </summary>
-	public void Crop()
+	internal VoxelCoord Crop()
 	{
 		VoxelCoord min = GetModelSize(), max = -VoxelCoord.One;
 		Each((x, y, z) => {
@@ -148,8 +149,10 @@ public class VoxelGrid
 				max = VoxelCoord.Max(max, new VoxelCoord(x, y, z));
 			}
 		});
-		if (max.X >= 0)
-			Rebuild(max.X - min.X + 1, max.Y - min.Y + 1, max.Z - min.Z + 1, (x, y, z) => new VoxelCoord(x + min.X, y + min.Y, z + min.Z));
+		if (max.X < 0)
+			return VoxelCoord.Zero;
+		Rebuild(max.X - min.X + 1, max.Y - min.Y + 1, max.Z - min.Z + 1, (x, y, z) => new VoxelCoord(x + min.X, y + min.Y, z + min.Z));
+		return min;
 	}
 
 	/// <summary>

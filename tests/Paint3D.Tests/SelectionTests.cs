@@ -76,6 +76,27 @@ public class SelectionTests
     }
 
     [Fact]
+    public void TheFloatingSelectionStaysDrawnWhenThePointerLeavesTheViewport()
+    {
+        Menu("SelectAllItem");
+        typeof(MainForm).GetMethod("Viewport_MouseLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        Assert.Equal(Red, Tool.GetPreview()[1, 1, 1]);
+    }
+
+    [Fact]
+    public void TrimShrinksTheSelectionAroundItsVoxelsWhereTheyAre()
+    {
+        Doc.SetVoxel(2, 3, 2, Blue);
+        Menu("SelectAllItem");
+        Menu("TrimItem");
+        Assert.Equal("2,3,2", Size(Tool.GetSelection()));
+        Assert.Equal(new VoxelCoord(1, 1, 1), Tool.GetSelectionStart());
+        Tool.Reset();
+        Assert.Equal(Red, Doc.GetVoxel(1, 1, 1));
+        Assert.Equal(Blue, Doc.GetVoxel(2, 3, 2));
+    }
+
+    [Fact]
     public void DeleteDropsTheSelectionAndUndoBringsItBack()
     {
         Menu("SelectAllItem");

@@ -19,19 +19,29 @@ namespace Paint3D.Tools {
 
 		/// <summary>
 		/// The clipboard holds a model as text in the .txt format: "W H D", then "x y z AARRGGBB"
-		/// lines.
+		/// lines. Under Mono, with an image on the clipboard, ContainsText is true and GetText
+		/// throws: what can't be read is nothing to paste.
 		/// </summary>
 		public static bool CanPasteSelection() {
-			string[] size = Clipboard.ContainsText() ? Clipboard.GetText().Split('\n')[0].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
-			int n;
-			return size.Length == 3 && Array.TrueForAll(size, s => int.TryParse(s, out n));
+			try {
+				string[] size = Clipboard.ContainsText() ? Clipboard.GetText().Split('\n')[0].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
+				int n;
+				return size.Length == 3 && Array.TrueForAll(size, s => int.TryParse(s, out n));
+			} catch (SystemException) {
+				return false;
+			}
 		}
 
 		/// <summary>
-		/// Asks for the image itself: Mono's X11 clipboard lists images that it cannot hand over.
+		/// Asks for the image itself: Mono's X11 clipboard lists images that it cannot hand over,
+		/// and throws on an image it can't convert.
 		/// </summary>
 		public static bool CanPasteImage() {
-			return Clipboard.GetImage() != null;
+			try {
+				return Clipboard.GetImage() != null;
+			} catch (SystemException) {
+				return false;
+			}
 		}
 
 		public override bool HasSelection() {
@@ -71,6 +81,13 @@ namespace Paint3D.Tools {
 
 		public override void Reset() {
 			ClearSelection(true);
+		}
+
+		/// <summary>
+		/// While a selection floats, the view keeps showing it stamped in, wherever the pointer is.
+		/// </summary>
+		public override void ClearPreview() {
+			if (!HasSelection()) base.ClearPreview();
 		}
 
 		public override void OnMouseDown() {
@@ -140,6 +157,13 @@ namespace Paint3D.Tools {
 			position = new VoxelCoord(space.X / 2, space.Y / 2, space.Z / 2);
 			RefreshPreview();
 			UpdateSizeText();
+		}
+
+		/// <summary>
+		/// Trims the selection's box to its filled voxels, which keep their place in the model.
+		/// </summary>
+		public void Trim() {
+			position = position + selection.Crop();
 		}
 
 		/// <summary>
