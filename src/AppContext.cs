@@ -62,7 +62,8 @@ internal static class AppContext
         {
             MessageBox.Show("Out of memory!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
-        catch (InvalidDataException e)
+        // A model file that can't be read, or is not a model, is shown before the program ends.
+        catch (Exception e) when (e is InvalidDataException || e is IOException || e is UnauthorizedAccessException)
         {
             MessageBox.Show(e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }

@@ -86,11 +86,12 @@ internal sealed class CanvasSettingsDialog : Form {
     /// </summary>
     public CanvasSettingsDialog() {
         InitializeComponent();
-        // The Length box shows the width and the Width box shows the depth; applyClick reads them
-        // back in the same order into SetSize.
+        // The boxes follow File > New: the Length box shows the width (X), the Width box New's
+        // depth (Y) and the Height box New's height (Z); applyClick reads them back in the same
+        // order into SetSize.
         this.tbModelLength.Text = AppContext.GetDocument().GetWidth().ToString();
-        this.tbModelWidth.Text = AppContext.GetDocument().GetDepth().ToString();
-        this.tbModelHeight.Text = AppContext.GetDocument().GetHeight().ToString();
+        this.tbModelWidth.Text = AppContext.GetDocument().GetHeight().ToString();
+        this.tbModelHeight.Text = AppContext.GetDocument().GetDepth().ToString();
         this.tbActiveRegionLength.Text = AppContext.GetDocument().GetOrigin().X.ToString();
         this.tbActiveRegionWidth.Text = AppContext.GetDocument().GetOrigin().Y.ToString();
         this.tbActiveRegionHeight.Text = AppContext.GetDocument().GetOrigin().Z.ToString();
@@ -412,11 +413,10 @@ internal sealed class CanvasSettingsDialog : Form {
     /// Loads default values
     /// </summary>
     private void setDefaultStructure() {
-        // Only the boxes are filled; nothing is applied until OK is clicked. The Width box holds
-        // the depth (Z), which File > New takes from DefaultHeight, so the model matches New's.
+        // Only the boxes are filled; nothing is applied until OK is clicked.
         tbModelLength.Text = AppContext.GetOptions().DefaultWidth.ToString();
-        tbModelWidth.Text = AppContext.GetOptions().DefaultHeight.ToString();
-        tbModelHeight.Text = AppContext.GetOptions().DefaultDepth.ToString();
+        tbModelWidth.Text = AppContext.GetOptions().DefaultDepth.ToString();
+        tbModelHeight.Text = AppContext.GetOptions().DefaultHeight.ToString();
         // The region boxes get the default voxel scale that File > New starts with.
         tbActiveRegionLength.Text = StringResources.GetString(-1142240780);
         tbActiveRegionWidth.Text = StringResources.GetString(-1142240780);

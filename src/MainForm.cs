@@ -51,7 +51,7 @@ sealed partial class MainForm : Form
     }
     private ViewState StatusData;
 
-    //Restricts palette files to the types a palette consists of
+    //Restricts palette files to the types a palette file holds: the colour list and the panel height
     private sealed class PaletteBinder : SerializationBinder
     {
         public override Type BindToType(string assemblyName, string typeName)
@@ -59,6 +59,10 @@ sealed partial class MainForm : Form
             if (typeName == typeof(Color).FullName)
             {
                 return typeof(Color);
+            }
+            if (typeName == typeof(int).FullName)
+            {
+                return typeof(int);
             }
             if (typeName != null && typeName.StartsWith("System.Collections.Generic.List`1[[System.Drawing.Color,", StringComparison.Ordinal))
             {
@@ -1558,7 +1562,7 @@ sealed partial class MainForm : Form
         {
             string StratupFile = Path.Combine(Application.StartupPath, "user.pal");
             string RoamFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                "PelriFen\\AM\\user.pal");
+                StringResources.GetString(-1142228950), "user.pal");
 
             if (!File.Exists(StratupFile) && !File.Exists(RoamFile))
             {
@@ -1607,7 +1611,7 @@ sealed partial class MainForm : Form
             }
 
             FS = File.Create(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
-                , "PelriFen\\AM\\user.pal"));
+                , StringResources.GetString(-1142228950), "user.pal"));
         }
         using (FS)
         {

@@ -87,12 +87,13 @@ public class VoxelGrid
 	}
 
 	/// <summary>
-	/// The Properties dialog's size, in its box order Length, Width, Height (X, Z, Y); voxels keep
-	/// their coordinates, those beyond the new size are dropped.
+	/// The Properties dialog's size, in its box order Length, Width, Height: File > New's width,
+	/// depth and height (X, Y, Z); voxels keep their coordinates, those beyond the new size are
+	/// dropped.
 	/// </summary>
 	public void SetSize(int width, int depth, int height)
 	{
-		Rebuild(width, height, depth, (x, y, z) => new VoxelCoord(x, y, z));
+		Rebuild(width, depth, height, (x, y, z) => new VoxelCoord(x, y, z));
 	}
 
 	/// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Paint3D;
@@ -159,6 +160,46 @@ public class AppTests
         Call(form, "AddModelColorsItem_Click", null, EventArgs.Empty);
         Assert.Equal(new[] { Color.FromArgb(1, 2, 3), Color.FromArgb(4, 5, 6) }, form.customColors.GetRange(32, 2));
         Assert.Equal(34, Get<List<ColorSwatch>>(form, "CustomSwatches").Count);
+    }
+
+    // Runs the action and answers each file dialog as the user does: the path typed into the name
+    // box and the dialog's button pressed. Each message box is closed and counted.
+    static int Answering(string path, Action action)
+    {
+        int messages = 0;
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) => {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+            {
+                ComboBox name = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (name != null) { name.Text = path; f.AcceptButton.PerformClick(); }
+                else if (f.GetType().Name.Contains("MessageBox")) { messages++; f.Close(); }
+            }
+        };
+        timer.Start();
+        try { action(); } finally { timer.Stop(); timer.Dispose(); }
+        return messages;
+    }
+
+    [Fact]
+    public void ThePaletteSavedToAFileLoadsBack()
+    {
+        Start(new VoxelGrid(1, 1, 1));
+        Call(form, "ResetPaletteItem_Click", null, EventArgs.Empty);
+        List<Color> saved = new List<Color>(form.customColors);
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pal");
+        Assert.Equal(0, Answering(path, () => Call(form, "SavePaletteItem_Click", null, EventArgs.Empty)));
+        Call(form, "ClearPaletteItem_Click", null, EventArgs.Empty);
+        Assert.Equal(0, Answering(path, () => Call(form, "LoadPaletteItem_Click", null, EventArgs.Empty)));
+        Assert.Equal(saved, form.customColors);
+        Assert.Equal(saved.Count, Get<List<ColorSwatch>>(form, "CustomSwatches").Count);
+    }
+
+    [Fact]
+    public void AModelFileThatCannotBeReadIsShownAndTheStartEnds()
+    {
+        string missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".3pc");
+        Assert.Equal(1, Answering(null, () => typeof(AppContext).GetMethod("Main", Any).Invoke(null, new object[] { new[] { missing } })));
     }
 
     [Fact]

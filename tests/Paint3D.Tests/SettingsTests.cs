@@ -149,7 +149,10 @@ public class SettingsTests
         doc.SetOrigin(new Vector3(0.5f, 2f, 1.5f));
         doc.SetEncoding(CompressionMode2.NoCompression);
         doc.SetVoxel(1, 2, 3, new Color(1, 2, 3));
-        Click(new CanvasSettingsDialog(), "applyClick");
+        // The boxes hold File > New's width, depth and height: X, Y and Z.
+        var properties = new CanvasSettingsDialog();
+        Assert.Equal(new[] { "3", "4", "5" }, new[] { "tbModelLength", "tbModelWidth", "tbModelHeight" }.Select(box => Get<TextBox>(properties, box).Text));
+        Click(properties, "applyClick");
         doc = AppContext.GetDocument();
         Assert.Equal(new[] { 3, 4, 5 }, new[] { doc.GetWidth(), doc.GetHeight(), doc.GetDepth() });
         Assert.Equal(new Vector3(0.5f, 2f, 1.5f), doc.GetOrigin());

@@ -181,10 +181,11 @@ public class VoxelGridTests
     public void SetSizeTakesWidthDepthHeightAndKeepsVoxels()
     {
         VoxelGrid grid = Sample();
-        grid.SetSize(grid.GetWidth(), grid.GetDepth(), grid.GetHeight());
+        // File > New's width, depth and height: X, Y and Z.
+        grid.SetSize(grid.GetWidth(), grid.GetHeight(), grid.GetDepth());
         AssertSample(grid);
-        grid.SetSize(5, 3, 6);
-        Assert.Equal(new VoxelCoord(5, 6, 3), grid.GetModelSize());
+        grid.SetSize(5, 3, 2);
+        Assert.Equal(new VoxelCoord(5, 3, 2), grid.GetModelSize());
         Assert.Equal(Red, grid.GetVoxel(0, 0, 0));
         Assert.Equal(1, Filled(grid));
     }
