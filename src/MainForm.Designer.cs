@@ -290,7 +290,7 @@ sealed partial class MainForm
         AxisStatus.Margin = new Padding(0, 3, 0, -1);
         AxisStatus.Name = StringResources.GetString(-1142239418);
         AxisStatus.Padding = new Padding(0, 0, 0, 5);
-        AxisStatus.Size = new Size(30, 22);
+        AxisStatus.Size = new Size(112, 22);
         AxisStatus.Text = StringResources.GetString(-1142239418);
         AxisStatus.ToolTipText = StringResources.GetString(-1142239401);
         //
@@ -636,7 +636,7 @@ sealed partial class MainForm
         // StatusBarItem
         //
         StatusBarItem.Checked = true;
-        StatusBarItem.CheckOnClick = true;
+        StatusBarItem.Click += new System.EventHandler(StatusBarItem_Click);
         StatusBarItem.CheckState = CheckState.Checked;
         StatusBarItem.DropDownItems.AddRange(new ToolStripItem[] {
             FPSItem,

@@ -957,6 +957,12 @@ sealed partial class MainForm : Form
         StatusBar.Visible = StatusBarItem.Checked;
     }
 
+    //The click toggles the item: Mono's CheckOnClick skips an item with a submenu
+    private void StatusBarItem_Click(object sender, EventArgs e)
+    {
+        StatusBarItem.Checked = !StatusBarItem.Checked;
+    }
+
     //Status label visibility
     private void FPSItem_CheckedChanged(object sender, EventArgs e)
     {

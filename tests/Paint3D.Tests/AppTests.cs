@@ -196,6 +196,17 @@ public class AppTests
     }
 
     [Fact]
+    public void StatusBarItemsClickHidesAndShowsTheStatusBar()
+    {
+        Start(new VoxelGrid(1, 1, 1));
+        ToolStripMenuItem item = Get<ToolStripMenuItem>(form, "StatusBarItem");
+        item.PerformClick();
+        Assert.False(Get<StatusStrip>(form, "StatusBar").Visible);
+        item.PerformClick();
+        Assert.True(Get<StatusStrip>(form, "StatusBar").Visible);
+    }
+
+    [Fact]
     public void AModelFileThatCannotBeReadIsShownAndTheStartEnds()
     {
         string missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".3pc");
