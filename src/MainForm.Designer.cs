@@ -302,7 +302,7 @@ sealed partial class MainForm
         PositionStatus.Margin = new Padding(0, 3, 0, -1);
         PositionStatus.Name = StringResources.GetString(-1142239435);
         PositionStatus.Padding = new Padding(0, 0, 0, 5);
-        PositionStatus.Size = new Size(82, 22);
+        PositionStatus.Size = new Size(120, 22);
         PositionStatus.Text = StringResources.GetString(-1142239435);
         PositionStatus.ToolTipText = StringResources.GetString(-1142239486);
         //

@@ -1647,7 +1647,7 @@ sealed partial class MainForm : Form
 
         for (int I = 0; I < customColors.Count; I++)
         {
-            Point Pos = new Point(160 + I / Width * 20, 3 + (I % Width) * 20);
+            Point Pos = new Point(SwapColorsButton.Right + 6 + I / Width * 20, 3 + (I % Width) * 20);
             if (I < CustomSwatches.Count)
             {
                 if (CustomSwatches[I].Location != Pos)
@@ -1672,7 +1672,7 @@ sealed partial class MainForm : Form
                 ColorPanel.Controls.Add(CustomSwatches[I]);
             }
         }
-        PaletteButtonsPanel.Left = Math.Min(customColors.Count == 0 ? 166 : CustomSwatches[customColors.Count - 1].Right + 6, ColorPanel.Width - 53);
+        PaletteButtonsPanel.Left = Math.Min(customColors.Count == 0 ? SwapColorsButton.Right + 12 : CustomSwatches[customColors.Count - 1].Right + 6, ColorPanel.Width - 53);
     }
 
     //Hidden button trigger

@@ -154,6 +154,7 @@ public class AppTests
         AppContext.GetDocument().SetVoxel(1, 0, 0, new Voxel(4, 5, 6));
         Call(form, "ResetPaletteItem_Click", null, EventArgs.Empty);
         Assert.Equal(32, form.customColors.Count);
+        Assert.True(Get<List<ColorSwatch>>(form, "CustomSwatches")[0].Left > Get<Control>(form, "SwapColorsButton").Right);
         Call(form, "AddColorButton_Click", null, EventArgs.Empty);
         Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), form.customColors[32].ToArgb());
         Call(form, "RemoveColorButton_Click", null, EventArgs.Empty);
