@@ -374,7 +374,7 @@ sealed class OrbitCamera
 	{
 		Vector3 dir = location - viewLocation;
 		Radius = dir.Length();
-		dir /= Radius;
+		dir /= dir.Length();
 		float newHorAngle = (float)Math.Atan2(dir.Y, dir.X);
 		float newVerAngle = (float)Math.Acos(dir.Z);
 		// An upside-down view is shown as a negative pitch with yaw turned by π, the same

@@ -288,15 +288,20 @@ internal sealed class Viewport: UserControl {
 		renderRect = new Rectangle(0, 0, Width / pixelScale, Height / pixelScale);
 		
 		// After a resize the front buffer keeps its old size and is stretched to fit. This lasts
-		// until a frame at the new size is swapped in. BeginFrame makes the new back buffer.
+		// until a frame at the new size is swapped in. BeginFrame makes the new back buffer, and
+		// also the first one.
 		if (frontBuffer != null) {
 			backBufferStale = true;
 			stretchOnDraw = true;
 		}
 		else {
 			frontBuffer = new Bitmap(renderRect.Width, renderRect.Height, PixelFormat.Format32bppArgb);
+			backBufferStale = true;
 		}
 		
+		if (graphics != null) {
+			graphics.Dispose();
+		}
 		graphics = CreateGraphics();
 		
 		graphics.CompositingMode = CompositingMode.SourceCopy;
@@ -316,6 +321,9 @@ internal sealed class Viewport: UserControl {
 			
 			if (backBufferStale) {
 				backRect = renderRect;
+				if (backBuffer != null) {
+					backBuffer.Dispose();
+				}
 				backBuffer = new Bitmap(backRect.Width, backRect.Height, PixelFormat.Format32bppArgb);
 				backBufferStale = false;
 				backBufferCreated = true;
@@ -348,6 +356,7 @@ internal sealed class Viewport: UserControl {
 				// A resized frame was rendered into a new back buffer. A fresh bitmap at the same
 				// size becomes the next back buffer, so both buffers match the new size.
 				// stretchOnDraw stays on if another resize came in meanwhile.
+				frontBuffer.Dispose();
 				frontBuffer = new Bitmap(renderRect.Width, renderRect.Height, PixelFormat.Format32bppArgb);
 				backBufferCreated = false;
 				
@@ -405,6 +414,7 @@ internal sealed class Viewport: UserControl {
 		normalCaches = new Dictionary<VoxelCoord, Vector3>[threadCount];
 		layerStacks = new Stack<ColorLayer>[threadCount];
 		for (int i = 0; i < threadCount; i++) {
+			doneEvents[i] = new ManualResetEvent(false);
 			normalCaches[i] = new Dictionary<VoxelCoord, Vector3>();
 			layerStacks[i] = new Stack<ColorLayer>();
 		}
@@ -613,7 +623,7 @@ internal sealed class Viewport: UserControl {
 		
 		
 		for (int i = 0; i < threadCount; i++) {
-			doneEvents[i] = new ManualResetEvent(false);
+			doneEvents[i].Reset();
 			
 			ThreadPool.QueueUserWorkItem(new WaitCallback(RenderColumns), i);
 		}

@@ -74,6 +74,27 @@ public class AppTests
     }
 
     [Fact]
+    public void AViewportThatIsNotResizedAfterStartRendersItsFirstFrame()
+    {
+        Start(new VoxelGrid(4, 4, 4));
+        bool rendered = false;
+        using (Form host = new Form())
+        using (Viewport viewport = new Viewport())
+        {
+            host.Controls.Add(viewport);
+            viewport.Size = new Size(40, 30);
+            viewport.Start();
+            // The finished frame is announced here instead of to the main window's render loop.
+            typeof(Viewport).GetField("repaintCallback", Any).SetValue(viewport, new Action<bool>(render => rendered = render));
+            // As in AppContext.RunFrame, the camera is updated before the frame begins.
+            AppContext.GetControlState().GetView().Update(0f);
+            viewport.BeginFrame();
+            for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && !rendered;) Application.DoEvents();
+        }
+        Assert.True(rendered);
+    }
+
+    [Fact]
     public void TheLayerIsClampedToTheExtentOfItsAxis()
     {
         Start(new VoxelGrid(4, 6, 8));
@@ -107,6 +128,16 @@ public class AppTests
         Assert.Equal(2f, camera.Radius);
         camera.Zoom(100f);
         Assert.Equal(5000f, camera.Radius);
+        // Looking at a block nearer than the least radius keeps the camera on the line through it.
+        camera.Reset();
+        camera.Update(0f);
+        Paint3D.Utilities.Vector3 from = camera.Position;
+        camera.LookAtBlock(new VoxelCoord(5, -22, 5));
+        Paint3D.Utilities.Vector3 direction = (from - camera.Target).Normalize();
+        camera.Update(0f);
+        Assert.Equal(2f, camera.Radius);
+        Assert.Equal(direction.Z, (camera.Position - camera.Target).Z / 2f, 3);
+        Assert.Equal(direction.Y, (camera.Position - camera.Target).Y / 2f, 3);
     }
 
     [Fact]
