@@ -744,6 +744,10 @@ sealed partial class MainForm : Form
                 {
                     AppContext.SetDocument(VoxelGrid.LoadRuns(OFD.FileName));
                 }
+                else
+                {
+                    return;
+                }
                 AppContext.SetControlState(new EditorState());
                 AppContext.GetControlState().GetSelection().SetModified(true);
             }
