@@ -791,10 +791,13 @@ internal sealed class OptionsForm2 : Form
 									this.AssociateExtensions();
 								else if (this.AreExtensionsAssociated() && !this.associateExtensionsCheckBox.Checked)
 									this.RemoveExtensionAssociations();
-								// The working copies themselves are assigned to the settings, not
-								// duplicates of them.
-								AppContext.GetOptions().ViewModeOptions = this.viewModeOptions;
-								AppContext.GetOptions().EditModeOptions = this.editModeOptions;
+								// The working copies' fields are copied into the settings, so later
+								// edits stay in the copies until the next Apply or OK.
+								foreach (FieldInfo field in this.viewModeOptions.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+								{
+									field.SetValue(AppContext.GetOptions().ViewModeOptions, field.GetValue(this.viewModeOptions));
+									field.SetValue(AppContext.GetOptions().EditModeOptions, field.GetValue(this.editModeOptions));
+								}
 								return true;
 							}
 						}
@@ -899,12 +902,15 @@ internal sealed class OptionsForm2 : Form
 			// The extension points at the class name, and the open and edit commands both pass the
 			// document path quoted as the first argument. AreExtensionsAssociated checks this same
 			// value.
-			Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(".3pc").SetValue(String.Empty, "Paint3D");
+			using (Microsoft.Win32.RegistryKey extension = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(".3pc"))
+				extension.SetValue(String.Empty, "Paint3D");
 			using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey("Paint3D"))
 			{
 				k.SetValue(String.Empty, "Paint3D file");
-				k.CreateSubKey("shell\\open\\command").SetValue(String.Empty, Application.ExecutablePath + " \"%1\"");
-				k.CreateSubKey("shell\\edit\\command").SetValue(String.Empty, Application.ExecutablePath + " \"%1\"");
+				using (Microsoft.Win32.RegistryKey open = k.CreateSubKey("shell\\open\\command"))
+					open.SetValue(String.Empty, Application.ExecutablePath + " \"%1\"");
+				using (Microsoft.Win32.RegistryKey edit = k.CreateSubKey("shell\\edit\\command"))
+					edit.SetValue(String.Empty, Application.ExecutablePath + " \"%1\"");
 			}
 		}
 		catch

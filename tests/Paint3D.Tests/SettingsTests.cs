@@ -207,6 +207,12 @@ public class SettingsTests
         Assert.Equal(EditModeKind.Perspective, options.ViewModeOptions.ProjectionSetting);
         Assert.Equal(60f, options.ViewModeOptions.FOV);
         Assert.Equal(LightingMode.Advanced, options.EditModeOptions.LightingSetting);
+        // Edits after Apply, stored by a tab switch, are still dropped by Cancel.
+        Get<TextBox>(form, "fovTextBox").Text = "90";
+        form.GetType().GetMethod("OnTabSelecting", All).Invoke(form, new object[] { tabs,
+            new TabControlCancelEventArgs(Get<TabPage>(form, "commonPage"), 0, false, TabControlAction.Selecting) });
+        Click(form, "OnCancelClick");
+        Assert.Equal(60f, options.ViewModeOptions.FOV);
 
         form = new OptionsForm2();
         Get<TextBox>(form, "undoLimitTextBox").Text = "3";
