@@ -9,7 +9,7 @@ internal static class AppContext
     private static Paint3DOptions options;
     private static EditorState editorState;
     private static VoxelGrid document;
-    private static ColorGridBase tool;
+    private static Tool tool;
     private static MainForm form;
     private static Stopwatch timer = new Stopwatch();
 
@@ -19,12 +19,12 @@ internal static class AppContext
     public static void SetControlState(EditorState value) { editorState = value; }
     public static VoxelGrid GetDocument() { return document; }
     public static void SetDocument(VoxelGrid value) { document = value; }
-    public static ColorGridBase GetActiveTool() { return tool; }
+    public static Tool GetActiveTool() { return tool; }
     /// <summary>
     /// The incoming tool is prepared before the current one is deactivated. The current tool must
     /// already be set, because it is dereferenced here.
     /// </summary>
-    public static void SetActiveTool(ColorGridBase value) { value.Prepare(); tool.OnDeactivate(); tool = value; tool.OnActivate(); }
+    public static void SetActiveTool(Tool value) { value.Prepare(); tool.OnDeactivate(); tool = value; tool.OnActivate(); }
     public static MainForm GetMainForm() { return form; }
     public static void SetMainForm(MainForm value) { form = value; }
 
@@ -48,7 +48,7 @@ internal static class AppContext
 
             // The tool type is looked up by name as "Paint3D.Tools." plus the option value plus
             // "Tool". It needs a public parameterless constructor.
-            tool = (ColorGridBase)Type.GetType("Paint3D.Tools." + options.DefaultTool + "Tool").GetConstructor(new Type[0]).Invoke(new object[0]);
+            tool = (Tool)Type.GetType("Paint3D.Tools." + options.DefaultTool + "Tool").GetConstructor(new Type[0]).Invoke(new object[0]);
 
             // A failure in a menu or button handler, such as a file that is not a model, is shown
             // and the window stays open.

@@ -4,29 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 /// <summary>
-/// Pair of vectors
-/// </summary>
-internal struct ValuePair {
-    /// <summary>
-    /// First vector
-    /// </summary>
-    public Vector3 First;
-    /// <summary>
-    /// Second vector
-    /// </summary>
-    public Vector3 Second;
-    /// <summary>
-    /// Constructor setting both variables
-    /// </summary>
-    /// <param name="first">First vector</param>
-    /// <param name="second">Second vector</param>
-    public ValuePair( Vector3 first, Vector3 second ) {
-        // Both vectors are stored as given, with no check.
-        this.First = first;
-        this.Second = second;
-    }
-}
-/// <summary>
 /// Class responsible for model structure change form
 /// </summary>
 internal sealed class CanvasSettingsDialog : Form {
@@ -95,7 +72,7 @@ internal sealed class CanvasSettingsDialog : Form {
         this.tbActiveRegionLength.Text = AppContext.GetDocument().GetOrigin().X.ToString();
         this.tbActiveRegionWidth.Text = AppContext.GetDocument().GetOrigin().Y.ToString();
         this.tbActiveRegionHeight.Text = AppContext.GetDocument().GetOrigin().Z.ToString();
-        // The combo box index is the CompressionMode2 value, so the item order must match that
+        // The combo box index is the ModelCompression value, so the item order must match that
         // enum.
         this.cbMetrix.SelectedIndex = (int)AppContext.GetDocument().GetEncoding();
     }
@@ -375,7 +352,7 @@ internal sealed class CanvasSettingsDialog : Form {
                 // The unit is stored as an enum value cast from the selected index, with no
                 // conversion of the entered numbers.
                 AppContext.GetDocument().SetEncoding(
-                    (CompressionMode2)this.cbMetrix.SelectedIndex);
+                    (ModelCompression)this.cbMetrix.SelectedIndex);
                 //Save structure to undo buffer
                 AppContext.GetControlState().SetLayer(
                     AppContext.GetControlState().GetLayer());

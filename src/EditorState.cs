@@ -136,7 +136,7 @@ sealed class EditorState
             return;
 
         Vector3 direction = ( farPoint - nearPoint ).Normalize();
-        ValuePair ray = new ValuePair(nearPoint, direction);
+        Ray ray = new Ray(nearPoint, direction);
 
         if (!IsSnapChecked())
         {
@@ -213,7 +213,7 @@ sealed class EditorState
 
             // The upper corner is pulled in by 0.001 so a point on the far face floors to the last
             // cell, for example 9.999 to 9 rather than 10.
-            Segment bounds = new Segment(min.ToVector3(), max.ToVector3() - new Vector3(0.001f));
+            BoundingBox bounds = new BoundingBox(min.ToVector3(), max.ToVector3() - new Vector3(0.001f));
             if (!bounds.Contains(nearPoint))
             {
                 // A ray that misses the box leaves the hover unchanged. Otherwise the start point
@@ -297,14 +297,14 @@ struct Plane
         this.distance = distance;
     }
     /// <summary>
-    /// ray.First is the origin and ray.Second the direction. A result t means the hit is at First +
+    /// ray.Origin is the origin and ray.Direction the direction. A result t means the hit is at First +
     /// Second * t.
     /// </summary>
-    public float? IntersectRay(ValuePair ray)
+    public float? IntersectRay(Ray ray)
     {
-        float den = Vector3.Dot(normal, ray.Second);
+        float den = Vector3.Dot(normal, ray.Direction);
         if ( System.Math.Abs( den ) < 0.00001f ) return null;
-        float result = ( -distance - Vector3.Dot( normal, ray.First ) ) / den;
+        float result = ( -distance - Vector3.Dot( normal, ray.Origin ) ) / den;
         // Tiny negative distances caused by rounding are clamped to 0. Anything further behind the
         // origin counts as no hit.
         if ( result < -1e-5f ) return null;

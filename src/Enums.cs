@@ -13,4 +13,4 @@ public enum MovementMode : byte { Noclip, FirstPerson, Spectator }
 
 public enum EditorMode : byte { View, Edit }
 
-public enum CompressionMode2 : byte { NoCompression, BestCompression, Default }
+public enum ModelCompression : byte { NoCompression, BestCompression, Default }

@@ -679,7 +679,7 @@ sealed partial class MainForm : Form
         AppContext.GetActiveTool().Reset();
         if (SaveReminder())
         {
-            ProgramInfoDialog NPD = new ProgramInfoDialog();
+            NewModelDialog NPD = new NewModelDialog();
             NPD.ShowDialog();
         }
     }
@@ -1120,7 +1120,7 @@ sealed partial class MainForm : Form
     //Options window
     private void OptionsItem_Click(object sender, EventArgs e)
     {
-        OptionsForm2 VMD = new OptionsForm2();
+        OptionsWindow VMD = new OptionsWindow();
         VMD.Show(this);
     }
 
@@ -1161,42 +1161,42 @@ sealed partial class MainForm : Form
     //Resize
     private void ResizeItem2_Click(object sender, EventArgs e)
     {
-        ResizeDialog2 RD = new ResizeDialog2();
+        ResizeDialog RD = new ResizeDialog();
         RD.ShowDialog();
     }
 
     //Help dialog
     private void HelpDialogItem_Click(object sender, EventArgs e)
     {
-        HelpDialogB HD = new HelpDialogB();
+        MoveDialog HD = new MoveDialog();
         HD.ShowDialog();
     }
 
     //Options dialog
     private void OptionsDialogItem_Click(object sender, EventArgs e)
     {
-        OptionsDialog OD = new OptionsDialog();
+        BooleanDialog OD = new BooleanDialog();
         OD.ShowDialog();
     }
 
     //Resize
     private void ResizeItem_Click(object sender, EventArgs e)
     {
-        ResizeDialog RD = new ResizeDialog();
+        RotateDialog RD = new RotateDialog();
         RD.ShowDialog();
     }
 
     //Transform
     private void TransformItem_Click(object sender, EventArgs e)
     {
-        TransformOptionsDialog TD = new TransformOptionsDialog();
+        AntiAliasDialog TD = new AntiAliasDialog();
         TD.ShowDialog();
     }
 
     //Selection actions
     private void SelectionActionItem_Click(object sender, EventArgs e)
     {
-        SelectionActionDialog SD = new SelectionActionDialog();
+        FillInteriorDialog SD = new FillInteriorDialog();
         SD.ShowDialog();
     }
 

@@ -15,8 +15,8 @@ sealed class OrbitCamera
 	Vector3 location;
 	Vector3 viewLocation;
 	Vector3 viewUp;
-	Matrix3x3 viewMatrix;
-	Matrix3x3 projMatrix;
+	Matrix4x4 viewMatrix;
+	Matrix4x4 projMatrix;
 	bool snapped;
 	bool originalAngles = true;
 	Vector3 walkVector = Vector3.Zero;
@@ -158,7 +158,7 @@ sealed class OrbitCamera
 		}
 	}
 
-	public Matrix3x3 ViewMatrix
+	public Matrix4x4 ViewMatrix
 	{
 		get
 		{
@@ -166,7 +166,7 @@ sealed class OrbitCamera
 		}
 	}
 
-	public Matrix3x3 ProjectionMatrix
+	public Matrix4x4 ProjectionMatrix
 	{
 		get
 		{
@@ -521,18 +521,18 @@ sealed class OrbitCamera
 	void CalculateMatrices()
 	{
 		// The translation offsets the scaled model so its centre stays where it sits at scale 1.
-		viewMatrix = Matrix3x3.CreateTranslation((Vector3.One / AppContext.GetDocument().GetOrigin() - Vector3.One) / 2f * AppContext.GetDocument().GetModelSize().ToVector3())
-			* Matrix3x3.CreateScale(AppContext.GetDocument().GetOrigin())
-			* Matrix3x3.LookAt(location, viewLocation, viewUp);
+		viewMatrix = Matrix4x4.CreateTranslation((Vector3.One / AppContext.GetDocument().GetOrigin() - Vector3.One) / 2f * AppContext.GetDocument().GetModelSize().ToVector3())
+			* Matrix4x4.CreateScale(AppContext.GetDocument().GetOrigin())
+			* Matrix4x4.LookAt(location, viewLocation, viewUp);
 		float ratio = (float)AppContext.GetMainForm().viewport.Width / (float)AppContext.GetMainForm().viewport.Height;
 		if (AppContext.GetOptions().GetProjection() == EditModeKind.Perspective)
 		{
-			projMatrix = Matrix3x3.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(AppContext.GetOptions().GetFov()), ratio, 1f, 10000f);
+			projMatrix = Matrix4x4.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(AppContext.GetOptions().GetFov()), ratio, 1f, 10000f);
 			return;
 		}
 		// Ortho height equals the visible size at orbit distance: with a 90° FOV and radius 10 it
 		// gives 20 units.
 		float sized = 2f * (float)Math.Tan(MathHelper.DegreesToRadians(AppContext.GetOptions().GetFov()) / 2f) * AppContext.GetControlState().GetView().Radius;
-		projMatrix = Matrix3x3.CreateOrthographic(sized * ratio, sized, 1f, 10000f);
+		projMatrix = Matrix4x4.CreateOrthographic(sized * ratio, sized, 1f, 10000f);
 	}
 }

@@ -83,7 +83,7 @@ internal sealed class ToolButton : CheckBox {
         }
         // The click always creates a fresh tool through its parameterless constructor, even when
         // the button was already checked, so re-clicking restarts the active tool.
-        AppContext.SetActiveTool((ColorGridBase)toolType.GetConstructor(
+        AppContext.SetActiveTool((Tool)toolType.GetConstructor(
             new Type[0]).Invoke(new object[0]));
     }
     /// <summary>

@@ -246,17 +246,17 @@ internal sealed class Viewport: UserControl {
 	}
 	
 	
-	public Vector3 ScreenToWorld (int x, int y, float depth, Matrix3x3 view, Matrix3x3 projection) {
+	public Vector3 ScreenToWorld (int x, int y, float depth, Matrix4x4 view, Matrix4x4 projection) {
 		// x and y are screen coordinates.
 		Point client = PointToClient(new Point(x, y));
 		return Unproject(new Vector3((float) client.X, (float) client.Y, depth), view, projection);
 	}
 	
-	private Vector3 Unproject (Vector3 a, Matrix3x3 view, Matrix3x3 projection) {
+	private Vector3 Unproject (Vector3 a, Matrix4x4 view, Matrix4x4 projection) {
 		float minDepth = 0f;
 		float maxDepth = 1f;
 		
-		Matrix3x3 inverse = (projection * view).Invert();
+		Matrix4x4 inverse = (projection * view).Invert();
 		// Maps the client pixel to -1..1 with y flipped. On an 800-wide control, x 400 becomes 0,
 		// and y 0 becomes +1.
 		a.X = (a.X - 0f) / Width * 2f - 1f;
@@ -494,7 +494,7 @@ internal sealed class Viewport: UserControl {
 			// With non-uniform scale, the camera is moved into voxel index space. The basis
 			// vectors are divided by the scale so that steps are in cells. A scale of (1, 2, 1)
 			// halves the y components.
-			Matrix3x3 transform = Matrix3x3.CreateTranslation((Vector3.One / voxelScale - Vector3.One) / 2f * document.GetModelSize().ToVector3()) * Matrix3x3.CreateScale(voxelScale);
+			Matrix4x4 transform = Matrix4x4.CreateTranslation((Vector3.One / voxelScale - Vector3.One) / 2f * document.GetModelSize().ToVector3()) * Matrix4x4.CreateScale(voxelScale);
 			rayOrigin = Vector3.Transform(cameraPosition, transform.Invert());
 			right /= voxelScale;
 			up /= voxelScale;

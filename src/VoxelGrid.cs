@@ -13,7 +13,7 @@ public class VoxelGrid
 {
 	private Color[,,] voxels;
 	private Vector3 origin = Vector3.One;
-	private CompressionMode2 encoding;
+	private ModelCompression encoding;
 	private string name = string.Empty;
 
 	public VoxelGrid() : this(10, 10, 10) {}
@@ -42,8 +42,8 @@ public class VoxelGrid
 	public Color[,,] GetVoxels() { return voxels; }
 	public Vector3 GetOrigin() { return origin; }
 	public void SetOrigin(Vector3 value) { origin = value; }
-	public CompressionMode2 GetEncoding() { return encoding; }
-	public void SetEncoding(CompressionMode2 value) { encoding = value; }
+	public ModelCompression GetEncoding() { return encoding; }
+	public void SetEncoding(ModelCompression value) { encoding = value; }
 	public string GetName() { return name; }
 	public void SetName(string value) { name = value; }
 
@@ -333,11 +333,11 @@ public class VoxelGrid
 			using (FileStream file = File.OpenRead(path)) {
 				int mode = file.ReadByte();
 				if (mode < 0) throw new EndOfStreamException();
-				if (mode > (int)CompressionMode2.Default) throw new FormatException("unknown compression " + mode);
-				using (BinaryReader reader = new BinaryReader(mode == (int)CompressionMode2.BestCompression ? (Stream)new DeflateStream(file, CompressionMode.Decompress) : file)) {
+				if (mode > (int)ModelCompression.Default) throw new FormatException("unknown compression " + mode);
+				using (BinaryReader reader = new BinaryReader(mode == (int)ModelCompression.BestCompression ? (Stream)new DeflateStream(file, CompressionMode.Decompress) : file)) {
 					VoxelGrid grid = Sized(reader.ReadInt32(), reader.ReadInt32(), reader.ReadInt32());
 					grid.origin = new Vector3(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle());
-					grid.encoding = (CompressionMode2)mode;
+					grid.encoding = (ModelCompression)mode;
 					grid.name = path;
 					for (int i = 0; i < grid.voxels.Length; i++)
 						grid.SetAt(i, new Color(reader.ReadUInt32()));

@@ -54,7 +54,7 @@ namespace Paint3D {
         /// Load turns it back.
         /// </summary>
         [NonSerialized]
-        internal CompressionMode2 CompressionSetting = CompressionMode2.Default;
+        internal ModelCompression CompressionSetting = ModelCompression.Default;
 
         /// <summary>
         /// String twin of CompressionSetting. It is only filled in by Save, so it is stale between
@@ -266,8 +266,8 @@ namespace Paint3D {
                 EditModeOptions.HideSlicesInternal = EditModeOptions.SliceVisibilitySetting == SliceVisibility.Nothing ?
                     StringResources.GetString(-1142231985) : EditModeOptions.SliceVisibilitySetting == SliceVisibility.Shallowest1 ?
                     StringResources.GetString(-1142229919) : StringResources.GetString(-1142229899);
-                DefaultCompressionInternal = CompressionSetting == CompressionMode2.NoCompression ?
-                    StringResources.GetString(-1142231985) : CompressionSetting == CompressionMode2.BestCompression ?
+                DefaultCompressionInternal = CompressionSetting == ModelCompression.NoCompression ?
+                    StringResources.GetString(-1142231985) : CompressionSetting == ModelCompression.BestCompression ?
                     StringResources.GetString(-1142241535) : StringResources.GetString(-1142241525);
                 CameraWalkModeInternal = WalkModeSetting == MovementMode.Noclip ? StringResources.GetString(-1142231075) :
                     WalkModeSetting == MovementMode.FirstPerson ? StringResources.GetString(-1142231124) : StringResources.GetString(-1142231119);
@@ -324,8 +324,8 @@ namespace Paint3D {
                         SliceVisibility.Nothing : opt.EditModeOptions.HideSlicesInternal == StringResources.GetString(-1142229919) ?
                         SliceVisibility.Shallowest1 : SliceVisibility.Shallowest2;
                     opt.CompressionSetting = opt.DefaultCompressionInternal == StringResources.GetString(-1142231985) ?
-                        CompressionMode2.NoCompression : opt.DefaultCompressionInternal == StringResources.GetString(-1142241535) ?
-                        CompressionMode2.BestCompression : CompressionMode2.Default;
+                        ModelCompression.NoCompression : opt.DefaultCompressionInternal == StringResources.GetString(-1142241535) ?
+                        ModelCompression.BestCompression : ModelCompression.Default;
                     opt.WalkModeSetting = opt.CameraWalkModeInternal == StringResources.GetString(-1142231075) ?
                         MovementMode.Noclip : opt.CameraWalkModeInternal == StringResources.GetString(-1142231124) ?
                         MovementMode.FirstPerson : MovementMode.Spectator;

@@ -50,7 +50,7 @@ public class AppTests
         string path = Path.GetTempFileName();
         using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
         {
-            writer.Write((byte)CompressionMode2.NoCompression);
+            writer.Write((byte)ModelCompression.NoCompression);
             writer.Write(4); writer.Write(4); writer.Write(4);
             writer.Write(1f); writer.Write(1f); writer.Write(1f);
             for (int i = 0; i < 64; i++) writer.Write(0xffff0000u);

@@ -147,7 +147,7 @@ public class SelectionTests
     {
         string path = Path.GetTempFileName();
         using (BinaryWriter writer = new BinaryWriter(File.Create(path))) {
-            writer.Write((byte)CompressionMode2.NoCompression);
+            writer.Write((byte)ModelCompression.NoCompression);
             foreach (int n in new[] { 1, 1, 2 }) writer.Write(n);
             foreach (float f in new[] { 1f, 1f, 1f }) writer.Write(f);
             writer.Write(0u);
@@ -179,14 +179,14 @@ public class SelectionTests
     [Fact]
     public void MoveShiftsTheSelectionOrTheModelWithUndo()
     {
-        HelpDialogB move = new HelpDialogB();
+        MoveDialog move = new MoveDialog();
         SetText(move, "xTextBox", "1");
         Press(move, "okButton");
         Assert.Equal(Red, Doc.GetVoxel(2, 1, 1));
         Menu("UndoItem");
         Assert.Equal(Red, Doc.GetVoxel(1, 1, 1));
         Menu("SelectAllItem");
-        move = new HelpDialogB();
+        move = new MoveDialog();
         SetText(move, "zTextBox", "-1");
         Press(move, "okButton");
         Assert.Equal(Red, Tool.GetPreview()[1, 1, 0]);
@@ -196,13 +196,13 @@ public class SelectionTests
     [Fact]
     public void ResizeScalesByPercentOrByVoxelsKeepingTheRatio()
     {
-        ResizeDialog2 resize = new ResizeDialog2();
+        ResizeDialog resize = new ResizeDialog();
         foreach (string box in new[] { "DimensionX", "DimensionY", "DimensionZ" }) SetText(resize, box, "50");
         Press(resize, "btnOk");
         Assert.Equal("2,2,2", Size(Doc));
         Assert.True(AppContext.GetControlState().GetSelection().CanUndo());
         Menu("SelectAllItem");
-        resize = new ResizeDialog2();
+        resize = new ResizeDialog();
         Get<ComboBox>(resize, "cbMetrix").SelectedIndex = 1;
         SetText(resize, "DimensionX", "1");
         SetText(resize, "DimensionZ", "1");
@@ -218,12 +218,12 @@ public class SelectionTests
     public void RotateTurnsTheModelByQuarterTurnsOrTheSelectionByACustomAngle()
     {
         AppContext.SetDocument(new VoxelGrid(4, 2, 1));
-        ResizeDialog rotate = new ResizeDialog();
+        RotateDialog rotate = new RotateDialog();
         Check(rotate, "zAxisRadioButton");
         Press(rotate, "okButton");
         Assert.Equal("2,4,1", Size(Doc));
         Menu("SelectAllItem");
-        rotate = new ResizeDialog();
+        rotate = new RotateDialog();
         Check(rotate, "zAxisRadioButton");
         Check(rotate, "customAngleRadioButton");
         SetText(rotate, "angleTextBox", "90");
@@ -236,7 +236,7 @@ public class SelectionTests
     public void AntialiasBlendsSurfaceColours()
     {
         Doc.SetVoxel(2, 1, 1, Blue);
-        TransformOptionsDialog antialias = new TransformOptionsDialog();
+        AntiAliasDialog antialias = new AntiAliasDialog();
         Press(antialias, "btnOk");
         // Max: each voxel becomes the mean of itself and its filled face neighbour.
         Assert.Equal(new Voxel(128, 0, 128), Doc.GetVoxel(1, 1, 1));
@@ -250,11 +250,11 @@ public class SelectionTests
         for (int i = 0; i < 27; i++) if (i != 13) Doc.SetVoxel(i / 9, i / 3 % 3, i % 3, Red);
         AppContext.GetControlState().SetPrimaryColor(Blue);
         Menu("SelectAllItem");
-        SelectionActionDialog fill = new SelectionActionDialog();
+        FillInteriorDialog fill = new FillInteriorDialog();
         Press(fill, "btnOk");
         Assert.Equal(Blue, Tool.GetSelection().GetVoxel(1, 1, 1));
         Tool.GetSelection().SetVoxel(1, 1, 1, new Voxel());
-        fill = new SelectionActionDialog();
+        fill = new FillInteriorDialog();
         Check(fill, "rbOpaqueBorder");
         Press(fill, "btnOk");
         Assert.Equal(Red, Tool.GetSelection().GetVoxel(1, 1, 1));
@@ -264,11 +264,11 @@ public class SelectionTests
     [Fact]
     public void BooleanAppliesOnOkOnly()
     {
-        OptionsDialog boolean = new OptionsDialog();
+        BooleanDialog boolean = new BooleanDialog();
         Check(boolean, "unionCheckBox");
         Press(boolean, "cancelButton");
         Assert.Equal(0, Doc.GetVoxel(2, 1, 1).A);
-        boolean = new OptionsDialog();
+        boolean = new BooleanDialog();
         Check(boolean, "unionCheckBox");
         Press(boolean, "okButton");
         // Union with the mirror image across X.

@@ -90,7 +90,7 @@ public class SettingsTests
             }
             // Without a file the defaults come back.
             File.Delete(file);
-            Assert.Equal(CompressionMode2.Default, Paint3DOptions.Load().CompressionSetting);
+            Assert.Equal(ModelCompression.Default, Paint3DOptions.Load().CompressionSetting);
         }
         finally
         {
@@ -115,12 +115,12 @@ public class SettingsTests
     {
         VoxelGrid old = Fresh(2, 2, 2);
         EditorState oldState = AppContext.GetControlState();
-        var dialog = new ProgramInfoDialog();
+        var dialog = new NewModelDialog();
         Get<TextBox>(dialog, "widthTextBox").Text = "4";
         Get<TextBox>(dialog, "depthTextBox").Text = "5";
         Get<TextBox>(dialog, "heightTextBox").Text = "6";
         Get<TextBox>(dialog, "originTextBoxY").Text = "0.5";
-        Get<ComboBox>(dialog, "compressionComboBox").SelectedIndex = (int)CompressionMode2.BestCompression;
+        Get<ComboBox>(dialog, "compressionComboBox").SelectedIndex = (int)ModelCompression.BestCompression;
         foreach (var bad in new[] { "widthTextBox:", "depthTextBox:x", "heightTextBox:0", "originTextBoxZ:0" })
         {
             TextBox box = Get<TextBox>(dialog, bad.Split(':')[0]);
@@ -137,7 +137,7 @@ public class SettingsTests
         // The depth box is the model's Y extent and the height box its Z extent.
         Assert.Equal(new[] { 4, 5, 6 }, new[] { doc.GetWidth(), doc.GetHeight(), doc.GetDepth() });
         Assert.Equal(new Vector3(1f, 0.5f, 1f), doc.GetOrigin());
-        Assert.Equal(CompressionMode2.BestCompression, doc.GetEncoding());
+        Assert.Equal(ModelCompression.BestCompression, doc.GetEncoding());
         Assert.Equal(string.Empty, doc.GetName());
         Assert.NotSame(oldState, AppContext.GetControlState());
     }
@@ -147,7 +147,7 @@ public class SettingsTests
     {
         VoxelGrid doc = Fresh(3, 4, 5);
         doc.SetOrigin(new Vector3(0.5f, 2f, 1.5f));
-        doc.SetEncoding(CompressionMode2.NoCompression);
+        doc.SetEncoding(ModelCompression.NoCompression);
         doc.SetVoxel(1, 2, 3, new Color(1, 2, 3));
         // The boxes hold File > New's width, depth and height: X, Y and Z.
         var properties = new CanvasSettingsDialog();
@@ -156,21 +156,21 @@ public class SettingsTests
         doc = AppContext.GetDocument();
         Assert.Equal(new[] { 3, 4, 5 }, new[] { doc.GetWidth(), doc.GetHeight(), doc.GetDepth() });
         Assert.Equal(new Vector3(0.5f, 2f, 1.5f), doc.GetOrigin());
-        Assert.Equal(CompressionMode2.NoCompression, doc.GetEncoding());
+        Assert.Equal(ModelCompression.NoCompression, doc.GetEncoding());
         Assert.Equal(new Color(1, 2, 3), doc.GetVoxel(1, 2, 3));
         Assert.True(AppContext.GetControlState().GetSelection().CanUndo());
 
         // Default fills what File > New would start with; OK accepts it.
         Paint3DOptions options = AppContext.GetOptions();
         options.DefaultWidth = 6; options.DefaultDepth = 7; options.DefaultHeight = 8;
-        options.CompressionSetting = CompressionMode2.BestCompression;
+        options.CompressionSetting = ModelCompression.BestCompression;
         var dialog = new CanvasSettingsDialog();
         Click(dialog, "setDefaultStructure");
         Assert.Equal(0, Messages(() => Click(dialog, "applyClick")));
         doc = AppContext.GetDocument();
         Assert.Equal(new[] { 6, 7, 8 }, new[] { doc.GetWidth(), doc.GetHeight(), doc.GetDepth() });
         Assert.Equal(new Vector3(1f, 1f, 1f), doc.GetOrigin());
-        Assert.Equal(CompressionMode2.BestCompression, doc.GetEncoding());
+        Assert.Equal(ModelCompression.BestCompression, doc.GetEncoding());
     }
 
     [Fact]
@@ -181,7 +181,7 @@ public class SettingsTests
         Paint3DOptions options = AppContext.GetOptions();
 
         // The default-tool list holds tools the start can build.
-        var form = new OptionsForm2();
+        var form = new OptionsWindow();
         ComboBox tools = Get<ComboBox>(form, "defaultToolComboBox");
         foreach (string tool in tools.Items)
             Assert.NotNull(typeof(AppContext).Assembly.GetType("Paint3D.Tools." + tool + "Tool").GetConstructor(Type.EmptyTypes));
@@ -214,7 +214,7 @@ public class SettingsTests
         Click(form, "OnCancelClick");
         Assert.Equal(60f, options.ViewModeOptions.FOV);
 
-        form = new OptionsForm2();
+        form = new OptionsWindow();
         Get<TextBox>(form, "undoLimitTextBox").Text = "3";
         Click(form, "OnCancelClick");
         Assert.Equal(25, options.UndoLimit);
@@ -227,11 +227,11 @@ public class SettingsTests
         AppContext.SetOptions(new Paint3DOptions());
         foreach (bool on in new[] { true, false })
         {
-            var form = new OptionsForm2();
+            var form = new OptionsWindow();
             Get<CheckBox>(form, "associateExtensionsCheckBox").Checked = on;
             Assert.Equal(0, Messages(() => Click(form, "OnOkClick")));
             Assert.True(form.IsDisposed);
-            Assert.Equal(on, Get<CheckBox>(new OptionsForm2(), "associateExtensionsCheckBox").Checked);
+            Assert.Equal(on, Get<CheckBox>(new OptionsWindow(), "associateExtensionsCheckBox").Checked);
         }
     }
 }

@@ -16,7 +16,7 @@ public class ToolTests
     static readonly Color Red = new Color(255, 0, 0), Green = new Color(0, 255, 0), Blue = new Color(0, 0, 255);
     static MainForm form;
 
-    static MainForm Start(ColorGridBase tool)
+    static MainForm Start(Tool tool)
     {
         Paint3DOptions options = new Paint3DOptions();
         options.ShowStartupTips = false;

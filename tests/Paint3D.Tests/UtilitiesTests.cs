@@ -6,9 +6,9 @@ public class UtilitiesTests
 {
     // Unprojects a normalized device point the way Viewport.Unproject does: row vector times the
     // inverse of view * projection, then the divide by w.
-    static Vector3 Unproject(Vector3 ndc, Matrix3x3 view, Matrix3x3 projection)
+    static Vector3 Unproject(Vector3 ndc, Matrix4x4 view, Matrix4x4 projection)
     {
-        Matrix3x3 inverse = (view * projection).Invert();
+        Matrix4x4 inverse = (view * projection).Invert();
         Vector3 result = Vector3.Transform(ndc, inverse);
         return result / (ndc.X * inverse.M14 + ndc.Y * inverse.M24 + ndc.Z * inverse.M34 + inverse.M44);
     }
@@ -21,8 +21,8 @@ public class UtilitiesTests
     [Fact]
     public void PerspectivePickRayRunsFromNearToFarPlaneThroughTheCursor()
     {
-        Matrix3x3 view = Matrix3x3.LookAt(new Vector3(0f, 0f, 10f), Vector3.Zero, Vector3.UnitY);
-        Matrix3x3 projection = Matrix3x3.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(90f), 2f, 1f, 100f);
+        Matrix4x4 view = Matrix4x4.LookAt(new Vector3(0f, 0f, 10f), Vector3.Zero, Vector3.UnitY);
+        Matrix4x4 projection = Matrix4x4.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(90f), 2f, 1f, 100f);
         Near(new Vector3(0f, 0f, 9f), Unproject(new Vector3(0f, 0f, 0f), view, projection));
         Near(new Vector3(0f, 0f, -90f), Unproject(new Vector3(0f, 0f, 1f), view, projection));
         // At the near plane a 90 degree field of view spans +-1 vertically and +-2 with aspect 2.
@@ -32,8 +32,8 @@ public class UtilitiesTests
     [Fact]
     public void OrthographicPickRayKeepsItsScreenPositionAtEveryDepth()
     {
-        Matrix3x3 view = Matrix3x3.LookAt(new Vector3(10f, 0f, 0f), Vector3.Zero, Vector3.UnitZ);
-        Matrix3x3 projection = Matrix3x3.CreateOrthographic(8f, 4f, 1f, 100f);
+        Matrix4x4 view = Matrix4x4.LookAt(new Vector3(10f, 0f, 0f), Vector3.Zero, Vector3.UnitZ);
+        Matrix4x4 projection = Matrix4x4.CreateOrthographic(8f, 4f, 1f, 100f);
         Near(new Vector3(9f, 4f, 2f), Unproject(new Vector3(1f, 1f, 0f), view, projection));
         Near(new Vector3(-90f, 4f, 2f), Unproject(new Vector3(1f, 1f, 1f), view, projection));
     }
@@ -41,7 +41,7 @@ public class UtilitiesTests
     [Fact]
     public void TranslationAndScaleComposeInRowVectorOrderAndInvert()
     {
-        Matrix3x3 m = Matrix3x3.CreateTranslation(new Vector3(1f, 2f, 3f)) * Matrix3x3.CreateScale(new Vector3(2f, 4f, 8f));
+        Matrix4x4 m = Matrix4x4.CreateTranslation(new Vector3(1f, 2f, 3f)) * Matrix4x4.CreateScale(new Vector3(2f, 4f, 8f));
         Near(new Vector3(4f, 12f, 32f), Vector3.Transform(Vector3.One, m));
         Near(Vector3.One, Vector3.Transform(new Vector3(4f, 12f, 32f), m.Invert()));
     }
@@ -49,21 +49,21 @@ public class UtilitiesTests
     [Fact]
     public void InvertingASingularMatrixGivesNaNOrInfinityInsteadOfThrowing()
     {
-        Matrix3x3 inverse = Matrix3x3.CreateScale(new Vector3(1f, 0f, 1f)).Invert();
+        Matrix4x4 inverse = Matrix4x4.CreateScale(new Vector3(1f, 0f, 1f)).Invert();
         Assert.True(float.IsNaN(inverse.M11) || float.IsInfinity(inverse.M11));
         Assert.True(float.IsNaN(Vector3.Zero.Normalize().X));
     }
 
     [Fact]
-    public void SegmentGivesTheRayEntryDistanceOrNull()
+    public void BoundingBoxGivesTheRayEntryDistanceOrNull()
     {
-        Segment box = new Segment(Vector3.Zero, new Vector3(10f));
+        BoundingBox box = new BoundingBox(Vector3.Zero, new Vector3(10f));
         Assert.True(box.Contains(new Vector3(10f, 0f, 5f)));
         Assert.False(box.Contains(new Vector3(10.5f, 0f, 5f)));
-        Assert.Equal(5f, box.Intersect(new ValuePair(new Vector3(-5f, 5f, 5f), Vector3.UnitX)).Value, 3);
-        Assert.Null(box.Intersect(new ValuePair(new Vector3(-5f, 5f, 5f), -Vector3.UnitX)));
-        Assert.Null(box.Intersect(new ValuePair(new Vector3(-5f, 15f, 5f), Vector3.UnitX)));
-        Assert.Null(box.Intersect(new ValuePair(new Vector3(-5f, 15f, 5f), Vector3.UnitZ)));
+        Assert.Equal(5f, box.Intersect(new Ray(new Vector3(-5f, 5f, 5f), Vector3.UnitX)).Value, 3);
+        Assert.Null(box.Intersect(new Ray(new Vector3(-5f, 5f, 5f), -Vector3.UnitX)));
+        Assert.Null(box.Intersect(new Ray(new Vector3(-5f, 15f, 5f), Vector3.UnitX)));
+        Assert.Null(box.Intersect(new Ray(new Vector3(-5f, 15f, 5f), Vector3.UnitZ)));
     }
 
     [Fact]

@@ -43,7 +43,7 @@ public class VoxelGridTests
 
     static void WriteSize(BinaryWriter w) { w.Write(3); w.Write(2); w.Write(4); }
 
-    static byte[] Vox(CompressionMode2 mode)
+    static byte[] Vox(ModelCompression mode)
     {
         byte[] body = Binary(w => {
             WriteSize(w);
@@ -52,7 +52,7 @@ public class VoxelGridTests
         });
         MemoryStream file = new MemoryStream();
         file.WriteByte((byte)mode);
-        if (mode == CompressionMode2.BestCompression)
+        if (mode == ModelCompression.BestCompression)
             using (DeflateStream deflate = new DeflateStream(file, CompressionMode.Compress, true)) deflate.Write(body, 0, body.Length);
         else file.Write(body, 0, body.Length);
         return file.ToArray();
@@ -86,9 +86,9 @@ public class VoxelGridTests
     static byte[] Bytes(string text) { return System.Text.Encoding.ASCII.GetBytes(text); }
 
     [Theory]
-    [InlineData(CompressionMode2.NoCompression)]
-    [InlineData(CompressionMode2.BestCompression)]
-    public void LoadVoxReadsVoxelsScaleEncodingAndNamesThePath(CompressionMode2 mode)
+    [InlineData(ModelCompression.NoCompression)]
+    [InlineData(ModelCompression.BestCompression)]
+    public void LoadVoxReadsVoxelsScaleEncodingAndNamesThePath(ModelCompression mode)
     {
         string path = Temp(".3pc");
         File.WriteAllBytes(path, Vox(mode));
@@ -114,7 +114,7 @@ public class VoxelGridTests
     public void CutShortFilesOfEveryKindThrowNamingTheFile()
     {
         var cut = new[] {
-            Tuple.Create(".3pc", Half(Vox(CompressionMode2.NoCompression))), Tuple.Create(".3pc", Half(Vox(CompressionMode2.BestCompression))),
+            Tuple.Create(".3pc", Half(Vox(ModelCompression.NoCompression))), Tuple.Create(".3pc", Half(Vox(ModelCompression.BestCompression))),
             Tuple.Create(".txt", Bytes(Txt.Substring(0, 12))), Tuple.Create(".ini", Bytes(Ini.Substring(0, 25))),
             Tuple.Create(".com", Half(Com)), Tuple.Create(".tdd", Half(Tdd)) };
         foreach (var file in cut)
@@ -196,14 +196,14 @@ public class VoxelGridTests
         VoxelGrid grid = Sample();
         grid.SetName("a.3pc");
         grid.SetOrigin(new Vector3(2f));
-        grid.SetEncoding(CompressionMode2.Default);
+        grid.SetEncoding(ModelCompression.Default);
         VoxelGrid copy = grid.Clone();
         grid.SetVoxel(0, 0, 0, Blue);
         grid.Shift(1, 1, 1);
         AssertSample(copy);
         Assert.Equal("a.3pc", copy.GetName());
         Assert.Equal(new Vector3(2f), copy.GetOrigin());
-        Assert.Equal(CompressionMode2.Default, copy.GetEncoding());
+        Assert.Equal(ModelCompression.Default, copy.GetEncoding());
     }
 
     // A 3x3x3 shell of Red with an empty centre.

@@ -5,7 +5,7 @@ namespace Paint3D.Tools {
     [ToolName("Add Voxel [I]")]
     [Label("Adds a voxel adjacent to the one pointed by the mouse " +
         "(in nearest mode) or at the mouse (in slice mode).")]
-    sealed class AddVoxelTool : ColorGridBase {
+    sealed class AddVoxelTool : Tool {
         /// <summary>
         /// True between a press that started a stroke and the matching release. While it is set,
         /// ArrayCopy accumulates edits instead of being cloned again.

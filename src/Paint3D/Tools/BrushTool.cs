@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Paint3D.Tools {
     [ToolName("Brush [B]")]
     [Label("Draws a free form 2D or 3D line, according to the selected size.")]
-    class BrushTool : ColorGridBase {
+    class BrushTool : Tool {
         bool Started = false;
 
         VoxelCoord StartPoint;

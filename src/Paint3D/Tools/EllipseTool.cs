@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Paint3D.Tools {
     [ToolName("Ellipse/Ellipsoid [0]")]
     [Label("Draws an ellipse or ellipsoid between two points.")]
-    sealed class EllipseTool : ColorGridBase {
+    sealed class EllipseTool : Tool {
         bool Started;
         VoxelCoord StartPoint;
 

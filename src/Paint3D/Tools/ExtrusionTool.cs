@@ -9,7 +9,7 @@ namespace Paint3D.Tools {
 	/// </summary>
 	[Label("Extrudes a 2D rectangle defined by two coplanar corner points up to the distance of a point to the plane. The back color is not ignored with Solid.")]
 	[ToolName("Extrusion [8]")]
-	internal sealed class ExtrusionTool : ColorGridBase {
+	internal sealed class ExtrusionTool : Tool {
 
 		#region Private Fields
 

@@ -9,7 +9,7 @@ namespace Paint3D.Tools {
 	/// </summary>
 	[Label("Fills the selected same-color/same-alpha 2D or 3D area of the image with another color.")]
 	[ToolName("Fill [4]")]
-	internal sealed class FillTool : ColorGridBase {
+	internal sealed class FillTool : Tool {
 
 		#region Constructors
 

@@ -6,7 +6,7 @@ namespace Paint3D.Tools {
 
 	[Label("Continuously grows surfaces within the selected size in a manner similar to sculpting.")]
 	[ToolName("Grow [G]")]
-	internal partial class GrowTool : ColorGridBase {
+	internal partial class GrowTool : Tool {
 
 		#region Private Fields
 

@@ -9,7 +9,7 @@ namespace Paint3D.Tools {
 	/// </summary>
 	[Label("Draws a 2D or 3D line between a starting point and size and an ending point and size.")]
 	[ToolName("Line [2]")]
-	internal sealed class LineTool : ColorGridBase {
+	internal sealed class LineTool : Tool {
 
 		#region Private Fields
 

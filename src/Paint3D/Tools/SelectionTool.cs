@@ -10,7 +10,7 @@ namespace Paint3D.Tools {
 	/// shows the document with it stamped in, and dragging moves it. It goes back into the
 	/// document when the tool is reset or deactivated; ClearSelection(false) drops it.
 	/// </summary>
-	internal sealed class SelectionTool : ColorGridBase {
+	internal sealed class SelectionTool : Tool {
 
 		private VoxelGrid selection;
 		private VoxelCoord position;

@@ -72,7 +72,7 @@ namespace Paint3D.Utilities {
 		/// <summary>
 		/// The point as a row vector times the matrix, without the perspective divide.
 		/// </summary>
-		public static Vector3 Transform(Vector3 v, Matrix3x3 m) {
+		public static Vector3 Transform(Vector3 v, Matrix4x4 m) {
 			return new Vector3(v.X * m.M11 + v.Y * m.M21 + v.Z * m.M31 + m.M41, v.X * m.M12 + v.Y * m.M22 + v.Z * m.M32 + m.M42, v.X * m.M13 + v.Y * m.M23 + v.Z * m.M33 + m.M43);
 		}
 

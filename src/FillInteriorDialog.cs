@@ -7,7 +7,7 @@ using Paint3D.Tools;
 
 #endregion
 
-internal sealed class SelectionActionDialog : Form
+internal sealed class FillInteriorDialog : Form
 {
     //The components needed by this form
     private System.ComponentModel.IContainer components;
@@ -20,7 +20,7 @@ internal sealed class SelectionActionDialog : Form
     private CheckBox chkBorderInner;
 
     //Constructor
-    public SelectionActionDialog()
+    public FillInteriorDialog()
     {
         InitializeComponent();
     }

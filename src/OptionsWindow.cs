@@ -6,9 +6,9 @@ using System.Reflection;
 
 using GraphicOptions = Paint3D.Paint3DOptions.GraphicOptions;
 
-internal sealed class OptionsForm2 : Form
+internal sealed class OptionsWindow : Form
 {
-	public OptionsForm2()
+	public OptionsWindow()
 	{
 		this.InitializeComponent();
 		// The graphic page is one shared page that stands in for either the view-mode or the

@@ -7,7 +7,7 @@ using Paint3D.Tools;
 
 #endregion
 
-internal sealed class TransformOptionsDialog : Form
+internal sealed class AntiAliasDialog : Form
 {
     //Components needed by this form
     private System.ComponentModel.IContainer components;
@@ -23,7 +23,7 @@ internal sealed class TransformOptionsDialog : Form
     private CheckBox chkAllPixels;
 
     //Constructor
-    public TransformOptionsDialog()
+    public AntiAliasDialog()
     {
         InitializeComponent();
     }

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using Vector3 = Paint3D.Utilities.Vector3;
 
-sealed class ProgramInfoDialog : Form
+sealed class NewModelDialog : Form
 {
     private System.ComponentModel.IContainer components;
     private Label widthLabel;
@@ -24,7 +24,7 @@ sealed class ProgramInfoDialog : Form
     private TextBox originTextBoxY;
     private TextBox originTextBoxZ;
 
-    public ProgramInfoDialog()
+    public NewModelDialog()
     {
         InitializeComponent();
         ResetComboBox();
@@ -244,7 +244,7 @@ sealed class ProgramInfoDialog : Form
         originTextBoxZ.Size = new System.Drawing.Size(100, 20);
         originTextBoxZ.TabIndex = 5;
         // 
-        // ProgramInfoDialog
+        // NewModelDialog
         // 
         AcceptButton = createButton;
         AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -261,7 +261,7 @@ sealed class ProgramInfoDialog : Form
         FormBorderStyle = FormBorderStyle.FixedDialog;
         MaximizeBox = false;
         MinimizeBox = false;
-        Name = "ProgramInfoDialog";
+        Name = "NewModelDialog";
         ShowIcon = false;
         ShowInTaskbar = false;
         StartPosition = FormStartPosition.CenterParent;
@@ -307,7 +307,7 @@ sealed class ProgramInfoDialog : Form
                 AppContext.GetDocument().SetOrigin(new Vector3(originX, originY, originZ));
                 // The index is cast back to the enum, which relies on the same item order used
                 // when the box was filled.
-                AppContext.GetDocument().SetEncoding((CompressionMode2)(byte)compressionComboBox.SelectedIndex);
+                AppContext.GetDocument().SetEncoding((ModelCompression)(byte)compressionComboBox.SelectedIndex);
                 // A fresh editor state replaces the previous undo history, camera and layer along
                 // with the old document.
                 AppContext.SetControlState(new EditorState());

@@ -6,7 +6,7 @@ using Paint3D.Tools;
 /// <summary>
 /// Class responsible for model resize dialog
 /// </summary>
-internal sealed class ResizeDialog2 : Form {
+internal sealed class ResizeDialog : Form {
     /// <summary>
     /// Containter for components
     /// </summary>
@@ -55,7 +55,7 @@ internal sealed class ResizeDialog2 : Form {
     /// <summary>
     /// Constructor, initializes all widgets and values
     /// </summary>
-    public ResizeDialog2() {
+    public ResizeDialog() {
         InitializeComponent();
         // Setting SelectedIndex raises SelectedIndexChanged; the flag keeps that handler from
         // converting the default texts during construction.
@@ -210,7 +210,7 @@ internal sealed class ResizeDialog2 : Form {
         this.cbMetrix.TabIndex = 28;
         this.cbMetrix.SelectedIndexChanged += new System.EventHandler(this.cbMetrix_SelectedIndexChanged);
         // 
-        // ResizeDialog2
+        // ResizeDialog
         // 
         this.AcceptButton = this.btnOk;
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);

@@ -11,8 +11,8 @@ using Vector3 = Paint3D.Utilities.Vector3;
 /// <summary>
 /// Rotates the selection when the selection tool holds one, otherwise the whole document.
 /// </summary>
-internal sealed class ResizeDialog : Form {
-    public ResizeDialog() {
+internal sealed class RotateDialog : Form {
+    public RotateDialog() {
         InitializeComponent();
     }
 
@@ -307,7 +307,7 @@ internal sealed class UndoManager {
         // model contents.
         Vector3 origin = AppContext.GetDocument().GetOrigin();
         string name = AppContext.GetDocument().GetName();
-        CompressionMode2 encoding = AppContext.GetDocument().GetEncoding();
+        ModelCompression encoding = AppContext.GetDocument().GetEncoding();
         AppContext.SetDocument(StackPop<VoxelGrid>(undoList));
         AppContext.GetDocument().SetOrigin(origin);
         AppContext.GetDocument().SetName(name);
@@ -322,7 +322,7 @@ internal sealed class UndoManager {
         AddHistory(false);
         Vector3 origin = AppContext.GetDocument().GetOrigin();
         string name = AppContext.GetDocument().GetName();
-        CompressionMode2 encoding = AppContext.GetDocument().GetEncoding();
+        ModelCompression encoding = AppContext.GetDocument().GetEncoding();
         AppContext.SetDocument(StackPop<VoxelGrid>(redoList));
         AppContext.GetDocument().SetOrigin(origin);
         AppContext.GetDocument().SetName(name);

@@ -5,18 +5,18 @@ namespace Paint3D.Utilities {
 	/// A 4x4 transform for row vectors: a point is transformed as v * M, so the translation sits in
 	/// M41..M43 and the w column in M14..M44. Camera projections map depth to 0..1.
 	/// </summary>
-	public struct Matrix3x3 {
+	public struct Matrix4x4 {
 		public float M11, M12, M13, M14;
 		public float M21, M22, M23, M24;
 		public float M31, M32, M33, M34;
 		public float M41, M42, M43, M44;
 
-		public static Matrix3x3 Identity {
+		public static Matrix4x4 Identity {
 			get { return CreateScale(Vector3.One); }
 		}
 
-		public static Matrix3x3 CreateScale(Vector3 scale) {
-			Matrix3x3 m = new Matrix3x3();
+		public static Matrix4x4 CreateScale(Vector3 scale) {
+			Matrix4x4 m = new Matrix4x4();
 			m.M11 = scale.X;
 			m.M22 = scale.Y;
 			m.M33 = scale.Z;
@@ -24,8 +24,8 @@ namespace Paint3D.Utilities {
 			return m;
 		}
 
-		public static Matrix3x3 CreateTranslation(Vector3 offset) {
-			Matrix3x3 m = Identity;
+		public static Matrix4x4 CreateTranslation(Vector3 offset) {
+			Matrix4x4 m = Identity;
 			m.M41 = offset.X;
 			m.M42 = offset.Y;
 			m.M43 = offset.Z;
@@ -35,11 +35,11 @@ namespace Paint3D.Utilities {
 		/// <summary>
 		/// The view from position towards target, right-handed: the camera looks down its -Z.
 		/// </summary>
-		public static Matrix3x3 LookAt(Vector3 position, Vector3 target, Vector3 up) {
+		public static Matrix4x4 LookAt(Vector3 position, Vector3 target, Vector3 up) {
 			Vector3 z = (position - target).Normalize();
 			Vector3 x = Vector3.Cross(up, z).Normalize();
 			Vector3 y = Vector3.Cross(z, x);
-			Matrix3x3 m = new Matrix3x3();
+			Matrix4x4 m = new Matrix4x4();
 			m.M11 = x.X; m.M12 = y.X; m.M13 = z.X;
 			m.M21 = x.Y; m.M22 = y.Y; m.M23 = z.Y;
 			m.M31 = x.Z; m.M32 = y.Z; m.M33 = z.Z;
@@ -50,9 +50,9 @@ namespace Paint3D.Utilities {
 			return m;
 		}
 
-		public static Matrix3x3 CreatePerspectiveFieldOfView(float fieldOfView, float aspectRatio, float near, float far) {
+		public static Matrix4x4 CreatePerspectiveFieldOfView(float fieldOfView, float aspectRatio, float near, float far) {
 			float yScale = 1f / (float)Math.Tan(fieldOfView / 2f);
-			Matrix3x3 m = new Matrix3x3();
+			Matrix4x4 m = new Matrix4x4();
 			m.M11 = yScale / aspectRatio;
 			m.M22 = yScale;
 			m.M33 = far / (near - far);
@@ -61,8 +61,8 @@ namespace Paint3D.Utilities {
 			return m;
 		}
 
-		public static Matrix3x3 CreateOrthographic(float width, float height, float near, float far) {
-			Matrix3x3 m = new Matrix3x3();
+		public static Matrix4x4 CreateOrthographic(float width, float height, float near, float far) {
+			Matrix4x4 m = new Matrix4x4();
 			m.M11 = 2f / width;
 			m.M22 = 2f / height;
 			m.M33 = 1f / (near - far);
@@ -71,7 +71,7 @@ namespace Paint3D.Utilities {
 			return m;
 		}
 
-		public static Matrix3x3 operator *(Matrix3x3 a, Matrix3x3 b) {
+		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b) {
 			float[] x = a.ToArray(), y = b.ToArray(), r = new float[16];
 			for (int i = 0; i < 4; i++)
 				for (int j = 0; j < 4; j++)
@@ -84,7 +84,7 @@ namespace Paint3D.Utilities {
 		/// The inverse by cofactors. A singular matrix divides by a zero determinant and gives
 		/// infinite or NaN entries rather than an exception.
 		/// </summary>
-		public Matrix3x3 Invert() {
+		public Matrix4x4 Invert() {
 			float[] m = ToArray(), c = new float[16];
 			for (int i = 0; i < 4; i++)
 				for (int j = 0; j < 4; j++)
@@ -109,8 +109,8 @@ namespace Paint3D.Utilities {
 			return new float[] { M11, M12, M13, M14, M21, M22, M23, M24, M31, M32, M33, M34, M41, M42, M43, M44 };
 		}
 
-		private static Matrix3x3 FromArray(float[] v) {
-			Matrix3x3 m;
+		private static Matrix4x4 FromArray(float[] v) {
+			Matrix4x4 m;
 			m.M11 = v[0]; m.M12 = v[1]; m.M13 = v[2]; m.M14 = v[3];
 			m.M21 = v[4]; m.M22 = v[5]; m.M23 = v[6]; m.M24 = v[7];
 			m.M31 = v[8]; m.M32 = v[9]; m.M33 = v[10]; m.M34 = v[11];

@@ -3,7 +3,7 @@ using Paint3D.Tools;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-internal sealed class OptionsDialog : Form
+internal sealed class BooleanDialog : Form
 {
     private IContainer components = null;
 
@@ -16,7 +16,7 @@ internal sealed class OptionsDialog : Form
     private Label intersectLabel;
     private Label unionLabel;
 
-    public OptionsDialog()
+    public BooleanDialog()
     {
         InitializeComponent();
     }

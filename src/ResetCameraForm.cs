@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// The form title and name describe a camera reset, but all handlers are empty and no setting is
 /// read or written.
 /// </summary>
-sealed class OptionsForm : Form
+sealed class ResetCameraForm : Form
 {
 	System.ComponentModel.IContainer components;
 	CheckBox checkKeepFOV;
@@ -15,7 +15,7 @@ sealed class OptionsForm : Form
 	CheckBox checkKeepRotSpeed;
 	CheckBox checkKeepZStrafeSpeed;
 
-	public OptionsForm()
+	public ResetCameraForm()
 	{
 		InitializeComponent();
 	}

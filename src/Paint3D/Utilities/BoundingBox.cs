@@ -4,11 +4,11 @@ namespace Paint3D.Utilities {
 	/// <summary>
 	/// An axis-aligned box from Min to Max, both corners inside.
 	/// </summary>
-	public struct Segment {
+	public struct BoundingBox {
 		public Vector3 Min;
 		public Vector3 Max;
 
-		public Segment(Vector3 min, Vector3 max) {
+		public BoundingBox(Vector3 min, Vector3 max) {
 			Min = min;
 			Max = max;
 		}
@@ -18,14 +18,13 @@ namespace Paint3D.Utilities {
 		}
 
 		/// <summary>
-		/// The distance along the ray (First the origin, Second the direction) at which it enters
-		/// the box, 0 when it starts inside, or null when it misses or the box is behind it.
+		/// The distance along the ray at which it enters the box, 0 when it starts inside, or null when it misses or the box is behind it.
 		/// </summary>
-		internal float? Intersect(ValuePair ray) {
+		internal float? Intersect(Ray ray) {
 			float near = 0f, far = float.MaxValue;
-			if (!Slab(ray.First.X, ray.Second.X, Min.X, Max.X, ref near, ref far)
-				|| !Slab(ray.First.Y, ray.Second.Y, Min.Y, Max.Y, ref near, ref far)
-				|| !Slab(ray.First.Z, ray.Second.Z, Min.Z, Max.Z, ref near, ref far))
+			if (!Slab(ray.Origin.X, ray.Direction.X, Min.X, Max.X, ref near, ref far)
+				|| !Slab(ray.Origin.Y, ray.Direction.Y, Min.Y, Max.Y, ref near, ref far)
+				|| !Slab(ray.Origin.Z, ray.Direction.Z, Min.Z, Max.Z, ref near, ref far))
 				return null;
 			return near;
 		}

@@ -1,7 +1,7 @@
 using Paint3D.Tools;
 using System.Windows.Forms;
 
-sealed class HelpDialogB : Form
+sealed class MoveDialog : Form
 {
     private System.ComponentModel.IContainer components;
     private Button cancelButton;
@@ -13,7 +13,7 @@ sealed class HelpDialogB : Form
     private TextBox zTextBox;
     private Label zLabel;
 
-    public HelpDialogB()
+    public MoveDialog()
     {
         InitializeComponent();
     }
@@ -111,7 +111,7 @@ sealed class HelpDialogB : Form
         zLabel.TabIndex = 14;
         zLabel.Text = StringResources.GetString(-1142227040);
         // 
-        // HelpDialogB
+        // MoveDialog
         // 
         AcceptButton = okButton;
         AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -129,7 +129,7 @@ sealed class HelpDialogB : Form
         FormBorderStyle = FormBorderStyle.FixedDialog;
         MaximizeBox = false;
         MinimizeBox = false;
-        Name = "HelpDialogB";
+        Name = "MoveDialog";
         ShowIcon = false;
         ShowInTaskbar = false;
         StartPosition = FormStartPosition.CenterParent;

@@ -8,7 +8,7 @@ using Paint3D.Utilities;
 /// default the mouse hooks do nothing, except that leaving drops the preview. VoxelCoord is
 /// internal, so the members that carry one are internal too.
 /// </summary>
-public abstract class ColorGridBase {
+public abstract class Tool {
     /// <summary>
     /// The preview: a copy of the document the tool draws into until it commits. Null shows the
     /// document itself.
