@@ -206,18 +206,18 @@ internal sealed class AntiAliasDialog : Form
         {
             var tool = (SelectionTool)AppContext.GetActiveTool();
             // Medium quality is passed as true; Soft quality passes false.
-            tool.GetSelection().Transform(axis, rbQualityMedium.Checked, chkAllPixels.Checked);
+            tool.GetSelection().AntiAlias(axis, rbQualityMedium.Checked, chkAllPixels.Checked);
             tool.RefreshPreview();
             tool.UpdateSizeText();
         }
         else
         {
             // The undo state is saved before the document changes, then the view is redrawn.
-            AppContext.GetControlState().GetSelection().RecordChange();
-            AppContext.GetDocument().Transform(axis, rbQualityMedium.Checked, chkAllPixels.Checked);
+            AppContext.GetEditorState().GetUndoManager().RecordChange();
+            AppContext.GetDocument().AntiAlias(axis, rbQualityMedium.Checked, chkAllPixels.Checked);
 
             //Update the drawing area
-            AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetLayer());
+            AppContext.GetEditorState().SetLayer(AppContext.GetEditorState().GetLayer());
         }
         Close();
     }

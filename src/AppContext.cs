@@ -15,8 +15,8 @@ internal static class AppContext
 
     public static Paint3DOptions GetOptions() { return options; }
     public static void SetOptions(Paint3DOptions value) { options = value; }
-    public static EditorState GetControlState() { return editorState; }
-    public static void SetControlState(EditorState value) { editorState = value; }
+    public static EditorState GetEditorState() { return editorState; }
+    public static void SetEditorState(EditorState value) { editorState = value; }
     public static VoxelGrid GetDocument() { return document; }
     public static void SetDocument(VoxelGrid value) { document = value; }
     public static Tool GetActiveTool() { return tool; }
@@ -82,7 +82,7 @@ internal static class AppContext
             timer.Start();
 
             GetMainForm().OnDragOverHandler(deltaTime);
-            GetControlState().GetView().Update(deltaTime);
+            GetEditorState().GetView().Update(deltaTime);
             GetActiveTool().Update(deltaTime);
 
             // Multi-core CPU machines don't need this, but single-core ones do

@@ -28,13 +28,13 @@ internal sealed class BooleanDialog : Form
         {
             SelectionTool st = (SelectionTool)AppContext.GetActiveTool();
 
-            st.GetSelection().fr(xorCheckBox.Checked, intersectCheckBox.Checked, unionCheckBox.Checked);
+            st.GetSelection().CombineWithMirror(xorCheckBox.Checked, intersectCheckBox.Checked, unionCheckBox.Checked);
             st.RefreshPreview();
         }
         else
         {
-            AppContext.GetControlState().GetSelection().RecordChange();
-            AppContext.GetDocument().fr(xorCheckBox.Checked, intersectCheckBox.Checked, unionCheckBox.Checked);
+            AppContext.GetEditorState().GetUndoManager().RecordChange();
+            AppContext.GetDocument().CombineWithMirror(xorCheckBox.Checked, intersectCheckBox.Checked, unionCheckBox.Checked);
         }
 
         Close();

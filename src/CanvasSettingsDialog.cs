@@ -69,12 +69,12 @@ internal sealed class CanvasSettingsDialog : Form {
         this.tbModelLength.Text = AppContext.GetDocument().GetWidth().ToString();
         this.tbModelWidth.Text = AppContext.GetDocument().GetHeight().ToString();
         this.tbModelHeight.Text = AppContext.GetDocument().GetDepth().ToString();
-        this.tbActiveRegionLength.Text = AppContext.GetDocument().GetOrigin().X.ToString();
-        this.tbActiveRegionWidth.Text = AppContext.GetDocument().GetOrigin().Y.ToString();
-        this.tbActiveRegionHeight.Text = AppContext.GetDocument().GetOrigin().Z.ToString();
+        this.tbActiveRegionLength.Text = AppContext.GetDocument().GetScale().X.ToString();
+        this.tbActiveRegionWidth.Text = AppContext.GetDocument().GetScale().Y.ToString();
+        this.tbActiveRegionHeight.Text = AppContext.GetDocument().GetScale().Z.ToString();
         // The combo box index is the ModelCompression value, so the item order must match that
         // enum.
-        this.cbMetrix.SelectedIndex = (int)AppContext.GetDocument().GetEncoding();
+        this.cbMetrix.SelectedIndex = (int)AppContext.GetDocument().GetCompression();
     }
     /// <summary>
     /// Dispose function
@@ -345,17 +345,17 @@ internal sealed class CanvasSettingsDialog : Form {
                 Single.TryParse(this.tbActiveRegionHeight.Text, out arZ) &&
                 arX > 0 && arY > 0 && arZ > 0) {
                 //Save current state to undo buffer
-                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetEditorState().GetUndoManager().RecordChange();
                 //Change structure
                 AppContext.GetDocument().SetSize(modelX, modelY, modelZ);
-                AppContext.GetDocument().SetOrigin(new Vector3(arX, arY, arZ));
+                AppContext.GetDocument().SetScale(new Vector3(arX, arY, arZ));
                 // The unit is stored as an enum value cast from the selected index, with no
                 // conversion of the entered numbers.
-                AppContext.GetDocument().SetEncoding(
+                AppContext.GetDocument().SetCompression(
                     (ModelCompression)this.cbMetrix.SelectedIndex);
                 //Save structure to undo buffer
-                AppContext.GetControlState().SetLayer(
-                    AppContext.GetControlState().GetLayer());
+                AppContext.GetEditorState().SetLayer(
+                    AppContext.GetEditorState().GetLayer());
                 Close();
             } else {
                 //Show error if region is invalid

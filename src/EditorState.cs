@@ -20,7 +20,7 @@ sealed class EditorState
 
     }
 
-    public UndoManager GetSelection() { return undoManager; }
+    public UndoManager GetUndoManager() { return undoManager; }
     public OrbitCamera GetView() { return view; }
     public Axis GetAxis() { return selectedNormal; }
     /// <summary>

@@ -150,7 +150,7 @@ internal sealed class FillInteriorDialog : Form
             // FillWithBorderColor.
             if (rbTransparentBorder.Checked)
             {
-                tool.GetSelection().Fill(chkBorderInner.Checked);
+                tool.GetSelection().FillInterior(chkBorderInner.Checked);
             }
             else if (rbOpaqueBorder.Checked)
             {
@@ -163,10 +163,10 @@ internal sealed class FillInteriorDialog : Form
         {
             // The undo state is saved before the document changes, so an undo returns to the
             // unfilled image.
-            AppContext.GetControlState().GetSelection().RecordChange();
+            AppContext.GetEditorState().GetUndoManager().RecordChange();
             if (rbTransparentBorder.Checked)
             {
-                AppContext.GetDocument().Fill(chkBorderInner.Checked);
+                AppContext.GetDocument().FillInterior(chkBorderInner.Checked);
             }
             else if (rbOpaqueBorder.Checked)
             {

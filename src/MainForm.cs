@@ -152,7 +152,7 @@ sealed partial class MainForm : Form
             AppContext.GetOptions().DefaultWidth = AppContext.GetDocument().GetWidth();
             AppContext.GetOptions().DefaultDepth = AppContext.GetDocument().GetHeight();
             AppContext.GetOptions().DefaultHeight = AppContext.GetDocument().GetDepth();
-            AppContext.GetOptions().CompressionSetting = AppContext.GetDocument().GetEncoding();
+            AppContext.GetOptions().CompressionSetting = AppContext.GetDocument().GetCompression();
             AppContext.GetOptions().Save();
 
             SavePalette();
@@ -352,17 +352,17 @@ sealed partial class MainForm : Form
 
             //Jump to the cursor's layer
             case '=':
-                if (AppContext.GetControlState().GetAxis() == Axis.X)
+                if (AppContext.GetEditorState().GetAxis() == Axis.X)
                 {
-                    AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetHoverVoxel().X);
+                    AppContext.GetEditorState().SetLayer(AppContext.GetEditorState().GetHoverVoxel().X);
                 }
-                else if (AppContext.GetControlState().GetAxis() == Axis.Y)
+                else if (AppContext.GetEditorState().GetAxis() == Axis.Y)
                 {
-                    AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetHoverVoxel().Y);
+                    AppContext.GetEditorState().SetLayer(AppContext.GetEditorState().GetHoverVoxel().Y);
                 }
                 else
                 {
-                    AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetHoverVoxel().Z);
+                    AppContext.GetEditorState().SetLayer(AppContext.GetEditorState().GetHoverVoxel().Z);
                 }
                 break;
 
@@ -370,24 +370,24 @@ sealed partial class MainForm : Form
             case '[':
                 if (!AppContext.GetOptions().IsAutoSwitchAxis())
                 {
-                    VoxelCoord Hold = VoxelCoord.Min(AppContext.GetDocument().GetModelSize() - VoxelCoord.One, VoxelCoord.Max(VoxelCoord.Zero, AppContext.GetControlState().GetHoverVoxel()));
-                    if (AppContext.GetControlState().GetAxis() == Axis.X)
+                    VoxelCoord Hold = VoxelCoord.Min(AppContext.GetDocument().GetModelSize() - VoxelCoord.One, VoxelCoord.Max(VoxelCoord.Zero, AppContext.GetEditorState().GetHoverVoxel()));
+                    if (AppContext.GetEditorState().GetAxis() == Axis.X)
                     {
-                        AppContext.GetControlState().SetAxis(Axis.Y);
+                        AppContext.GetEditorState().SetAxis(Axis.Y);
                         LayerBox.Maximum = AppContext.GetDocument().GetHeight() - 1;
                         LayerBar.Maximum = AppContext.GetDocument().GetHeight() - 1;
                         LayerBox.Value = Hold.Y;
                     }
-                    else if (AppContext.GetControlState().GetAxis() == Axis.Y)
+                    else if (AppContext.GetEditorState().GetAxis() == Axis.Y)
                     {
-                        AppContext.GetControlState().SetAxis(Axis.Z);
+                        AppContext.GetEditorState().SetAxis(Axis.Z);
                         LayerBox.Maximum = AppContext.GetDocument().GetDepth() - 1;
                         LayerBar.Maximum = AppContext.GetDocument().GetDepth() - 1;
                         LayerBox.Value = Hold.Z;
                     }
                     else
                     {
-                        AppContext.GetControlState().SetAxis(Axis.X);
+                        AppContext.GetEditorState().SetAxis(Axis.X);
                         LayerBox.Maximum = AppContext.GetDocument().GetWidth() - 1;
                         LayerBar.Maximum = AppContext.GetDocument().GetWidth() - 1;
                         LayerBox.Value = Hold.X;
@@ -417,7 +417,7 @@ sealed partial class MainForm : Form
             if (SaveReminder())
             {
                 AppContext.SetDocument(VoxelGrid.CreateDefault());
-                AppContext.SetControlState(new EditorState());
+                AppContext.SetEditorState(new EditorState());
             }
             UserColorTempState = 0;
         }
@@ -434,32 +434,32 @@ sealed partial class MainForm : Form
                 //Camera movement
                 case Keys.W:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitY;
                     break;
                 case Keys.S:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitY;
                     break;
                 case Keys.A:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitX;
                     break;
                 case Keys.D:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitX;
                     break;
                 case Keys.Q:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitZ;
                     break;
                 case Keys.E:
                     PressedKeys.Add(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitZ;
                     break;
             }
@@ -477,32 +477,32 @@ sealed partial class MainForm : Form
                 //All this just stops the movement
                 case Keys.W:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitY;
                     break;
                 case Keys.S:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitY;
                     break;
                 case Keys.A:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitX;
                     break;
                 case Keys.D:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitX;
                     break;
                 case Keys.Q:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection + Vector3.UnitZ;
                     break;
                 case Keys.E:
                     PressedKeys.Remove(e.KeyCode);
-                    Camera = AppContext.GetControlState().GetView();
+                    Camera = AppContext.GetEditorState().GetView();
                     Camera.MoveDirection = Camera.MoveDirection - Vector3.UnitZ;
                     break;
             }
@@ -527,17 +527,17 @@ sealed partial class MainForm : Form
         if (e.Button == MouseButtons.Middle && !PanActive && !AppContext.GetOptions().AlternateControls &&
             !AppContext.GetOptions().IsAutoSwitchAxis())
         {
-            if (AppContext.GetControlState().GetAxis() == Axis.X)
+            if (AppContext.GetEditorState().GetAxis() == Axis.X)
             {
-                AppContext.GetControlState().SetAxis(Axis.Y);
+                AppContext.GetEditorState().SetAxis(Axis.Y);
                 return;
             }
-            if (AppContext.GetControlState().GetAxis() == Axis.Y)
+            if (AppContext.GetEditorState().GetAxis() == Axis.Y)
             {
-                AppContext.GetControlState().SetAxis(Axis.Z);
+                AppContext.GetEditorState().SetAxis(Axis.Z);
                 return;
             }
-            AppContext.GetControlState().SetAxis(Axis.X);
+            AppContext.GetEditorState().SetAxis(Axis.X);
             return;
         }
         if (e.Button == MouseButtons.Left || (AppContext.GetOptions().AlternateControls && e.Button == MouseButtons.Right))
@@ -557,13 +557,13 @@ sealed partial class MainForm : Form
             {
                 if (LookAtCheck.Checked)
                 {
-                    AppContext.GetControlState().GetView().LookAtBlock(AppContext.GetControlState().GetHoverVoxel());
+                    AppContext.GetEditorState().GetView().LookAtBlock(AppContext.GetEditorState().GetHoverVoxel());
                     LookAtCheck.Checked = false;
                     return;
                 }
                 if (OrbitCheck.Checked)
                 {
-                    AppContext.GetControlState().GetView().OrbitBlock(AppContext.GetControlState().GetHoverVoxel());
+                    AppContext.GetEditorState().GetView().OrbitBlock(AppContext.GetEditorState().GetHoverVoxel());
                     OrbitCheck.Checked = false;
                     return;
                 }
@@ -604,16 +604,16 @@ sealed partial class MainForm : Form
     {
         if (PanActive && !AppContext.GetOptions().AlternateControls)
         {
-            AppContext.GetControlState().GetView().Zoom(e.Delta > 0 ? -1f : 1f);
+            AppContext.GetEditorState().GetView().Zoom(e.Delta > 0 ? -1f : 1f);
             return;
         }
         if (e.Delta > 0)
         {
-            EditorState Session = AppContext.GetControlState();
+            EditorState Session = AppContext.GetEditorState();
             Session.SetLayer(Session.GetLayer() + 1);
             return;
         }
-        EditorState Current = AppContext.GetControlState();
+        EditorState Current = AppContext.GetEditorState();
         Current.SetLayer(Current.GetLayer() - 1);
     }
 
@@ -626,45 +626,45 @@ sealed partial class MainForm : Form
             {
                 if (RotateRadio.Checked)
                 {
-                    AppContext.GetControlState().GetView().RotateByMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                    AppContext.GetEditorState().GetView().RotateByMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
                         (ModifierKeys & Keys.Shift) != 0);
                 }
                 else if (PanRadio.Checked)
                 {
-                    AppContext.GetControlState().GetView().PanByMouse(Cursor.Position.X, Cursor.Position.Y, PanX, PanY);
+                    AppContext.GetEditorState().GetView().PanByMouse(Cursor.Position.X, Cursor.Position.Y, PanX, PanY);
                 }
                 else if (OrbitRadio.Checked)
                 {
-                    AppContext.GetControlState().GetView().UpdateOrbitFromMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                    AppContext.GetEditorState().GetView().UpdateOrbitFromMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
                         (ModifierKeys & Keys.Shift) != 0);
                 }
             }
             else if ((ModifierKeys & Keys.Control) == 0 && (ModifierKeys & Keys.Alt) == 0)
             {
-                AppContext.GetControlState().GetView().PanByMouse(Cursor.Position.X, Cursor.Position.Y, PanX, PanY);
+                AppContext.GetEditorState().GetView().PanByMouse(Cursor.Position.X, Cursor.Position.Y, PanX, PanY);
             }
             else if ((ModifierKeys & Keys.Control) == 0 && (ModifierKeys & Keys.Alt) != 0)
             {
                 if (OrbitRadio.Checked)
                 {
-                    AppContext.GetControlState().GetView().UpdateOrbitFromMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                    AppContext.GetEditorState().GetView().UpdateOrbitFromMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
                         (ModifierKeys & Keys.Shift) != 0);
                 }
                 else
                 {
-                    AppContext.GetControlState().GetView().RotateByMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
+                    AppContext.GetEditorState().GetView().RotateByMouse(Cursor.Position.X - PanX, Cursor.Position.Y - PanY,
                         (ModifierKeys & Keys.Shift) != 0);
                 }
             }
             else if ((ModifierKeys & Keys.Control) != 0 && (ModifierKeys & Keys.Alt) != 0)
             {
-                AppContext.GetControlState().GetView().Zoom(0.1f * (Cursor.Position.Y - PanY));
+                AppContext.GetEditorState().GetView().Zoom(0.1f * (Cursor.Position.Y - PanY));
             }
             PanX = Cursor.Position.X;
             PanY = Cursor.Position.Y;
             return;
         }
-        AppContext.GetControlState().UpdateHover();
+        AppContext.GetEditorState().UpdateHover();
     }
 
     //Reload control
@@ -697,7 +697,7 @@ sealed partial class MainForm : Form
             if (OFD.ShowDialog() == DialogResult.OK)
             {
                 AppContext.SetDocument(VoxelGrid.LoadVox(OFD.FileName));
-                AppContext.SetControlState(new EditorState());
+                AppContext.SetEditorState(new EditorState());
             }
         }
     }
@@ -711,7 +711,7 @@ sealed partial class MainForm : Form
         if (Result == DialogResult.Yes)
         {
             AppContext.SetDocument(VoxelGrid.LoadVox(AppContext.GetDocument().GetName()));
-            AppContext.SetControlState(new EditorState());
+            AppContext.SetEditorState(new EditorState());
         }
     }
 
@@ -730,11 +730,11 @@ sealed partial class MainForm : Form
                 string ExtName = Path.GetExtension(OFD.FileName).ToLower();
                 if (ExtName == ".txt")
                 {
-                    AppContext.SetDocument(VoxelGrid.LoadCompressed(OFD.FileName, false));
+                    AppContext.SetDocument(VoxelGrid.LoadText(OFD.FileName, false));
                 }
                 else if (ExtName == ".ini")
                 {
-                    AppContext.SetDocument(VoxelGrid.LoadCompressed(OFD.FileName, true));
+                    AppContext.SetDocument(VoxelGrid.LoadText(OFD.FileName, true));
                 }
                 else if (ExtName == ".com")
                 {
@@ -748,8 +748,8 @@ sealed partial class MainForm : Form
                 {
                     return;
                 }
-                AppContext.SetControlState(new EditorState());
-                AppContext.GetControlState().GetSelection().SetModified(true);
+                AppContext.SetEditorState(new EditorState());
+                AppContext.GetEditorState().GetUndoManager().SetModified(true);
             }
         }
     }
@@ -787,8 +787,8 @@ sealed partial class MainForm : Form
     //Edit control
     private void EditMenu_DropDownOpening(object sender, EventArgs e)
     {
-        UndoItem.Enabled = AppContext.GetControlState().GetSelection().CanUndo();
-        RedoItem.Enabled = AppContext.GetControlState().GetSelection().CanRedo();
+        UndoItem.Enabled = AppContext.GetEditorState().GetUndoManager().CanUndo();
+        RedoItem.Enabled = AppContext.GetEditorState().GetUndoManager().CanRedo();
         PasteItem.Enabled = SelectionTool.CanPasteSelection();
         PasteImageItem.Enabled = SelectionTool.CanPasteImage();
         DeleteItem.Enabled =
@@ -815,20 +815,20 @@ sealed partial class MainForm : Form
     //Undo
     private void UndoItem_Click(object sender, EventArgs e)
     {
-        if (AppContext.GetControlState().GetSelection().CanUndo())
+        if (AppContext.GetEditorState().GetUndoManager().CanUndo())
         {
             AppContext.GetActiveTool().Reset();
-            AppContext.GetControlState().GetSelection().Undo();
+            AppContext.GetEditorState().GetUndoManager().Undo();
         }
     }
 
     //Redo
     private void RedoItem_Click(object sender, EventArgs e)
     {
-        if (AppContext.GetControlState().GetSelection().CanRedo())
+        if (AppContext.GetEditorState().GetUndoManager().CanRedo())
         {
             AppContext.GetActiveTool().Reset();
-            AppContext.GetControlState().GetSelection().Redo();
+            AppContext.GetEditorState().GetUndoManager().Redo();
         }
     }
 
@@ -1083,38 +1083,38 @@ sealed partial class MainForm : Form
     //Preset camera angles
     private void AngleItem1_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().GetView().SetAngles((float)(Math.PI * 1.5d), 0f);
+        AppContext.GetEditorState().GetView().SetAngles((float)(Math.PI * 1.5d), 0f);
     }
 
     private void AngleItem2_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().GetView().SetAngles((float)(Math.PI * 1.5d), (float)Math.PI);
+        AppContext.GetEditorState().GetView().SetAngles((float)(Math.PI * 1.5d), (float)Math.PI);
     }
 
     private void AngleItem3_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().GetView().SetAngles((float)Math.PI, (float)(Math.PI * 0.5d));
+        AppContext.GetEditorState().GetView().SetAngles((float)Math.PI, (float)(Math.PI * 0.5d));
     }
 
     private void AngleItem4_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().GetView().SetAngles(0f, (float)(Math.PI * 0.5d));
+        AppContext.GetEditorState().GetView().SetAngles(0f, (float)(Math.PI * 0.5d));
     }
 
     private void AngleItem5_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().GetView().SetAngles((float)(Math.PI * 1.5d), (float)(Math.PI * 0.5d));
+        AppContext.GetEditorState().GetView().SetAngles((float)(Math.PI * 1.5d), (float)(Math.PI * 0.5d));
     }
 
     private void AngleItem6_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().GetView().SetAngles((float)(Math.PI * 0.5d), (float)(Math.PI * 0.5d));
+        AppContext.GetEditorState().GetView().SetAngles((float)(Math.PI * 0.5d), (float)(Math.PI * 0.5d));
     }
 
     //Snap angles
     private void SnapAnglesItem_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().GetView().SnapAnglesToDiagonal();
+        AppContext.GetEditorState().GetView().SnapAnglesToDiagonal();
     }
 
     //Options window
@@ -1136,9 +1136,9 @@ sealed partial class MainForm : Form
     {
         if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
         {
-            AppContext.GetControlState().GetSelection().RecordChange();
+            AppContext.GetEditorState().GetUndoManager().RecordChange();
             ((SelectionTool)AppContext.GetActiveTool()).CropToSelection();
-            AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetLayer());
+            AppContext.GetEditorState().SetLayer(AppContext.GetEditorState().GetLayer());
         }
     }
 
@@ -1153,9 +1153,9 @@ sealed partial class MainForm : Form
             ST.UpdateSizeText();
             return;
         }
-        AppContext.GetControlState().GetSelection().RecordChange();
+        AppContext.GetEditorState().GetUndoManager().RecordChange();
         AppContext.GetDocument().Crop();
-        AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetLayer());
+        AppContext.GetEditorState().SetLayer(AppContext.GetEditorState().GetLayer());
     }
 
     //Resize
@@ -1210,7 +1210,7 @@ sealed partial class MainForm : Form
             ST.RefreshPreview();
             return;
         }
-        AppContext.GetControlState().GetSelection().RecordChange();
+        AppContext.GetEditorState().GetUndoManager().RecordChange();
         AppContext.GetDocument().ShadeInterior();
     }
 
@@ -1220,12 +1220,12 @@ sealed partial class MainForm : Form
         if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
         {
             SelectionTool ST = (SelectionTool)AppContext.GetActiveTool();
-            ST.GetSelection().Fill();
+            ST.GetSelection().Clear();
             ST.RefreshPreview();
             return;
         }
-        AppContext.GetControlState().GetSelection().RecordChange();
-        AppContext.GetDocument().Fill();
+        AppContext.GetEditorState().GetUndoManager().RecordChange();
+        AppContext.GetDocument().Clear();
     }
 
     //Plugin
@@ -1290,53 +1290,53 @@ sealed partial class MainForm : Form
     //Switch between axes
     private void AxisButton_Click(object sender, EventArgs e)
     {
-        if (AppContext.GetControlState().GetAxis() == Axis.X)
+        if (AppContext.GetEditorState().GetAxis() == Axis.X)
         {
-            AppContext.GetControlState().SetAxis(Axis.Y);
+            AppContext.GetEditorState().SetAxis(Axis.Y);
             return;
         }
-        if (AppContext.GetControlState().GetAxis() == Axis.Y)
+        if (AppContext.GetEditorState().GetAxis() == Axis.Y)
         {
-            AppContext.GetControlState().SetAxis(Axis.Z);
+            AppContext.GetEditorState().SetAxis(Axis.Z);
             return;
         }
-        if (AppContext.GetControlState().GetAxis() == Axis.Z)
+        if (AppContext.GetEditorState().GetAxis() == Axis.Z)
         {
-            AppContext.GetControlState().SetAxis(Axis.X);
+            AppContext.GetEditorState().SetAxis(Axis.X);
         }
     }
 
     //Toggle lock
     private void LockButton_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().SetSnapEnabled(!AppContext.GetControlState().IsSnapEnabled());
+        AppContext.GetEditorState().SetSnapEnabled(!AppContext.GetEditorState().IsSnapEnabled());
     }
 
     //Jump to new layer
     private void LayerBar_ValueChanged(object sender, EventArgs e)
     {
-        if (AppContext.GetControlState().GetLayer() != LayerBar.Value)
+        if (AppContext.GetEditorState().GetLayer() != LayerBar.Value)
         {
-            AppContext.GetControlState().SetLayer(LayerBar.Value);
+            AppContext.GetEditorState().SetLayer(LayerBar.Value);
         }
     }
 
     //Reset view
     private void ResetButton_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().GetView().Reset();
+        AppContext.GetEditorState().GetView().Reset();
     }
 
     //Zoom out
     private void ZoomOutButton_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().GetView().Zoom(1f);
+        AppContext.GetEditorState().GetView().Zoom(1f);
     }
 
     //Zoom in
     private void ZoomInButton_Click(object sender, EventArgs e)
     {
-        AppContext.GetControlState().GetView().Zoom(-1f);
+        AppContext.GetEditorState().GetView().Zoom(-1f);
     }
 
     //Look-at and orbit target exclude each other
@@ -1371,9 +1371,9 @@ sealed partial class MainForm : Form
     //Swap primary and secondary colors
     private void SwapColorsButton_Click(object sender, EventArgs e)
     {
-        Paint3D.Utilities.Color Hold = AppContext.GetControlState().GetPrimaryColor();
-        AppContext.GetControlState().SetPrimaryColor(AppContext.GetControlState().GetSecondaryColor());
-        AppContext.GetControlState().SetSecondaryColor(Hold);
+        Paint3D.Utilities.Color Hold = AppContext.GetEditorState().GetPrimaryColor();
+        AppContext.GetEditorState().SetPrimaryColor(AppContext.GetEditorState().GetSecondaryColor());
+        AppContext.GetEditorState().SetSecondaryColor(Hold);
     }
 
     //Add primary color to palette
@@ -1714,13 +1714,13 @@ sealed partial class MainForm : Form
         ToolStatus.Text = string.Empty;
         AxisButton.Enabled = !AppContext.GetOptions().IsAutoSwitchAxis();
         LockButton.Enabled = !AppContext.GetOptions().IsAutoSwitchSide();
-        if (AppContext.GetControlState().GetAxis() == Axis.X)
+        if (AppContext.GetEditorState().GetAxis() == Axis.X)
         {
             LayerBox.Maximum = AppContext.GetDocument().GetWidth() - 1;
             LayerBar.Maximum = AppContext.GetDocument().GetWidth() - 1;
             return;
         }
-        if (AppContext.GetControlState().GetAxis() == Axis.Y)
+        if (AppContext.GetEditorState().GetAxis() == Axis.Y)
         {
             LayerBox.Maximum = AppContext.GetDocument().GetHeight() - 1;
             LayerBar.Maximum = AppContext.GetDocument().GetHeight() - 1;
@@ -1752,18 +1752,18 @@ sealed partial class MainForm : Form
         if (StatusData.LastWidth != AppContext.GetDocument().GetWidth() ||
             StatusData.LastDepth != AppContext.GetDocument().GetHeight() ||
             StatusData.LastHeight != AppContext.GetDocument().GetDepth() ||
-            StatusData.LastEditMode != AppContext.GetControlState().GetAxis())
+            StatusData.LastEditMode != AppContext.GetEditorState().GetAxis())
         {
             StatusData.LastWidth = AppContext.GetDocument().GetWidth();
             StatusData.LastDepth = AppContext.GetDocument().GetHeight();
             StatusData.LastHeight = AppContext.GetDocument().GetDepth();
             DimensionsStatus.Text = AppContext.GetDocument().GetWidth() + "x" + AppContext.GetDocument().GetHeight() + "x" + AppContext.GetDocument().GetDepth();
-            if (AppContext.GetControlState().GetAxis() == Axis.X)
+            if (AppContext.GetEditorState().GetAxis() == Axis.X)
             {
                 LayerBox.Maximum = AppContext.GetDocument().GetWidth() - 1;
                 LayerBar.Maximum = AppContext.GetDocument().GetWidth() - 1;
             }
-            else if (AppContext.GetControlState().GetAxis() == Axis.Y)
+            else if (AppContext.GetEditorState().GetAxis() == Axis.Y)
             {
                 LayerBox.Maximum = AppContext.GetDocument().GetHeight() - 1;
                 LayerBar.Maximum = AppContext.GetDocument().GetHeight() - 1;
@@ -1774,17 +1774,17 @@ sealed partial class MainForm : Form
                 LayerBar.Maximum = AppContext.GetDocument().GetDepth() - 1;
             }
         }
-        if (StatusData.LastEditMode != AppContext.GetControlState().GetAxis() ||
-            StatusData.LastLockState != AppContext.GetControlState().IsSnapEnabled())
+        if (StatusData.LastEditMode != AppContext.GetEditorState().GetAxis() ||
+            StatusData.LastLockState != AppContext.GetEditorState().IsSnapEnabled())
         {
-            StatusData.LastEditMode = AppContext.GetControlState().GetAxis();
-            StatusData.LastLockState = AppContext.GetControlState().IsSnapEnabled();
-            AxisStatus.Text = AppContext.GetControlState().IsSnapEnabled() ? "Snap" : "Free";
-            if (AppContext.GetControlState().GetAxis() == Axis.X)
+            StatusData.LastEditMode = AppContext.GetEditorState().GetAxis();
+            StatusData.LastLockState = AppContext.GetEditorState().IsSnapEnabled();
+            AxisStatus.Text = AppContext.GetEditorState().IsSnapEnabled() ? "Snap" : "Free";
+            if (AppContext.GetEditorState().GetAxis() == Axis.X)
             {
                 AxisStatus.Text += @" (width)";
             }
-            else if (AppContext.GetControlState().GetAxis() == Axis.Y)
+            else if (AppContext.GetEditorState().GetAxis() == Axis.Y)
             {
                 AxisStatus.Text += @" (depth)";
             }
@@ -1793,20 +1793,20 @@ sealed partial class MainForm : Form
                 AxisStatus.Text += @" (height)";
             }
         }
-        if (StatusData.LastSliderValue != AppContext.GetControlState().GetLayer())
+        if (StatusData.LastSliderValue != AppContext.GetEditorState().GetLayer())
         {
-            StatusData.LastSliderValue = AppContext.GetControlState().GetLayer();
-            if (AppContext.GetControlState().GetLayer() != LayerBar.Value)
+            StatusData.LastSliderValue = AppContext.GetEditorState().GetLayer();
+            if (AppContext.GetEditorState().GetLayer() != LayerBar.Value)
             {
-                LayerBar.Value = AppContext.GetControlState().GetLayer();
+                LayerBar.Value = AppContext.GetEditorState().GetLayer();
             }
         }
-        if (StatusData.LastPosition != AppContext.GetControlState().GetHoverVoxel())
+        if (StatusData.LastPosition != AppContext.GetEditorState().GetHoverVoxel())
         {
-            StatusData.LastPosition = AppContext.GetControlState().GetHoverVoxel();
-            PositionStatus.Text = AppContext.GetControlState().GetHoverVoxel().X.ToString("000") + "," +
-                                  AppContext.GetControlState().GetHoverVoxel().Y.ToString("000") + "," +
-                                  AppContext.GetControlState().GetHoverVoxel().Z.ToString("000");
+            StatusData.LastPosition = AppContext.GetEditorState().GetHoverVoxel();
+            PositionStatus.Text = AppContext.GetEditorState().GetHoverVoxel().X.ToString("000") + "," +
+                                  AppContext.GetEditorState().GetHoverVoxel().Y.ToString("000") + "," +
+                                  AppContext.GetEditorState().GetHoverVoxel().Z.ToString("000");
         }
         if (StatusData.LastStatusText != AppContext.GetActiveTool().GetStatusText())
         {

@@ -155,7 +155,7 @@ sealed class MoveDialog : Form
             else
             {
                 // The undo record is taken before the document shift is applied.
-                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetEditorState().GetUndoManager().RecordChange();
                 AppContext.GetDocument().Shift(x, y, z);
             }
             Close();

@@ -304,13 +304,13 @@ sealed class NewModelDialog : Form
             if (float.TryParse(originTextBoxX.Text, out originX) && float.TryParse(originTextBoxY.Text, out originY) && float.TryParse(originTextBoxZ.Text, out originZ) && originX > 0 && originY > 0 && originZ > 0)
             {
                 AppContext.SetDocument(new VoxelGrid(width, depth, height));
-                AppContext.GetDocument().SetOrigin(new Vector3(originX, originY, originZ));
+                AppContext.GetDocument().SetScale(new Vector3(originX, originY, originZ));
                 // The index is cast back to the enum, which relies on the same item order used
                 // when the box was filled.
-                AppContext.GetDocument().SetEncoding((ModelCompression)(byte)compressionComboBox.SelectedIndex);
+                AppContext.GetDocument().SetCompression((ModelCompression)(byte)compressionComboBox.SelectedIndex);
                 // A fresh editor state replaces the previous undo history, camera and layer along
                 // with the old document.
-                AppContext.SetControlState(new EditorState());
+                AppContext.SetEditorState(new EditorState());
 
                 Close();
             }

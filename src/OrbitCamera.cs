@@ -193,7 +193,7 @@ sealed class OrbitCamera
 		Yaw = 4.712389f;
 		Pitch = 1.570796f;
 		// 1.5 times the scaled model diagonal; for a 10×10×10 model at scale 1 that is about 26.0.
-		Radius = 1.5f * (AppContext.GetDocument().GetModelSize().ToVector3() * AppContext.GetDocument().GetOrigin()).Length();
+		Radius = 1.5f * (AppContext.GetDocument().GetModelSize().ToVector3() * AppContext.GetDocument().GetScale()).Length();
 		HorizontalAngleSnapped = Yaw;
 		VerticalAngleSnapped = Pitch;
 		snapped = false;
@@ -281,13 +281,13 @@ sealed class OrbitCamera
 			// lies near the orbit distance and the pan follows the cursor at the target depth.
 			Vector3 startPoint = startNear + Radius / 10000f * startDir;
 			Vector3 endPoint = endNear + Radius / 10000f * endDir;
-			viewLocation += (endPoint - startPoint) * AppContext.GetDocument().GetOrigin();
+			viewLocation += (endPoint - startPoint) * AppContext.GetDocument().GetScale();
 		}
 		else
 		{
 			Vector3 startFar = viewport.ScreenToWorld(ox, oy, 1f, ProjectionMatrix, ViewMatrix);
 			Vector3 endFar = viewport.ScreenToWorld(cx, cy, 1f, ProjectionMatrix, ViewMatrix);
-			viewLocation += (endFar - startFar) * AppContext.GetDocument().GetOrigin();
+			viewLocation += (endFar - startFar) * AppContext.GetDocument().GetScale();
 		}
 		originalAngles = false;
 	}
@@ -462,28 +462,28 @@ sealed class OrbitCamera
 			// The dominant axis of the view direction picks the edit layer; ties go to Z.
 			if (diff.X > Math.Max(diff.Y, diff.Z))
 			{
-				if (AppContext.GetControlState().GetAxis() != Axis.X)
+				if (AppContext.GetEditorState().GetAxis() != Axis.X)
 				{
-					AppContext.GetControlState().SetAxis(Axis.X);
+					AppContext.GetEditorState().SetAxis(Axis.X);
 				}
 			} 
 			else if (diff.Y > Math.Max(diff.X, diff.Z))
 			{
-				if (AppContext.GetControlState().GetAxis() != Axis.Y)
+				if (AppContext.GetEditorState().GetAxis() != Axis.Y)
 				{
-					AppContext.GetControlState().SetAxis(Axis.Y);
+					AppContext.GetEditorState().SetAxis(Axis.Y);
 				}
 			} 
-			else if (AppContext.GetControlState().GetAxis() != Axis.Z)
+			else if (AppContext.GetEditorState().GetAxis() != Axis.Z)
 			{
-				AppContext.GetControlState().SetAxis(Axis.Z);
+				AppContext.GetEditorState().SetAxis(Axis.Z);
 			}
 		}
 		if (AppContext.GetOptions().IsAutoSwitchSide())
 		{
-			Axis axis = AppContext.GetControlState().GetAxis();
+			Axis axis = AppContext.GetEditorState().GetAxis();
 			float cameraCoordinate = (axis == Axis.X) ? location.X : (axis == Axis.Y ? location.Y : location.Z);
-			AppContext.GetControlState().SetSnapEnabled(cameraCoordinate > AppContext.GetControlState().GetLayer());
+			AppContext.GetEditorState().SetSnapEnabled(cameraCoordinate > AppContext.GetEditorState().GetLayer());
 		}
 	}
 
@@ -521,8 +521,8 @@ sealed class OrbitCamera
 	void CalculateMatrices()
 	{
 		// The translation offsets the scaled model so its centre stays where it sits at scale 1.
-		viewMatrix = Matrix4x4.CreateTranslation((Vector3.One / AppContext.GetDocument().GetOrigin() - Vector3.One) / 2f * AppContext.GetDocument().GetModelSize().ToVector3())
-			* Matrix4x4.CreateScale(AppContext.GetDocument().GetOrigin())
+		viewMatrix = Matrix4x4.CreateTranslation((Vector3.One / AppContext.GetDocument().GetScale() - Vector3.One) / 2f * AppContext.GetDocument().GetModelSize().ToVector3())
+			* Matrix4x4.CreateScale(AppContext.GetDocument().GetScale())
 			* Matrix4x4.LookAt(location, viewLocation, viewUp);
 		float ratio = (float)AppContext.GetMainForm().viewport.Width / (float)AppContext.GetMainForm().viewport.Height;
 		if (AppContext.GetOptions().GetProjection() == EditModeKind.Perspective)
@@ -532,7 +532,7 @@ sealed class OrbitCamera
 		}
 		// Ortho height equals the visible size at orbit distance: with a 90° FOV and radius 10 it
 		// gives 20 units.
-		float sized = 2f * (float)Math.Tan(MathHelper.DegreesToRadians(AppContext.GetOptions().GetFov()) / 2f) * AppContext.GetControlState().GetView().Radius;
+		float sized = 2f * (float)Math.Tan(MathHelper.DegreesToRadians(AppContext.GetOptions().GetFov()) / 2f) * AppContext.GetEditorState().GetView().Radius;
 		projMatrix = Matrix4x4.CreateOrthographic(sized * ratio, sized, 1f, 10000f);
 	}
 }

@@ -291,10 +291,10 @@ internal sealed class ResizeDialog : Form {
             } else {
                 // The state is saved before the resize and an entry is added after it, so undo
                 // returns to the size before the change.
-                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetEditorState().GetUndoManager().RecordChange();
                 AppContext.GetDocument().Resize(gridSize, propHeight, propWidth);
-                AppContext.GetControlState().SetLayer(
-                    AppContext.GetControlState().GetLayer());
+                AppContext.GetEditorState().SetLayer(
+                    AppContext.GetEditorState().GetLayer());
             }
             // Closes only on success, so an invalid entry leaves the dialog open for correction.
             Close();

@@ -215,13 +215,13 @@ internal sealed class RotateDialog : Form {
                 activeTool.UpdateSizeText();
             } else {
                 // The snapshot is taken before rotating so undo restores the unrotated model.
-                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetEditorState().GetUndoManager().RecordChange();
                 if (turns == 4) {
                     AppContext.GetDocument().Rotate(axis, angle);
                 } else {
                     AppContext.GetDocument().Rotate90(axis, turns);
                 }
-                AppContext.GetControlState().SetLayer(AppContext.GetControlState().GetLayer());
+                AppContext.GetEditorState().SetLayer(AppContext.GetEditorState().GetLayer());
             }
             base.Close();
         }
@@ -303,15 +303,15 @@ internal sealed class UndoManager {
     /// </summary>
     public void Undo() {
         AddRedo();
-        // Origin, name and encoding are kept from the current document so undo changes only the
+        // Scale, name and compression are kept from the current document so undo changes only the
         // model contents.
-        Vector3 origin = AppContext.GetDocument().GetOrigin();
+        Vector3 scale = AppContext.GetDocument().GetScale();
         string name = AppContext.GetDocument().GetName();
-        ModelCompression encoding = AppContext.GetDocument().GetEncoding();
+        ModelCompression compression = AppContext.GetDocument().GetCompression();
         AppContext.SetDocument(StackPop<VoxelGrid>(undoList));
-        AppContext.GetDocument().SetOrigin(origin);
+        AppContext.GetDocument().SetScale(scale);
         AppContext.GetDocument().SetName(name);
-        AppContext.GetDocument().SetEncoding(encoding);
+        AppContext.GetDocument().SetCompression(compression);
     }
 
     /// <summary>
@@ -320,13 +320,13 @@ internal sealed class UndoManager {
     /// </summary>
     public void Redo() {
         AddHistory(false);
-        Vector3 origin = AppContext.GetDocument().GetOrigin();
+        Vector3 scale = AppContext.GetDocument().GetScale();
         string name = AppContext.GetDocument().GetName();
-        ModelCompression encoding = AppContext.GetDocument().GetEncoding();
+        ModelCompression compression = AppContext.GetDocument().GetCompression();
         AppContext.SetDocument(StackPop<VoxelGrid>(redoList));
-        AppContext.GetDocument().SetOrigin(origin);
+        AppContext.GetDocument().SetScale(scale);
         AppContext.GetDocument().SetName(name);
-        AppContext.GetDocument().SetEncoding(encoding);
+        AppContext.GetDocument().SetCompression(compression);
     }
 
     /// <summary>

@@ -441,7 +441,7 @@ internal sealed class Viewport: UserControl {
 		width = AppContext.GetDocument().GetWidth();
 		height = AppContext.GetDocument().GetHeight();
 		depth = AppContext.GetDocument().GetDepth();
-		voxelScale = AppContext.GetDocument().GetOrigin();
+		voxelScale = AppContext.GetDocument().GetScale();
 		if (AppContext.GetActiveTool().GetPreview() != null) {
 			voxels = AppContext.GetActiveTool().GetPreview();
 		}
@@ -449,15 +449,15 @@ internal sealed class Viewport: UserControl {
 			voxels = AppContext.GetDocument().GetVoxels();
 		}
 		
-		zoom = AppContext.GetControlState().GetView().Radius;
-		cameraPosition = AppContext.GetControlState().GetView().Position;
-		cameraTarget = AppContext.GetControlState().GetView().Target;
-		cameraUp = AppContext.GetControlState().GetView().Up;
-		sliceAxis = AppContext.GetControlState().GetAxis();
-		cutAbove = AppContext.GetControlState().IsSnapEnabled();
-		sliceIndex = AppContext.GetControlState().GetLayer();
+		zoom = AppContext.GetEditorState().GetView().Radius;
+		cameraPosition = AppContext.GetEditorState().GetView().Position;
+		cameraTarget = AppContext.GetEditorState().GetView().Target;
+		cameraUp = AppContext.GetEditorState().GetView().Up;
+		sliceAxis = AppContext.GetEditorState().GetAxis();
+		cutAbove = AppContext.GetEditorState().IsSnapEnabled();
+		sliceIndex = AppContext.GetEditorState().GetLayer();
 		
-		cursor = AppContext.GetControlState().GetHoverVoxel();
+		cursor = AppContext.GetEditorState().GetHoverVoxel();
 		
 		hasSelection = AppContext.GetActiveTool().HasSelection();
 		if (hasSelection) {

@@ -7,13 +7,13 @@ using Paint3D.Utilities;
 
 /// <summary>
 /// The model: a box of voxels Color[x, y, z] (X = width, Y = height, Z = depth; alpha 0 is empty),
-/// a per-axis voxel scale, the encoding it is saved with and its file name (empty = untitled).
+/// a per-axis voxel scale, the compression it is saved with and its file name (empty = untitled).
 /// </summary>
 public class VoxelGrid
 {
 	private Color[,,] voxels;
-	private Vector3 origin = Vector3.One;
-	private ModelCompression encoding;
+	private Vector3 scale = Vector3.One;
+	private ModelCompression compression;
 	private string name = string.Empty;
 
 	public VoxelGrid() : this(10, 10, 10) {}
@@ -26,7 +26,7 @@ public class VoxelGrid
 	public static VoxelGrid CreateDefault() { return new VoxelGrid(); }
 
 	/// <summary>
-	/// A deep copy (the undo snapshots), with name, scale and encoding.
+	/// A deep copy (the undo snapshots), with name, scale and compression.
 	/// </summary>
 	public VoxelGrid Clone()
 	{
@@ -40,10 +40,10 @@ public class VoxelGrid
 	public int GetDepth() { return voxels.GetLength(2); }
 	internal VoxelCoord GetModelSize() { return new VoxelCoord(GetWidth(), GetHeight(), GetDepth()); }
 	public Color[,,] GetVoxels() { return voxels; }
-	public Vector3 GetOrigin() { return origin; }
-	public void SetOrigin(Vector3 value) { origin = value; }
-	public ModelCompression GetEncoding() { return encoding; }
-	public void SetEncoding(ModelCompression value) { encoding = value; }
+	public Vector3 GetScale() { return scale; }
+	public void SetScale(Vector3 value) { scale = value; }
+	public ModelCompression GetCompression() { return compression; }
+	public void SetCompression(ModelCompression value) { compression = value; }
 	public string GetName() { return name; }
 	public void SetName(string value) { name = value; }
 
@@ -159,7 +159,7 @@ public class VoxelGrid
 	/// <summary>
 	/// Clear: empties every voxel.
 	/// </summary>
-	public void Fill() { Array.Clear(voxels, 0, voxels.Length); }
+	public void Clear() { Array.Clear(voxels, 0, voxels.Length); }
 
 	/// <summary>
 	/// Fill Interior with the primary colour. The interior is the empty voxels that cannot be
@@ -167,9 +167,9 @@ public class VoxelGrid
 	/// when inner ("Inner spilled pixels") is set, so pockets open only at an edge or corner are
 	/// filled too; otherwise it also spreads across edges and corners.
 	/// </summary>
-	public void Fill(bool inner)
+	public void FillInterior(bool inner)
 	{
-		Color color = AppContext.GetControlState().GetPrimaryColor();
+		Color color = AppContext.GetEditorState().GetPrimaryColor();
 		bool[,,] outside = Outside(inner);
 		Each((x, y, z) => { if (voxels[x, y, z].A == 0 && !outside[x, y, z]) voxels[x, y, z] = color; });
 	}
@@ -249,7 +249,7 @@ public class VoxelGrid
 	/// Y = Normal (half), Z = Soft (a quarter). Only surface voxels change unless allPixels is set.
 	/// Alpha is kept.
 	/// </summary>
-	public void Transform(Axis amount, bool medium, bool allPixels)
+	public void AntiAlias(Axis amount, bool medium, bool allPixels)
 	{
 		float weight = amount == Axis.X ? 1f : (amount == Axis.Y ? 0.5f : 0.25f);
 		Color[,,] old = (Color[,,])voxels.Clone();
@@ -277,7 +277,7 @@ public class VoxelGrid
 	/// mirror is empty and adds the mirror's where the model is empty; intersect keeps only voxels
 	/// whose mirror is filled; union adds the mirror's voxels where the model is empty.
 	/// </summary>
-	public void fr(bool exclusive, bool intersect, bool union)
+	public void CombineWithMirror(bool exclusive, bool intersect, bool union)
 	{
 		if (exclusive) Mirror((v, m) => v.A != 0 ? (m.A != 0 ? new Color() : v) : m);
 		if (intersect) Mirror((v, m) => m.A != 0 ? v : new Color());
@@ -324,7 +324,7 @@ public class VoxelGrid
 	}
 
 	/// <summary>
-	/// .3pc: a byte with the encoding, then (deflated when BestCompression) Int32 width, height,
+	/// .3pc: a byte with the compression, then (deflated when BestCompression) Int32 width, height,
 	/// depth, three float scales and one UInt32 ARGB per voxel. The name is the path.
 	/// </summary>
 	public static VoxelGrid LoadVox(string path)
@@ -336,8 +336,8 @@ public class VoxelGrid
 				if (mode > (int)ModelCompression.Default) throw new FormatException("unknown compression " + mode);
 				using (BinaryReader reader = new BinaryReader(mode == (int)ModelCompression.BestCompression ? (Stream)new DeflateStream(file, CompressionMode.Decompress) : file)) {
 					VoxelGrid grid = Sized(reader.ReadInt32(), reader.ReadInt32(), reader.ReadInt32());
-					grid.origin = new Vector3(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle());
-					grid.encoding = (ModelCompression)mode;
+					grid.scale = new Vector3(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle());
+					grid.compression = (ModelCompression)mode;
 					grid.name = path;
 					for (int i = 0; i < grid.voxels.Length; i++)
 						grid.SetAt(i, new Color(reader.ReadUInt32()));
@@ -351,16 +351,16 @@ public class VoxelGrid
 	/// .txt: a line "W H D", then "x y z AARRGGBB" per filled voxel. .ini (ini set): [Model] with
 	/// Width=, Height=, Depth=, then [Voxels] with "x,y,z=AARRGGBB". Blank lines are skipped.
 	/// </summary>
-	public static VoxelGrid LoadCompressed(string path, bool ini)
+	public static VoxelGrid LoadText(string path, bool ini)
 	{
-		return ReadCompressed(path, File.ReadAllLines(path), ini);
+		return ReadText(path, File.ReadAllLines(path), ini);
 	}
 
 	/// <summary>
 	/// The lines of a .txt or .ini model (a file's, or the clipboard's text); name is used in the
 	/// error message.
 	/// </summary>
-	internal static VoxelGrid ReadCompressed(string name, string[] lines, bool ini)
+	internal static VoxelGrid ReadText(string name, string[] lines, bool ini)
 	{
 		return Load(name, ini ? ".ini" : ".txt", () => {
 			VoxelGrid grid = null;

@@ -23,7 +23,7 @@ public class AppTests
         options.ShowStartupTips = false;
         AppContext.SetOptions(options);
         AppContext.SetDocument(document);
-        AppContext.SetControlState(new EditorState());
+        AppContext.SetEditorState(new EditorState());
         // Main's lookup of the default tool, with the type prefix from the string table.
         Type tool = typeof(AppContext).Assembly.GetType(StringResources.GetString(-1142233764) + options.DefaultTool + "Tool");
         Assert.NotNull(tool);
@@ -32,7 +32,7 @@ public class AppTests
         if (!form.Visible) form.Show();
         form.OnDragOverHandler(0f);
         Get<TrackBar>(form, "LayerBar").Value = 0;
-        AppContext.GetControlState().SetPrimaryColor(new Voxel(255, 0, 0));
+        AppContext.GetEditorState().SetPrimaryColor(new Voxel(255, 0, 0));
     }
 
     static object Call(object target, string method, params object[] args)
@@ -87,7 +87,7 @@ public class AppTests
             // The finished frame is announced here instead of to the main window's render loop.
             typeof(Viewport).GetField("repaintCallback", Any).SetValue(viewport, new Action<bool>(render => rendered = render));
             // As in AppContext.RunFrame, the camera is updated before the frame begins.
-            AppContext.GetControlState().GetView().Update(0f);
+            AppContext.GetEditorState().GetView().Update(0f);
             viewport.BeginFrame();
             for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && !rendered;) Application.DoEvents();
         }
@@ -98,7 +98,7 @@ public class AppTests
     public void TheLayerIsClampedToTheExtentOfItsAxis()
     {
         Start(new VoxelGrid(4, 6, 8));
-        EditorState state = AppContext.GetControlState();
+        EditorState state = AppContext.GetEditorState();
         state.SetAxis(Axis.Z);
         state.SetLayer(100);
         Assert.Equal(7, state.GetLayer());
@@ -115,7 +115,7 @@ public class AppTests
     public void TheCameraResetsToTheModelAndZoomsWithinItsBounds()
     {
         Start(new VoxelGrid(10, 10, 10));
-        OrbitCamera camera = AppContext.GetControlState().GetView();
+        OrbitCamera camera = AppContext.GetEditorState().GetView();
         camera.Reset();
         Assert.Equal(1.5f * (float)Math.Sqrt(300), camera.Radius, 2);
         float radius = camera.Radius;
@@ -144,7 +144,7 @@ public class AppTests
     public void KeysSwitchModeAxisLockAndLayer()
     {
         Start(new VoxelGrid(5, 5, 5));
-        EditorState state = AppContext.GetControlState();
+        EditorState state = AppContext.GetEditorState();
         Key('m');
         Assert.Equal(EditorMode.View, AppContext.GetOptions().CurrentEditorMode);
         Axis axis = state.GetAxis();
@@ -163,7 +163,7 @@ public class AppTests
     {
         Start(new VoxelGrid(2, 2, 2));
         AppContext.GetOptions().UndoLimit = 2;
-        UndoManager undo = AppContext.GetControlState().GetSelection();
+        UndoManager undo = AppContext.GetEditorState().GetUndoManager();
         for (byte i = 1; i <= 3; i++)
         {
             undo.RecordChange();
@@ -249,13 +249,13 @@ public class AppTests
     public void SwatchesSetThePrimaryAndSecondaryColoursAndSwap()
     {
         Start(new VoxelGrid(1, 1, 1));
-        AppContext.GetControlState().SetSecondaryColor(new Voxel(255, 255, 255, 0));
+        AppContext.GetEditorState().SetSecondaryColor(new Voxel(255, 255, 255, 0));
         ColorSwatch swatch = new ColorSwatch { SwatchIndex = 0, BackColor = Color.FromArgb(10, 20, 30) };
         Call(swatch, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
-        Assert.Equal(new Voxel(10, 20, 30), AppContext.GetControlState().GetPrimaryColor());
+        Assert.Equal(new Voxel(10, 20, 30), AppContext.GetEditorState().GetPrimaryColor());
         Call(form, "SwapColorsButton_Click", null, EventArgs.Empty);
-        Assert.Equal(new Voxel(10, 20, 30), AppContext.GetControlState().GetSecondaryColor());
-        Assert.Equal(new Voxel(255, 255, 255, 0), AppContext.GetControlState().GetPrimaryColor());
+        Assert.Equal(new Voxel(10, 20, 30), AppContext.GetEditorState().GetSecondaryColor());
+        Assert.Equal(new Voxel(255, 255, 255, 0), AppContext.GetEditorState().GetPrimaryColor());
     }
 
     [Fact]

@@ -22,7 +22,7 @@ public class SelectionTests
         AppContext.SetOptions(new Paint3DOptions());
         AppContext.SetDocument(new VoxelGrid(4, 4, 4));
         Doc.SetVoxel(1, 1, 1, Red);
-        AppContext.SetControlState(new EditorState());
+        AppContext.SetEditorState(new EditorState());
         if (form == null) AppContext.SetMainForm(new MainForm());
         typeof(AppContext).GetField("tool", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new SelectionTool());
     }
@@ -200,7 +200,7 @@ public class SelectionTests
         foreach (string box in new[] { "DimensionX", "DimensionY", "DimensionZ" }) SetText(resize, box, "50");
         Press(resize, "btnOk");
         Assert.Equal("2,2,2", Size(Doc));
-        Assert.True(AppContext.GetControlState().GetSelection().CanUndo());
+        Assert.True(AppContext.GetEditorState().GetUndoManager().CanUndo());
         Menu("SelectAllItem");
         resize = new ResizeDialog();
         Get<ComboBox>(resize, "cbMetrix").SelectedIndex = 1;
@@ -240,7 +240,7 @@ public class SelectionTests
         Press(antialias, "btnOk");
         // Max: each voxel becomes the mean of itself and its filled face neighbour.
         Assert.Equal(new Voxel(128, 0, 128), Doc.GetVoxel(1, 1, 1));
-        Assert.True(AppContext.GetControlState().GetSelection().CanUndo());
+        Assert.True(AppContext.GetEditorState().GetUndoManager().CanUndo());
     }
 
     [Fact]
@@ -248,7 +248,7 @@ public class SelectionTests
     {
         AppContext.SetDocument(new VoxelGrid(3, 3, 3));
         for (int i = 0; i < 27; i++) if (i != 13) Doc.SetVoxel(i / 9, i / 3 % 3, i % 3, Red);
-        AppContext.GetControlState().SetPrimaryColor(Blue);
+        AppContext.GetEditorState().SetPrimaryColor(Blue);
         Menu("SelectAllItem");
         FillInteriorDialog fill = new FillInteriorDialog();
         Press(fill, "btnOk");
@@ -273,6 +273,6 @@ public class SelectionTests
         Press(boolean, "okButton");
         // Union with the mirror image across X.
         Assert.Equal(Red, Doc.GetVoxel(2, 1, 1));
-        Assert.True(AppContext.GetControlState().GetSelection().CanUndo());
+        Assert.True(AppContext.GetEditorState().GetUndoManager().CanUndo());
     }
 }

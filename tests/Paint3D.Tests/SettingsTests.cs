@@ -39,7 +39,7 @@ public class SettingsTests
     {
         if (AppContext.GetOptions() == null) AppContext.SetOptions(new Paint3DOptions());
         AppContext.SetDocument(new VoxelGrid(w, h, d));
-        AppContext.SetControlState(new EditorState());
+        AppContext.SetEditorState(new EditorState());
         if (AppContext.GetMainForm() == null) AppContext.SetMainForm(new MainForm());
         return AppContext.GetDocument();
     }
@@ -114,7 +114,7 @@ public class SettingsTests
     public void NewMakesTheModelAndFreshStateAndBadInputKeepsTheDialog()
     {
         VoxelGrid old = Fresh(2, 2, 2);
-        EditorState oldState = AppContext.GetControlState();
+        EditorState oldState = AppContext.GetEditorState();
         var dialog = new NewModelDialog();
         Get<TextBox>(dialog, "widthTextBox").Text = "4";
         Get<TextBox>(dialog, "depthTextBox").Text = "5";
@@ -136,18 +136,18 @@ public class SettingsTests
         VoxelGrid doc = AppContext.GetDocument();
         // The depth box is the model's Y extent and the height box its Z extent.
         Assert.Equal(new[] { 4, 5, 6 }, new[] { doc.GetWidth(), doc.GetHeight(), doc.GetDepth() });
-        Assert.Equal(new Vector3(1f, 0.5f, 1f), doc.GetOrigin());
-        Assert.Equal(ModelCompression.BestCompression, doc.GetEncoding());
+        Assert.Equal(new Vector3(1f, 0.5f, 1f), doc.GetScale());
+        Assert.Equal(ModelCompression.BestCompression, doc.GetCompression());
         Assert.Equal(string.Empty, doc.GetName());
-        Assert.NotSame(oldState, AppContext.GetControlState());
+        Assert.NotSame(oldState, AppContext.GetEditorState());
     }
 
     [Fact]
     public void PropertiesOkKeepsTheModelAndDefaultThenOkGivesNewsDefaultModel()
     {
         VoxelGrid doc = Fresh(3, 4, 5);
-        doc.SetOrigin(new Vector3(0.5f, 2f, 1.5f));
-        doc.SetEncoding(ModelCompression.NoCompression);
+        doc.SetScale(new Vector3(0.5f, 2f, 1.5f));
+        doc.SetCompression(ModelCompression.NoCompression);
         doc.SetVoxel(1, 2, 3, new Color(1, 2, 3));
         // The boxes hold File > New's width, depth and height: X, Y and Z.
         var properties = new CanvasSettingsDialog();
@@ -155,10 +155,10 @@ public class SettingsTests
         Click(properties, "applyClick");
         doc = AppContext.GetDocument();
         Assert.Equal(new[] { 3, 4, 5 }, new[] { doc.GetWidth(), doc.GetHeight(), doc.GetDepth() });
-        Assert.Equal(new Vector3(0.5f, 2f, 1.5f), doc.GetOrigin());
-        Assert.Equal(ModelCompression.NoCompression, doc.GetEncoding());
+        Assert.Equal(new Vector3(0.5f, 2f, 1.5f), doc.GetScale());
+        Assert.Equal(ModelCompression.NoCompression, doc.GetCompression());
         Assert.Equal(new Color(1, 2, 3), doc.GetVoxel(1, 2, 3));
-        Assert.True(AppContext.GetControlState().GetSelection().CanUndo());
+        Assert.True(AppContext.GetEditorState().GetUndoManager().CanUndo());
 
         // Default fills what File > New would start with; OK accepts it.
         Paint3DOptions options = AppContext.GetOptions();
@@ -169,8 +169,8 @@ public class SettingsTests
         Assert.Equal(0, Messages(() => Click(dialog, "applyClick")));
         doc = AppContext.GetDocument();
         Assert.Equal(new[] { 6, 7, 8 }, new[] { doc.GetWidth(), doc.GetHeight(), doc.GetDepth() });
-        Assert.Equal(new Vector3(1f, 1f, 1f), doc.GetOrigin());
-        Assert.Equal(ModelCompression.BestCompression, doc.GetEncoding());
+        Assert.Equal(new Vector3(1f, 1f, 1f), doc.GetScale());
+        Assert.Equal(ModelCompression.BestCompression, doc.GetCompression());
     }
 
     [Fact]

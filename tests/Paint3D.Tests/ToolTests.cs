@@ -22,7 +22,7 @@ public class ToolTests
         options.ShowStartupTips = false;
         AppContext.SetOptions(options);
         AppContext.SetDocument(new VoxelGrid(8, 8, 8));
-        AppContext.SetControlState(new EditorState());
+        AppContext.SetEditorState(new EditorState());
         typeof(AppContext).GetField("tool", Any).SetValue(null, tool);
         if (form == null)
         {
@@ -34,7 +34,7 @@ public class ToolTests
         form.SymmetryCheck.Checked = form.UICheck.Checked = form.PreviewCheck.Checked = false;
         form.OverdrawBox.Value = 0;
         form.RepeatBox.Value = 1;
-        AppContext.GetControlState().SetPrimaryColor(Red);
+        AppContext.GetEditorState().SetPrimaryColor(Red);
         tool.OnActivate();
         return form;
     }
@@ -42,13 +42,13 @@ public class ToolTests
     // The viewport's picking sets the hover and adjacent voxels and then notifies the tool.
     static void Hover(int x, int y, int z)
     {
-        typeof(EditorState).GetField("hoverVoxel", Any).SetValue(AppContext.GetControlState(), new VoxelCoord(x, y, z));
+        typeof(EditorState).GetField("hoverVoxel", Any).SetValue(AppContext.GetEditorState(), new VoxelCoord(x, y, z));
         AppContext.GetActiveTool().OnMouseMove();
     }
 
     static void Adjacent(int x, int y, int z)
     {
-        typeof(EditorState).GetField("adjacentVoxel", Any).SetValue(AppContext.GetControlState(), new VoxelCoord(x, y, z));
+        typeof(EditorState).GetField("adjacentVoxel", Any).SetValue(AppContext.GetEditorState(), new VoxelCoord(x, y, z));
         AppContext.GetActiveTool().ApplyVoxel();
     }
 
@@ -150,7 +150,7 @@ public class ToolTests
         Assert.Equal(13, stamp(false, true, 2));
         Assert.Equal(27, stamp(true, false, 1));
         Assert.Equal(7, stamp(true, true, 1));
-        AppContext.GetControlState().SetAxis(Axis.X);
+        AppContext.GetEditorState().SetAxis(Axis.X);
         Assert.Equal(25, stamp(false, false, 2));
         Assert.Equal(Red, AppContext.GetActiveTool().GetPreview()[4, 5, 6]);
         Assert.NotEqual(Red, AppContext.GetActiveTool().GetPreview()[5, 3, 4]);
@@ -254,7 +254,7 @@ public class ToolTests
         Click(4, 4, 4);
         Assert.Equal(33, Filled());
         Assert.Equal(new VoxelCoord(5, 2, 4), RectangleTool.ConstrainToAxis(new VoxelCoord(1, 2, 3), new VoxelCoord(5, 7, 4)));
-        AppContext.GetControlState().SetAxis(Axis.X);
+        AppContext.GetEditorState().SetAxis(Axis.X);
         Assert.Equal(new VoxelCoord(1, 7, 4), RectangleTool.ConstrainToAxis(new VoxelCoord(1, 2, 3), new VoxelCoord(5, 7, 4)));
     }
 
@@ -269,7 +269,7 @@ public class ToolTests
             f.UICheck.Checked = alpha;
             Box(3, 0, 0, 3, 7, 7, Red);
             Set(5, 0, 5, Green);
-            AppContext.GetControlState().SetPrimaryColor(Blue);
+            AppContext.GetEditorState().SetPrimaryColor(Blue);
             Click(x, 0, 0);
             return Count(AppContext.GetDocument().GetVoxels(), c => c == Blue);
         };
@@ -299,7 +299,7 @@ public class ToolTests
         Undo();
         Assert.Equal(64, Filled());
 
-        AppContext.GetControlState().SetPrimaryColor(new Color(0, 0, 0, 0));
+        AppContext.GetEditorState().SetPrimaryColor(new Color(0, 0, 0, 0));
         Mouse("Down");
         AppContext.GetActiveTool().Update(1000f);
         Mouse("Up");
@@ -345,7 +345,7 @@ public class ToolTests
         {
             Start(new ExtrusionTool());
             f.PreviewCheck.Checked = solid;
-            AppContext.GetControlState().SetSecondaryColor(Blue);
+            AppContext.GetEditorState().SetSecondaryColor(Blue);
             Box(1, 0, 1, 2, 7, 1, Green);
             Set(1, 4, 1, Red);
             Set(2, 4, 1, Blue);

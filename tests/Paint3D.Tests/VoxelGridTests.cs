@@ -72,8 +72,8 @@ public class VoxelGridTests
             switch (ext)
             {
                 case ".3pc": return VoxelGrid.LoadVox(path);
-                case ".txt": return VoxelGrid.LoadCompressed(path, false);
-                case ".ini": return VoxelGrid.LoadCompressed(path, true);
+                case ".txt": return VoxelGrid.LoadText(path, false);
+                case ".ini": return VoxelGrid.LoadText(path, true);
                 case ".com": return VoxelGrid.LoadPaletted(path);
                 default: return VoxelGrid.LoadRuns(path);
             }
@@ -88,15 +88,15 @@ public class VoxelGridTests
     [Theory]
     [InlineData(ModelCompression.NoCompression)]
     [InlineData(ModelCompression.BestCompression)]
-    public void LoadVoxReadsVoxelsScaleEncodingAndNamesThePath(ModelCompression mode)
+    public void LoadVoxReadsVoxelsScaleCompressionAndNamesThePath(ModelCompression mode)
     {
         string path = Temp(".3pc");
         File.WriteAllBytes(path, Vox(mode));
         VoxelGrid grid = VoxelGrid.LoadVox(path);
         File.Delete(path);
         AssertSample(grid);
-        Assert.Equal(new Vector3(0.5f, 1f, 2f), grid.GetOrigin());
-        Assert.Equal(mode, grid.GetEncoding());
+        Assert.Equal(new Vector3(0.5f, 1f, 2f), grid.GetScale());
+        Assert.Equal(mode, grid.GetCompression());
         Assert.Equal(path, grid.GetName());
     }
 
@@ -191,19 +191,19 @@ public class VoxelGridTests
     }
 
     [Fact]
-    public void CloneIsIndependentAndKeepsNameScaleEncoding()
+    public void CloneIsIndependentAndKeepsNameScaleCompression()
     {
         VoxelGrid grid = Sample();
         grid.SetName("a.3pc");
-        grid.SetOrigin(new Vector3(2f));
-        grid.SetEncoding(ModelCompression.Default);
+        grid.SetScale(new Vector3(2f));
+        grid.SetCompression(ModelCompression.Default);
         VoxelGrid copy = grid.Clone();
         grid.SetVoxel(0, 0, 0, Blue);
         grid.Shift(1, 1, 1);
         AssertSample(copy);
         Assert.Equal("a.3pc", copy.GetName());
-        Assert.Equal(new Vector3(2f), copy.GetOrigin());
-        Assert.Equal(ModelCompression.Default, copy.GetEncoding());
+        Assert.Equal(new Vector3(2f), copy.GetScale());
+        Assert.Equal(ModelCompression.Default, copy.GetCompression());
     }
 
     // A 3x3x3 shell of Red with an empty centre.
@@ -223,7 +223,7 @@ public class VoxelGridTests
         grid.ShadeInterior();
         Assert.Equal(new Color(127, 0, 0), grid.GetVoxel(1, 1, 1));
         Assert.Equal(Red, grid.GetVoxel(0, 1, 1));
-        grid.Fill();
+        grid.Clear();
         Assert.Equal(0, Filled(grid));
         grid = Shell();
         grid.SetVoxel(0, 1, 1, new Color());
@@ -237,14 +237,14 @@ public class VoxelGridTests
         VoxelGrid grid = new VoxelGrid(2, 1, 1);
         grid.SetVoxel(0, 0, 0, new Color(200, 0, 0));
         grid.SetVoxel(1, 0, 0, new Color(0, 0, 200, 100));
-        grid.Transform(Axis.Y, false, false);
+        grid.AntiAlias(Axis.Y, false, false);
         Assert.Equal(new Color(150, 0, 50), grid.GetVoxel(0, 0, 0));
         Assert.Equal(new Color(50, 0, 150, 100), grid.GetVoxel(1, 0, 0));
         VoxelGrid hidden = Shell();
         hidden.SetVoxel(1, 1, 1, Blue);
-        hidden.Transform(Axis.X, true, false);
+        hidden.AntiAlias(Axis.X, true, false);
         Assert.Equal(Blue, hidden.GetVoxel(1, 1, 1));
-        hidden.Transform(Axis.X, true, true);
+        hidden.AntiAlias(Axis.X, true, true);
         Assert.NotEqual(Blue, hidden.GetVoxel(1, 1, 1));
     }
 
@@ -256,7 +256,7 @@ public class VoxelGridTests
             grid.SetVoxel(0, 0, 0, Red);
             grid.SetVoxel(2, 0, 0, Blue);
             grid.SetVoxel(0, 0, 1, Red);
-            grid.fr(xor, and, or);
+            grid.CombineWithMirror(xor, and, or);
             return grid;
         };
         VoxelGrid union = run(false, false, true), intersect = run(false, true, false), exclusive = run(true, false, false);

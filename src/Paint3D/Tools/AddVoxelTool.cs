@@ -25,18 +25,18 @@ namespace Paint3D.Tools {
         /// does not recolour it.
         /// </summary>
         public override void OnMouseMove() {
-            if (!AppContext.GetControlState().IsSnapChecked() ||
-                (AppContext.GetControlState().GetPrimaryColor().A == 0)) {
+            if (!AppContext.GetEditorState().IsSnapChecked() ||
+                (AppContext.GetEditorState().GetPrimaryColor().A == 0)) {
                 // Before a stroke starts, the document is cloned again on every move, so the
                 // preview shows only the single voxel under the cursor.
                 if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
-                VoxelCoord Pos = AppContext.GetControlState().GetHoverVoxel();
+                VoxelCoord Pos = AppContext.GetEditorState().GetHoverVoxel();
                 if (AppContext.GetDocument().IsInBounds(Pos))
-                    if (((AppContext.GetControlState().GetPrimaryColor().A != 0) &&
+                    if (((AppContext.GetEditorState().GetPrimaryColor().A != 0) &&
                         (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A == 0)) ||
-                        ((AppContext.GetControlState().GetPrimaryColor().A == 0) &&
+                        ((AppContext.GetEditorState().GetPrimaryColor().A == 0) &&
                         (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A != 0)))
-                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.GetControlState().GetPrimaryColor();
+                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.GetEditorState().GetPrimaryColor();
             }
         }
 
@@ -45,13 +45,13 @@ namespace Paint3D.Tools {
         /// cell.
         /// </summary>
         public override void ApplyVoxel() {
-            if (AppContext.GetControlState().IsSnapChecked())
-                if (AppContext.GetControlState().GetPrimaryColor().A != 0) {
+            if (AppContext.GetEditorState().IsSnapChecked())
+                if (AppContext.GetEditorState().GetPrimaryColor().A != 0) {
                     if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
-                    VoxelCoord Pos = AppContext.GetControlState().GetAdjacentVoxel();
+                    VoxelCoord Pos = AppContext.GetEditorState().GetAdjacentVoxel();
                     if (AppContext.GetDocument().IsInBounds(Pos) &&
                         (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A == 0))
-                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.GetControlState().GetPrimaryColor();
+                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.GetEditorState().GetPrimaryColor();
                 }
         }
 
@@ -65,15 +65,15 @@ namespace Paint3D.Tools {
         /// </summary>
         public override void OnMouseDown() {
             if (!Started) {
-                if (AppContext.GetControlState().IsSnapChecked() &&
-                    (AppContext.GetControlState().GetPrimaryColor().A != 0)) {
-                    if (AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetAdjacentVoxel())) {
+                if (AppContext.GetEditorState().IsSnapChecked() &&
+                    (AppContext.GetEditorState().GetPrimaryColor().A != 0)) {
+                    if (AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetAdjacentVoxel())) {
                         ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                         Started = true;
                         ApplyVoxel();
                     }
                 } else {
-                    VoxelCoord Pos = AppContext.GetControlState().GetHoverVoxel();
+                    VoxelCoord Pos = AppContext.GetEditorState().GetHoverVoxel();
                     if (AppContext.GetDocument().IsInBounds(Pos)) {
                         ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                         Started = true;
@@ -87,7 +87,7 @@ namespace Paint3D.Tools {
             if (Started) {
                 // The undo record is started before the preview array is committed, so the whole
                 // stroke undoes as a single step.
-                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetEditorState().GetUndoManager().RecordChange();
                 AppContext.GetDocument().PlotColors(ArrayCopy);
                 Started = false;
             }

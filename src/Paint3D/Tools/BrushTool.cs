@@ -31,18 +31,18 @@ namespace Paint3D.Tools {
         public override void OnMouseMove() {
             if (!Started) {
                 ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
-                if (AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetHoverVoxel())) {
+                if (AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetHoverVoxel())) {
                     if (AppContext.GetMainForm().DoubleCheck.Checked)
-                        PlotSolid(AppContext.GetControlState().GetHoverVoxel());
-                    else PlotFlat(AppContext.GetControlState().GetHoverVoxel());
+                        PlotSolid(AppContext.GetEditorState().GetHoverVoxel());
+                    else PlotFlat(AppContext.GetEditorState().GetHoverVoxel());
                 }
             } else {
                 Action<VoxelCoord> A;
                 if (AppContext.GetMainForm().DoubleCheck.Checked)
                     A = new Action<VoxelCoord>(PlotSolid);
                 else A = new Action<VoxelCoord>(PlotFlat);
-                LineTool.TraverseLine(StartPoint, AppContext.GetControlState().GetHoverVoxel(), A);
-                StartPoint = AppContext.GetControlState().GetHoverVoxel();
+                LineTool.TraverseLine(StartPoint, AppContext.GetEditorState().GetHoverVoxel(), A);
+                StartPoint = AppContext.GetEditorState().GetHoverVoxel();
             }
         }
 
@@ -52,9 +52,9 @@ namespace Paint3D.Tools {
 
         public override void OnMouseDown() {
             if (!Started)
-                if (AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetHoverVoxel())) {
+                if (AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetHoverVoxel())) {
                     ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
-                    StartPoint = AppContext.GetControlState().GetHoverVoxel();
+                    StartPoint = AppContext.GetEditorState().GetHoverVoxel();
                     Started = true;
                     OnMouseMove();
                 }
@@ -62,7 +62,7 @@ namespace Paint3D.Tools {
 
         public override void OnMouseUp() {
             if (Started) {
-                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetEditorState().GetUndoManager().RecordChange();
                 AppContext.GetDocument().PlotColors(ArrayCopy);
                 Started = false;
             }
@@ -76,9 +76,9 @@ namespace Paint3D.Tools {
         void PlotFlat(VoxelCoord Pos) {
             int r = (int)AppContext.GetMainForm().OverdrawBox.Value;
             bool Smooth = AppContext.GetMainForm().DetectCheck.Checked;
-            Utilities.Color C = (UseSecondaryColor ? AppContext.GetControlState().GetSecondaryColor() : AppContext.GetControlState().GetPrimaryColor());
+            Utilities.Color C = (UseSecondaryColor ? AppContext.GetEditorState().GetSecondaryColor() : AppContext.GetEditorState().GetPrimaryColor());
 
-            if (AppContext.GetControlState().GetAxis() == Axis.X) {
+            if (AppContext.GetEditorState().GetAxis() == Axis.X) {
                 int X = Pos.X;
                 for (int Y = Pos.Y - r; Y <= (Pos.Y + r); ++Y) {
                     for (int Z = Pos.Z - r; Z <= (Pos.Z + r); ++Z) {
@@ -92,7 +92,7 @@ namespace Paint3D.Tools {
                         }
                     }
                 }
-            } else if (AppContext.GetControlState().GetAxis() == Axis.Y) {
+            } else if (AppContext.GetEditorState().GetAxis() == Axis.Y) {
                 int Y = Pos.Y;
                 for (int X = Pos.X - r; X <= (Pos.X + r); ++X) {
                     for (int Z = Pos.Z - r; Z <= (Pos.Z + r); ++Z) {
@@ -130,7 +130,7 @@ namespace Paint3D.Tools {
         void PlotSolid(VoxelCoord Pos) {
             int r = (int)AppContext.GetMainForm().OverdrawBox.Value;
             bool Smooth = AppContext.GetMainForm().DetectCheck.Checked;
-            Utilities.Color C = (UseSecondaryColor ? AppContext.GetControlState().GetSecondaryColor() : AppContext.GetControlState().GetPrimaryColor());
+            Utilities.Color C = (UseSecondaryColor ? AppContext.GetEditorState().GetSecondaryColor() : AppContext.GetEditorState().GetPrimaryColor());
 
             for (int X = Pos.X - r; X <= (Pos.X + r); ++X) {
                 for (int Y = Pos.Y - r; Y <= (Pos.Y + r); ++Y) {

@@ -22,7 +22,7 @@ namespace Paint3D.Tools {
                 ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 
                 VoxelCoord CornerA = StartPoint;
-                VoxelCoord CornerB = AppContext.GetControlState().GetHoverVoxel();
+                VoxelCoord CornerB = AppContext.GetEditorState().GetHoverVoxel();
                 if ((Control.ModifierKeys & Keys.Shift) != 0) CornerB = RectangleTool.ConstrainToAxis(CornerA, CornerB);
                 //checks which axes are common to CornerA and CornerB and performs the
                 //calculations on the reduced vector space. This improves
@@ -47,12 +47,12 @@ namespace Paint3D.Tools {
         /// </summary>
         public override void HandleClick() {
             if (!Started) {
-                StartPoint = AppContext.GetControlState().GetHoverVoxel();
+                StartPoint = AppContext.GetEditorState().GetHoverVoxel();
                 Started = true;
                 OnMouseMove();
             } else {
                 OnMouseMove();
-                AppContext.GetControlState().GetSelection().RecordChange();
+                AppContext.GetEditorState().GetUndoManager().RecordChange();
                 AppContext.GetDocument().PlotColors(ArrayCopy);
                 Started = false;
                 SetStatus(StringResources.GetString(-1142233772));
@@ -61,7 +61,7 @@ namespace Paint3D.Tools {
         }
 
         void DrawOneCommonAxis(VoxelCoord CornerA, VoxelCoord CornerB, Axis Direction) {
-            Utilities.Color C = AppContext.GetControlState().GetPrimaryColor();
+            Utilities.Color C = AppContext.GetEditorState().GetPrimaryColor();
             int MinX = Math.Min(CornerA.X, CornerB.X);
             int MinY = Math.Min(CornerA.Y, CornerB.Y);
             int MinZ = Math.Min(CornerA.Z, CornerB.Z);
@@ -107,7 +107,7 @@ namespace Paint3D.Tools {
         }
 
         void DrawNoCommonAxes(VoxelCoord CornerA, VoxelCoord CornerB) {
-            Utilities.Color C = AppContext.GetControlState().GetPrimaryColor();
+            Utilities.Color C = AppContext.GetEditorState().GetPrimaryColor();
             int MinX = Math.Min(CornerA.X, CornerB.X);
             int MinY = Math.Min(CornerA.Y, CornerB.Y);
             int MinZ = Math.Min(CornerA.Z, CornerB.Z);

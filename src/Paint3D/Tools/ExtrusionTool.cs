@@ -48,12 +48,12 @@ namespace Paint3D.Tools {
 
 				// A valid base needs the cursor to share one coordinate with the first corner;
 				// otherwise the preview box is hidden and no size is shown.
-				if (firstCorner.X == AppContext.GetControlState().GetHoverVoxel().X || firstCorner.Y == AppContext.GetControlState().GetHoverVoxel().Y || firstCorner.Z == AppContext.GetControlState().GetHoverVoxel().Z) {
+				if (firstCorner.X == AppContext.GetEditorState().GetHoverVoxel().X || firstCorner.Y == AppContext.GetEditorState().GetHoverVoxel().Y || firstCorner.Z == AppContext.GetEditorState().GetHoverVoxel().Z) {
 					// Sizes are inclusive voxel counts, so corners 2 and 5 on X give 4.
-					SetStatus((Math.Abs(AppContext.GetControlState().GetHoverVoxel().X - firstCorner.X) + 1) + StringResources.GetString(-1142233093) + (Math.Abs(AppContext.GetControlState().GetHoverVoxel().Y - firstCorner.Y) + 1) + StringResources.GetString(-1142233093) + (Math.Abs(AppContext.GetControlState().GetHoverVoxel().Z - firstCorner.Z) + 1));
+					SetStatus((Math.Abs(AppContext.GetEditorState().GetHoverVoxel().X - firstCorner.X) + 1) + StringResources.GetString(-1142233093) + (Math.Abs(AppContext.GetEditorState().GetHoverVoxel().Y - firstCorner.Y) + 1) + StringResources.GetString(-1142233093) + (Math.Abs(AppContext.GetEditorState().GetHoverVoxel().Z - firstCorner.Z) + 1));
 					SetOverlayVisible(true);
-					SetBoundsMin(VoxelCoord.Min(firstCorner, AppContext.GetControlState().GetHoverVoxel()));
-					SetBoundsMax(VoxelCoord.Max(firstCorner, AppContext.GetControlState().GetHoverVoxel()));
+					SetBoundsMin(VoxelCoord.Min(firstCorner, AppContext.GetEditorState().GetHoverVoxel()));
+					SetBoundsMax(VoxelCoord.Max(firstCorner, AppContext.GetEditorState().GetHoverVoxel()));
 					return;
 				}
 				SetStatus(StringResources.GetString(-1142233772));
@@ -71,10 +71,10 @@ namespace Paint3D.Tools {
 
 		public override void HandleClick() {
 			if (!selectingBase && !extruding) {
-				firstCorner = AppContext.GetControlState().GetHoverVoxel();
+				firstCorner = AppContext.GetEditorState().GetHoverVoxel();
 				selectingBase = true;
 			} else if (selectingBase) {
-				secondCorner = AppContext.GetControlState().GetHoverVoxel();
+				secondCorner = AppContext.GetEditorState().GetHoverVoxel();
 				// A second corner that shares no coordinate with the first is ignored and the tool
 				// keeps waiting for a valid one.
 				if (firstCorner.X == secondCorner.X || firstCorner.Y == secondCorner.Y || firstCorner.Z == secondCorner.Z) {
@@ -86,7 +86,7 @@ namespace Paint3D.Tools {
 				// The overlay is rebuilt from the current cursor before committing, and the undo
 				// state is saved before the document is replaced.
 				OnMouseMove();
-				AppContext.GetControlState().GetSelection().RecordChange();
+				AppContext.GetEditorState().GetUndoManager().RecordChange();
 				AppContext.GetDocument().PlotColors(ArrayCopy);
 				extruding = false;
 				ArrayCopy = null;
@@ -107,9 +107,9 @@ namespace Paint3D.Tools {
 		/// </summary>
 		private void Extrusion() {
 
-			VoxelCoord target = AppContext.GetControlState().GetHoverVoxel();                          // Destination voxel location.
+			VoxelCoord target = AppContext.GetEditorState().GetHoverVoxel();                          // Destination voxel location.
 			bool solid = AppContext.GetMainForm().PreviewCheck.Checked;
-			Color backColor = AppContext.GetControlState().GetSecondaryColor();
+			Color backColor = AppContext.GetEditorState().GetSecondaryColor();
 
 #pragma warning disable IDE0018
 

@@ -27,21 +27,21 @@ namespace Paint3D.Tools {
 		#region Notifications
 
 		public override void HandleClick() {
-			if (AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetHoverVoxel())) {
-				Color colorToReplace = AppContext.GetDocument().GetVoxel(AppContext.GetControlState().GetHoverVoxel());
-				Color replacementColor = AppContext.GetControlState().GetPrimaryColor();
+			if (AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetHoverVoxel())) {
+				Color colorToReplace = AppContext.GetDocument().GetVoxel(AppContext.GetEditorState().GetHoverVoxel());
+				Color replacementColor = AppContext.GetEditorState().GetPrimaryColor();
 				// Filling with the same color would never finish, since filled voxels would still
 				// match; returning here also avoids saving an empty undo state.
 				if (colorToReplace == replacementColor) {
 					return;
 				}
-				AppContext.GetControlState().GetSelection().RecordChange();
+				AppContext.GetEditorState().GetUndoManager().RecordChange();
 				if (AppContext.GetMainForm().SymmetryCheck.Checked) {
-					FillAll(colorToReplace, replacementColor, AppContext.GetControlState().GetHoverVoxel());
+					FillAll(colorToReplace, replacementColor, AppContext.GetEditorState().GetHoverVoxel());
 				} else if (AppContext.GetMainForm().DoubleCheck.Checked) {
-					FloodFillVolume(colorToReplace, replacementColor, AppContext.GetControlState().GetHoverVoxel());
+					FloodFillVolume(colorToReplace, replacementColor, AppContext.GetEditorState().GetHoverVoxel());
 				} else {
-					FloodFillPlane(colorToReplace, replacementColor, AppContext.GetControlState().GetHoverVoxel());
+					FloodFillPlane(colorToReplace, replacementColor, AppContext.GetEditorState().GetHoverVoxel());
 				}
 			}
 		}
@@ -62,9 +62,9 @@ namespace Paint3D.Tools {
 			int minX = 0, minY = 0, minZ = 0;
 			int maxX = AppContext.GetDocument().GetWidth() - 1, maxY = AppContext.GetDocument().GetHeight() - 1, maxZ = AppContext.GetDocument().GetDepth() - 1;
 			if (!AppContext.GetMainForm().DoubleCheck.Checked) {
-				if (AppContext.GetControlState().GetAxis() == Axis.X) {
+				if (AppContext.GetEditorState().GetAxis() == Axis.X) {
 					minX = maxX = test.X;
-				} else if (AppContext.GetControlState().GetAxis() == Axis.Y) {
+				} else if (AppContext.GetEditorState().GetAxis() == Axis.Y) {
 					minY = maxY = test.Y;
 				} else {
 					minZ = maxZ = test.Z;
@@ -95,7 +95,7 @@ namespace Paint3D.Tools {
 			while (stk.Count != 0) {
 				test = stk.Pop();                                                                                       // Pop stack.
 				AppContext.GetDocument().SetVoxel(test, replacement);                                                      // Fill current position.
-				foreach (VoxelCoord cur1 in test.GetPlaneNeighbors4(AppContext.GetControlState().GetAxis())) {     // Check neighbors 1.
+				foreach (VoxelCoord cur1 in test.GetPlaneNeighbors4(AppContext.GetEditorState().GetAxis())) {     // Check neighbors 1.
 					if (AppContext.GetDocument().IsInBounds(cur1)) {
 						// The check against the replacement stops loops in MatchAlpha mode, where
 						// a filled voxel could still match on alpha. A voxel may be pushed more

@@ -45,7 +45,7 @@ namespace Paint3D.Tools {
 
 		public override void Update(float strength) {
 			if (growing) {
-				Color replacementColor = useSecondaryColor ? AppContext.GetControlState().GetSecondaryColor() : AppContext.GetControlState().GetPrimaryColor();
+				Color replacementColor = useSecondaryColor ? AppContext.GetEditorState().GetSecondaryColor() : AppContext.GetEditorState().GetPrimaryColor();
 				int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
 				// The multiplier can be fractional, so the loop runs ceil(multiplier) times and
 				// the last pass is scaled by the fraction. For 2.5 with threshold 4, the passes
@@ -55,7 +55,7 @@ namespace Paint3D.Tools {
 				// two passes.
 				float threshold = size == 0 ? 0.5f : size * size;
 				for (int i = 0; i < multiplier; i++) {
-					AppContext.GetControlState().UpdateHover();
+					AppContext.GetEditorState().UpdateHover();
 					float difference = threshold;
 					if (i == (int)multiplier) {
 						difference *= multiplier - (float)Math.Truncate(multiplier);
@@ -65,15 +65,15 @@ namespace Paint3D.Tools {
 					// make progress.
 					remainder = difference - (float)Math.Truncate(difference);
 					if (difference >= 1f) {
-						GrowSurface(AppContext.GetControlState().GetHoverVoxel(), replacementColor, (int)difference);
+						GrowSurface(AppContext.GetEditorState().GetHoverVoxel(), replacementColor, (int)difference);
 					}
 				}
 			}
 		}
 
 		public override void OnMouseDown() {
-			if (!growing && AppContext.GetDocument().IsInBounds(AppContext.GetControlState().GetHoverVoxel())) {
-				AppContext.GetControlState().GetSelection().RecordChange();
+			if (!growing && AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetHoverVoxel())) {
+				AppContext.GetEditorState().GetUndoManager().RecordChange();
 				growing = true;
 				remainder = 0;
 			}
@@ -113,8 +113,8 @@ namespace Paint3D.Tools {
 			// size is 0.
 			int internalSizePlusOne = Math.Max(1, internalSize + size);
 
-			if (doingWhole && size == 0 && AppContext.GetControlState().IsSnapChecked()) {
-				point = AppContext.GetControlState().GetAdjacentVoxel();
+			if (doingWhole && size == 0 && AppContext.GetEditorState().IsSnapChecked()) {
+				point = AppContext.GetEditorState().GetAdjacentVoxel();
 			}
 
 			int regionSideLength = 1 + 2 * internalSizePlusOne;

@@ -54,7 +54,7 @@ namespace Paint3D.Tools {
 					brush = DrawPlaneBrush;
 				}
 
-				end = AppContext.GetControlState().GetHoverVoxel();
+				end = AppContext.GetEditorState().GetHoverVoxel();
 
 				// Holding Shift snaps the end to the nearest of the VoxelCoord.AllOffsets
 				// directions, keeping the length.
@@ -71,22 +71,22 @@ namespace Paint3D.Tools {
 			// When not drawing, the preview shows only the brush at the cursor.
 			ArrayCopy = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 			if (AppContext.GetMainForm().DoubleCheck.Checked) {
-				DrawVolumeBrush(AppContext.GetControlState().GetHoverVoxel());
+				DrawVolumeBrush(AppContext.GetEditorState().GetHoverVoxel());
 			} else {
-				DrawPlaneBrush(AppContext.GetControlState().GetHoverVoxel());
+				DrawPlaneBrush(AppContext.GetEditorState().GetHoverVoxel());
 			}
 		}
 
 		public override void HandleClick() {
 			if (!drawing) {
-				start = AppContext.GetControlState().GetHoverVoxel();
+				start = AppContext.GetEditorState().GetHoverVoxel();
 				startSize = (int)AppContext.GetMainForm().OverdrawBox.Value;
 				drawing = true;
 				OnMouseMove();
 				return;
 			}
 			OnMouseMove();
-			AppContext.GetControlState().GetSelection().RecordChange();
+			AppContext.GetEditorState().GetUndoManager().RecordChange();
 			AppContext.GetDocument().PlotColors(ArrayCopy);
 			drawing = false;
 			SetStatus(StringResources.GetString(-1142233772));
@@ -102,7 +102,7 @@ namespace Paint3D.Tools {
 		private void DrawPlaneBrush(VoxelCoord point3) {
 
 			bool squareSize = !AppContext.GetMainForm().DetectCheck.Checked; //just a setting
-			Color replacementColor = AppContext.GetControlState().GetPrimaryColor();
+			Color replacementColor = AppContext.GetEditorState().GetPrimaryColor();
 			int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
 			int sizeSquared = size * size;
 
@@ -116,7 +116,7 @@ namespace Paint3D.Tools {
 				sizeSquared = (int)Math.Truncate(analgous * analgous);
 			}
 
-			if (AppContext.GetControlState().GetAxis() == Axis.X) {
+			if (AppContext.GetEditorState().GetAxis() == Axis.X) {
 				int fixedX = point3.X;
 				for (int j = point3.Y - size; j <= point3.Y + size; j++) {
 					for (int k = point3.Z - size; k <= point3.Z + size; k++) {
@@ -133,7 +133,7 @@ namespace Paint3D.Tools {
 						}
 					}
 				}
-			} else if (AppContext.GetControlState().GetAxis() == Axis.Y) {
+			} else if (AppContext.GetEditorState().GetAxis() == Axis.Y) {
 				int fixedY = point3.Y;
 				for (int i = point3.X - size; i <= point3.X + size; i++) {
 					for (int k = point3.Z - size; k <= point3.Z + size; k++) {
@@ -173,7 +173,7 @@ namespace Paint3D.Tools {
 		private void DrawVolumeBrush(VoxelCoord a) {
 
 			bool squareSize = !AppContext.GetMainForm().DetectCheck.Checked; //just a setting
-			Color replacementColor = AppContext.GetControlState().GetPrimaryColor();
+			Color replacementColor = AppContext.GetEditorState().GetPrimaryColor();
 			int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
 			int sizeSquared = size * size;
 

@@ -6,8 +6,8 @@ namespace Paint3D.Tools {
         /// (5,2,4).
         /// </summary>
         internal static VoxelCoord ConstrainToAxis(VoxelCoord a, VoxelCoord b) {
-            if (AppContext.GetControlState().GetAxis() == Axis.X) b.X = a.X;
-            else if (AppContext.GetControlState().GetAxis() == Axis.Y) b.Y = a.Y;
+            if (AppContext.GetEditorState().GetAxis() == Axis.X) b.X = a.X;
+            else if (AppContext.GetEditorState().GetAxis() == Axis.Y) b.Y = a.Y;
             else b.Z = a.Z;
             return b;
         }

@@ -92,13 +92,13 @@ namespace Paint3D.Tools {
 
 		public override void OnMouseDown() {
 			dragging = HasSelection();
-			dragFrom = AppContext.GetControlState().GetHoverVoxel();
+			dragFrom = AppContext.GetEditorState().GetHoverVoxel();
 		}
 
 		public override void OnMouseMove() {
 			if (dragging) {
-				position = position + AppContext.GetControlState().GetHoverVoxel() - dragFrom;
-				dragFrom = AppContext.GetControlState().GetHoverVoxel();
+				position = position + AppContext.GetEditorState().GetHoverVoxel() - dragFrom;
+				dragFrom = AppContext.GetEditorState().GetHoverVoxel();
 				RefreshPreview();
 			}
 		}
@@ -117,7 +117,7 @@ namespace Paint3D.Tools {
 		}
 
 		public void PasteFromClipboard() {
-			Hold(VoxelGrid.ReadCompressed("Clipboard", Clipboard.GetText().Split('\n'), false));
+			Hold(VoxelGrid.ReadText("Clipboard", Clipboard.GetText().Split('\n'), false));
 		}
 
 		public void PasteFromText(string path) {
@@ -140,7 +140,7 @@ namespace Paint3D.Tools {
 		public void SelectAll() {
 			ClearSelection(true);
 			Hold(AppContext.GetDocument().Clone());
-			AppContext.GetDocument().Fill();
+			AppContext.GetDocument().Clear();
 			RefreshPreview();
 		}
 
@@ -197,9 +197,9 @@ namespace Paint3D.Tools {
 					}
 				}
 			}
-			selection.SetOrigin(document.GetOrigin());
+			selection.SetScale(document.GetScale());
 			selection.SetName(document.GetName());
-			selection.SetEncoding(document.GetEncoding());
+			selection.SetCompression(document.GetCompression());
 			AppContext.SetDocument(selection);
 			ClearSelection(false);
 		}
@@ -210,7 +210,7 @@ namespace Paint3D.Tools {
 		/// </summary>
 		private void Hold(VoxelGrid grid) {
 			ClearSelection(true);
-			AppContext.GetControlState().GetSelection().RecordChange();
+			AppContext.GetEditorState().GetUndoManager().RecordChange();
 			selection = grid;
 			position = VoxelCoord.Zero;
 			RefreshPreview();
