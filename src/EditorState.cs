@@ -3,11 +3,11 @@ using System.Windows.Forms;
 
 sealed class EditorState
 {
-    private bool snapEnabled;
+    private bool cutAbove;
     private int selectedLayer;
     private UndoManager undoManager = new UndoManager();
     private OrbitCamera view = new OrbitCamera();
-    private Axis selectedNormal = Axis.Y;
+    private Axis selectedAxis = Axis.Y;
     /// <summary>
     /// A value of -1 on every axis marks that no voxel is hovered yet, so the first real hit always
     /// differs and notifies the tool.
@@ -22,13 +22,13 @@ sealed class EditorState
 
     public UndoManager GetUndoManager() { return undoManager; }
     public OrbitCamera GetView() { return view; }
-    public Axis GetAxis() { return selectedNormal; }
+    public Axis GetAxis() { return selectedAxis; }
     /// <summary>
     /// Re-applies the current layer so that it is clamped to the new axis's extent.
     /// </summary>
-    public void SetAxis( Axis value ) { selectedNormal = value; SetLayer(GetLayer()); }
-    public bool IsSnapEnabled() { return snapEnabled; }
-    public void SetSnapEnabled( bool value ) { snapEnabled = value; }
+    public void SetAxis( Axis value ) { selectedAxis = value; SetLayer(GetLayer()); }
+    public bool IsCutAbove() { return cutAbove; }
+    public void SetCutAbove( bool value ) { cutAbove = value; }
     public int GetLayer() { return selectedLayer; }
 
     /// <summary>
@@ -40,20 +40,20 @@ sealed class EditorState
     {
         if (value < 0)
             value = 0;
-        else if (selectedNormal == Axis.X && value >= AppContext.GetDocument().GetWidth())
+        else if (selectedAxis == Axis.X && value >= AppContext.GetDocument().GetWidth())
             value = AppContext.GetDocument().GetWidth() - 1;
-        else if (selectedNormal == Axis.Y && value >= AppContext.GetDocument().GetHeight())
+        else if (selectedAxis == Axis.Y && value >= AppContext.GetDocument().GetHeight())
             value = AppContext.GetDocument().GetHeight() - 1;
-        else if (selectedNormal == Axis.Z && value >= AppContext.GetDocument().GetDepth())
+        else if (selectedAxis == Axis.Z && value >= AppContext.GetDocument().GetDepth())
             value = AppContext.GetDocument().GetDepth() - 1;
 
         selectedLayer = value;
         // In plane mode the picking plane moves with the layer, so the hover is recomputed.
-        if (!IsSnapChecked()) UpdateHover();
+        if (!IsPickChecked()) UpdateHover();
     }
 
-    public bool IsSnapChecked() { return AppContext.GetMainForm().PickCheck.Checked; }
-    public void SetSnapChecked( bool value ) { AppContext.GetMainForm().PickCheck.Checked = value; }
+    public bool IsPickChecked() { return AppContext.GetMainForm().PickCheck.Checked; }
+    public void SetPickChecked( bool value ) { AppContext.GetMainForm().PickCheck.Checked = value; }
     public VoxelCoord GetHoverVoxel() { return hoverVoxel; }
     public VoxelCoord GetAdjacentVoxel() { return adjacentVoxel; }
 
@@ -138,7 +138,7 @@ sealed class EditorState
         Vector3 direction = ( farPoint - nearPoint ).Normalize();
         Ray ray = new Ray(nearPoint, direction);
 
-        if (!IsSnapChecked())
+        if (!IsPickChecked())
         {
             Plane plane;
             // The plane is n·p + d = 0 with d = -0.5 - layer, which puts it mid-cell: layer 3
@@ -154,7 +154,7 @@ sealed class EditorState
 
             if ( result.HasValue )
             {
-                Vector3 collisionPoint = nearPoint + direction * (float)result.Value;
+                Vector3 collisionPoint = nearPoint + direction * result.Value;
                 collisionPoint += new Vector3( collisionPoint.X < 0 ? -1f : 0f, collisionPoint.Y < 0 ? -1f : 0f, collisionPoint.Z < 0 ? -1f : 0f );
                 VoxelCoord voxel = collisionPoint.Floor();
                 if (voxel != hoverVoxel)
@@ -192,21 +192,21 @@ sealed class EditorState
             }
             else if (AppContext.GetOptions().GetSliceVisibility() == SliceVisibility.Shallowest2)
             {
-                // Cutaway keeps layers 0..layer when snap is enabled, and layer..end otherwise.
+                // Cutaway keeps layers 0..layer when the part above is cut, and layer..end otherwise.
                 // With height 10 and layer 4 on Y, that is [0,5) or [4,10).
                 if ( GetAxis() == Axis.X )
                 {
-                    if (IsSnapEnabled()) max.X = GetLayer() + 1;
+                    if (IsCutAbove()) max.X = GetLayer() + 1;
                     else min.X = GetLayer();
                 }
                 else if ( GetAxis() == Axis.Y )
                 {
-                    if (IsSnapEnabled()) max.Y = GetLayer() + 1;
+                    if (IsCutAbove()) max.Y = GetLayer() + 1;
                     else min.Y = GetLayer();
                 }
                 else
                 {
-                    if (IsSnapEnabled()) max.Z = GetLayer() + 1;
+                    if (IsCutAbove()) max.Z = GetLayer() + 1;
                     else min.Z = GetLayer();
                 }
             }
@@ -220,7 +220,7 @@ sealed class EditorState
                 // moves to the entry point.
                 float? entry = bounds.Intersect(ray);
                 if (!entry.HasValue) return;
-                nearPoint += direction * (float)entry.Value;
+                nearPoint += direction * entry.Value;
             }
 
             Vector3 dir = ( farPoint - nearPoint ).Normalize();
@@ -281,7 +281,7 @@ sealed class EditorState
             if (oldMouseOn != adjacentVoxel)
             {
                 adjacentVoxel = oldMouseOn;
-                AppContext.GetActiveTool().ApplyVoxel();
+                AppContext.GetActiveTool().OnAdjacentMove();
             }
         }
     }

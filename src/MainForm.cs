@@ -1309,7 +1309,7 @@ sealed partial class MainForm : Form
     //Toggle lock
     private void LockButton_Click(object sender, EventArgs e)
     {
-        AppContext.GetEditorState().SetSnapEnabled(!AppContext.GetEditorState().IsSnapEnabled());
+        AppContext.GetEditorState().SetCutAbove(!AppContext.GetEditorState().IsCutAbove());
     }
 
     //Jump to new layer
@@ -1775,11 +1775,11 @@ sealed partial class MainForm : Form
             }
         }
         if (StatusData.LastEditMode != AppContext.GetEditorState().GetAxis() ||
-            StatusData.LastLockState != AppContext.GetEditorState().IsSnapEnabled())
+            StatusData.LastLockState != AppContext.GetEditorState().IsCutAbove())
         {
             StatusData.LastEditMode = AppContext.GetEditorState().GetAxis();
-            StatusData.LastLockState = AppContext.GetEditorState().IsSnapEnabled();
-            AxisStatus.Text = AppContext.GetEditorState().IsSnapEnabled() ? "Snap" : "Free";
+            StatusData.LastLockState = AppContext.GetEditorState().IsCutAbove();
+            AxisStatus.Text = AppContext.GetEditorState().IsCutAbove() ? "Snap" : "Free";
             if (AppContext.GetEditorState().GetAxis() == Axis.X)
             {
                 AxisStatus.Text += @" (width)";

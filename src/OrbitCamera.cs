@@ -483,7 +483,7 @@ sealed class OrbitCamera
 		{
 			Axis axis = AppContext.GetEditorState().GetAxis();
 			float cameraCoordinate = (axis == Axis.X) ? location.X : (axis == Axis.Y ? location.Y : location.Z);
-			AppContext.GetEditorState().SetSnapEnabled(cameraCoordinate > AppContext.GetEditorState().GetLayer());
+			AppContext.GetEditorState().SetCutAbove(cameraCoordinate > AppContext.GetEditorState().GetLayer());
 		}
 	}
 

@@ -22,7 +22,7 @@ public abstract class Tool {
     public virtual void OnMouseUp() { }
     public virtual void HandleClick() { }
     public virtual void OnMouseMove() { }
-    public virtual void ApplyVoxel() { }
+    public virtual void OnAdjacentMove() { }
     public virtual void ClearPreview() { ArrayCopy = null; }
     public virtual void Update(float ms) { }
     public virtual void Prepare() { }

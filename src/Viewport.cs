@@ -246,17 +246,17 @@ internal sealed class Viewport: UserControl {
 	}
 	
 	
-	public Vector3 ScreenToWorld (int x, int y, float depth, Matrix4x4 view, Matrix4x4 projection) {
+	public Vector3 ScreenToWorld (int x, int y, float depth, Matrix4x4 projection, Matrix4x4 view) {
 		// x and y are screen coordinates.
 		Point client = PointToClient(new Point(x, y));
-		return Unproject(new Vector3((float) client.X, (float) client.Y, depth), view, projection);
+		return Unproject(new Vector3(client.X, client.Y, depth), projection, view);
 	}
 	
-	private Vector3 Unproject (Vector3 a, Matrix4x4 view, Matrix4x4 projection) {
+	private Vector3 Unproject (Vector3 a, Matrix4x4 projection, Matrix4x4 view) {
 		float minDepth = 0f;
 		float maxDepth = 1f;
 		
-		Matrix4x4 inverse = (projection * view).Invert();
+		Matrix4x4 inverse = (view * projection).Invert();
 		// Maps the client pixel to -1..1 with y flipped. On an 800-wide control, x 400 becomes 0,
 		// and y 0 becomes +1.
 		a.X = (a.X - 0f) / Width * 2f - 1f;
@@ -454,7 +454,7 @@ internal sealed class Viewport: UserControl {
 		cameraTarget = AppContext.GetEditorState().GetView().Target;
 		cameraUp = AppContext.GetEditorState().GetView().Up;
 		sliceAxis = AppContext.GetEditorState().GetAxis();
-		cutAbove = AppContext.GetEditorState().IsSnapEnabled();
+		cutAbove = AppContext.GetEditorState().IsCutAbove();
 		sliceIndex = AppContext.GetEditorState().GetLayer();
 		
 		cursor = AppContext.GetEditorState().GetHoverVoxel();

@@ -151,7 +151,7 @@ public class AppTests
         Key(' ');
         Assert.Equal((Axis)(((byte)axis + 1) % 3), state.GetAxis());
         Key('h');
-        Assert.True(state.IsSnapEnabled());
+        Assert.True(state.IsCutAbove());
         Key('v');
         Key('v');
         Key('c');

@@ -49,7 +49,7 @@ public class ToolTests
     static void Adjacent(int x, int y, int z)
     {
         typeof(EditorState).GetField("adjacentVoxel", Any).SetValue(AppContext.GetEditorState(), new VoxelCoord(x, y, z));
-        AppContext.GetActiveTool().ApplyVoxel();
+        AppContext.GetActiveTool().OnAdjacentMove();
     }
 
     static void Call(string handler, EventArgs e) { typeof(MainForm).GetMethod(handler, Any).Invoke(form, new object[] { null, e }); }

@@ -25,7 +25,7 @@ namespace Paint3D.Tools {
         /// does not recolour it.
         /// </summary>
         public override void OnMouseMove() {
-            if (!AppContext.GetEditorState().IsSnapChecked() ||
+            if (!AppContext.GetEditorState().IsPickChecked() ||
                 (AppContext.GetEditorState().GetPrimaryColor().A == 0)) {
                 // Before a stroke starts, the document is cloned again on every move, so the
                 // preview shows only the single voxel under the cursor.
@@ -44,8 +44,8 @@ namespace Paint3D.Tools {
         /// Nearest mode places the voxel next to the face under the mouse, and only into an empty
         /// cell.
         /// </summary>
-        public override void ApplyVoxel() {
-            if (AppContext.GetEditorState().IsSnapChecked())
+        public override void OnAdjacentMove() {
+            if (AppContext.GetEditorState().IsPickChecked())
                 if (AppContext.GetEditorState().GetPrimaryColor().A != 0) {
                     if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                     VoxelCoord Pos = AppContext.GetEditorState().GetAdjacentVoxel();
@@ -65,12 +65,12 @@ namespace Paint3D.Tools {
         /// </summary>
         public override void OnMouseDown() {
             if (!Started) {
-                if (AppContext.GetEditorState().IsSnapChecked() &&
+                if (AppContext.GetEditorState().IsPickChecked() &&
                     (AppContext.GetEditorState().GetPrimaryColor().A != 0)) {
                     if (AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetAdjacentVoxel())) {
                         ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                         Started = true;
-                        ApplyVoxel();
+                        OnAdjacentMove();
                     }
                 } else {
                     VoxelCoord Pos = AppContext.GetEditorState().GetHoverVoxel();

@@ -113,7 +113,7 @@ namespace Paint3D.Tools {
 			// size is 0.
 			int internalSizePlusOne = Math.Max(1, internalSize + size);
 
-			if (doingWhole && size == 0 && AppContext.GetEditorState().IsSnapChecked()) {
+			if (doingWhole && size == 0 && AppContext.GetEditorState().IsPickChecked()) {
 				point = AppContext.GetEditorState().GetAdjacentVoxel();
 			}
 
