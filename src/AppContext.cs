@@ -81,7 +81,7 @@ internal static class AppContext
             timer.Reset();
             timer.Start();
 
-            GetMainForm().OnDragOverHandler(deltaTime);
+            GetMainForm().UpdateStatus(deltaTime);
             GetEditorState().GetView().Update(deltaTime);
             GetActiveTool().Update(deltaTime);
 

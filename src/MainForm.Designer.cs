@@ -100,14 +100,14 @@ sealed partial class MainForm
         ToolsSeparator1 = new ToolStripSeparator();
         CropItem = new ToolStripMenuItem();
         TrimItem = new ToolStripMenuItem();
-        ResizeItem2 = new ToolStripMenuItem();
-        HelpDialogItem = new ToolStripMenuItem();
-        OptionsDialogItem = new ToolStripMenuItem();
         ResizeItem = new ToolStripMenuItem();
-        TransformItem = new ToolStripMenuItem();
-        SelectionActionItem = new ToolStripMenuItem();
+        MoveItem = new ToolStripMenuItem();
+        BooleanItem = new ToolStripMenuItem();
+        RotateItem = new ToolStripMenuItem();
+        AntiAliasItem = new ToolStripMenuItem();
+        FillInteriorItem = new ToolStripMenuItem();
         ShadeItem = new ToolStripMenuItem();
-        FillItem = new ToolStripMenuItem();
+        ClearItem = new ToolStripMenuItem();
         ToolsSeparator2 = new ToolStripSeparator();
         PluginsMenu = new ToolStripMenuItem();
         PluginItem = new ToolStripMenuItem();
@@ -124,13 +124,13 @@ sealed partial class MainForm
         toolPanel = new Panel();
         DevTriggerPanel = new Panel();
         sideBarPanel = new Panel();
-        RepeatBox = new NumericUpDown();
-        UICheck = new CheckBox();
-        PreviewCheck = new CheckBox();
-        SymmetryCheck = new CheckBox();
-        DoubleCheck = new CheckBox();
-        OverdrawBox = new NumericUpDown();
-        DetectCheck = new CheckBox();
+        GrowSpeedBox = new NumericUpDown();
+        MatchAlphaCheck = new CheckBox();
+        SolidCheck = new CheckBox();
+        GlobalCheck = new CheckBox();
+        Work3DCheck = new CheckBox();
+        BrushSizeBox = new NumericUpDown();
+        RoundCheck = new CheckBox();
         SideBarSeparator = new Label();
         ColorPanel = new Panel();
         PaletteButtonsPanel = new Panel();
@@ -200,8 +200,8 @@ sealed partial class MainForm
         LeftPanel.SuspendLayout();
         toolPanel.SuspendLayout();
         sideBarPanel.SuspendLayout();
-        ((ISupportInitialize)RepeatBox).BeginInit();
-        ((ISupportInitialize)OverdrawBox).BeginInit();
+        ((ISupportInitialize)GrowSpeedBox).BeginInit();
+        ((ISupportInitialize)BrushSizeBox).BeginInit();
         ColorPanel.SuspendLayout();
         PaletteButtonsPanel.SuspendLayout();
         ((ISupportInitialize)SecondaryLevelBar).BeginInit();
@@ -896,14 +896,14 @@ sealed partial class MainForm
             ToolsSeparator1,
             CropItem,
             TrimItem,
-            ResizeItem2,
-            HelpDialogItem,
-            OptionsDialogItem,
             ResizeItem,
-            TransformItem,
-            SelectionActionItem,
+            MoveItem,
+            BooleanItem,
+            RotateItem,
+            AntiAliasItem,
+            FillInteriorItem,
             ShadeItem,
-            FillItem,
+            ClearItem,
             ToolsSeparator2,
             PluginsMenu,
             ScriptItem});
@@ -938,49 +938,49 @@ sealed partial class MainForm
         TrimItem.Text = StringResources.GetString(-1142236913);
         TrimItem.Click += new System.EventHandler(TrimItem_Click);
         //
-        // ResizeItem2
-        //
-        ResizeItem2.Name = StringResources.GetString(-1142236902);
-        ResizeItem2.Size = new Size(229, 22);
-        ResizeItem2.Text = StringResources.GetString(-1142236426);
-        ResizeItem2.Click += new System.EventHandler(ResizeItem2_Click);
-        //
-        // HelpDialogItem
-        //
-        HelpDialogItem.Name = StringResources.GetString(-1142236475);
-        HelpDialogItem.Size = new Size(229, 22);
-        HelpDialogItem.Text = StringResources.GetString(-1142236464);
-        HelpDialogItem.Click += new System.EventHandler(HelpDialogItem_Click);
-        //
-        // OptionsDialogItem
-        //
-        OptionsDialogItem.Name = StringResources.GetString(-1142236506);
-        OptionsDialogItem.Size = new Size(229, 22);
-        OptionsDialogItem.Text = StringResources.GetString(-1142236495);
-        OptionsDialogItem.Click += new System.EventHandler(OptionsDialogItem_Click);
-        //
         // ResizeItem
         //
-        ResizeItem.Name = StringResources.GetString(-1142236537);
-        ResizeItem.ShortcutKeys = Keys.R | Keys.Control;
+        ResizeItem.Name = StringResources.GetString(-1142236902);
         ResizeItem.Size = new Size(229, 22);
-        ResizeItem.Text = StringResources.GetString(-1142236516);
+        ResizeItem.Text = StringResources.GetString(-1142236426);
         ResizeItem.Click += new System.EventHandler(ResizeItem_Click);
         //
-        // TransformItem
+        // MoveItem
         //
-        TransformItem.Name = StringResources.GetString(-1142236564);
-        TransformItem.Size = new Size(229, 22);
-        TransformItem.Text = StringResources.GetString(-1142236551);
-        TransformItem.Click += new System.EventHandler(TransformItem_Click);
+        MoveItem.Name = StringResources.GetString(-1142236475);
+        MoveItem.Size = new Size(229, 22);
+        MoveItem.Text = StringResources.GetString(-1142236464);
+        MoveItem.Click += new System.EventHandler(MoveItem_Click);
         //
-        // SelectionActionItem
+        // BooleanItem
         //
-        SelectionActionItem.Name = StringResources.GetString(-1142236599);
-        SelectionActionItem.ShortcutKeys = Keys.I | Keys.Control;
-        SelectionActionItem.Size = new Size(229, 22);
-        SelectionActionItem.Text = StringResources.GetString(-1142236628);
-        SelectionActionItem.Click += new System.EventHandler(SelectionActionItem_Click);
+        BooleanItem.Name = StringResources.GetString(-1142236506);
+        BooleanItem.Size = new Size(229, 22);
+        BooleanItem.Text = StringResources.GetString(-1142236495);
+        BooleanItem.Click += new System.EventHandler(BooleanItem_Click);
+        //
+        // RotateItem
+        //
+        RotateItem.Name = StringResources.GetString(-1142236537);
+        RotateItem.ShortcutKeys = Keys.R | Keys.Control;
+        RotateItem.Size = new Size(229, 22);
+        RotateItem.Text = StringResources.GetString(-1142236516);
+        RotateItem.Click += new System.EventHandler(RotateItem_Click);
+        //
+        // AntiAliasItem
+        //
+        AntiAliasItem.Name = StringResources.GetString(-1142236564);
+        AntiAliasItem.Size = new Size(229, 22);
+        AntiAliasItem.Text = StringResources.GetString(-1142236551);
+        AntiAliasItem.Click += new System.EventHandler(AntiAliasItem_Click);
+        //
+        // FillInteriorItem
+        //
+        FillInteriorItem.Name = StringResources.GetString(-1142236599);
+        FillInteriorItem.ShortcutKeys = Keys.I | Keys.Control;
+        FillInteriorItem.Size = new Size(229, 22);
+        FillInteriorItem.Text = StringResources.GetString(-1142236628);
+        FillInteriorItem.Click += new System.EventHandler(FillInteriorItem_Click);
         //
         // ShadeItem
         //
@@ -989,13 +989,13 @@ sealed partial class MainForm
         ShadeItem.Text = StringResources.GetString(-1142236656);
         ShadeItem.Click += new System.EventHandler(ShadeItem_Click);
         //
-        // FillItem
+        // ClearItem
         //
-        FillItem.Name = StringResources.GetString(-1142236187);
-        FillItem.ShortcutKeys = Keys.N | Keys.Shift | Keys.Control;
-        FillItem.Size = new Size(229, 22);
-        FillItem.Text = StringResources.GetString(-1142236175);
-        FillItem.Click += new System.EventHandler(FillItem_Click);
+        ClearItem.Name = StringResources.GetString(-1142236187);
+        ClearItem.ShortcutKeys = Keys.N | Keys.Shift | Keys.Control;
+        ClearItem.Size = new Size(229, 22);
+        ClearItem.Text = StringResources.GetString(-1142236175);
+        ClearItem.Click += new System.EventHandler(ClearItem_Click);
         //
         // ToolsSeparator2
         //
@@ -1142,111 +1142,111 @@ sealed partial class MainForm
         //
         // sideBarPanel
         //
-        sideBarPanel.Controls.Add(RepeatBox);
-        sideBarPanel.Controls.Add(UICheck);
-        sideBarPanel.Controls.Add(PreviewCheck);
-        sideBarPanel.Controls.Add(SymmetryCheck);
-        sideBarPanel.Controls.Add(DoubleCheck);
-        sideBarPanel.Controls.Add(OverdrawBox);
-        sideBarPanel.Controls.Add(DetectCheck);
+        sideBarPanel.Controls.Add(GrowSpeedBox);
+        sideBarPanel.Controls.Add(MatchAlphaCheck);
+        sideBarPanel.Controls.Add(SolidCheck);
+        sideBarPanel.Controls.Add(GlobalCheck);
+        sideBarPanel.Controls.Add(Work3DCheck);
+        sideBarPanel.Controls.Add(BrushSizeBox);
+        sideBarPanel.Controls.Add(RoundCheck);
         sideBarPanel.Location = new Point(3, 279);
         sideBarPanel.Name = StringResources.GetString(-1142236143);
         sideBarPanel.Size = new Size(56, 176);
         sideBarPanel.TabIndex = 40;
         //
-        // RepeatBox
+        // GrowSpeedBox
         //
-        RepeatBox.Location = new Point(6, 149);
-        RepeatBox.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
-        RepeatBox.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-        RepeatBox.Name = StringResources.GetString(-1142235672);
-        RepeatBox.Size = new Size(44, 20);
-        RepeatBox.TabIndex = 42;
-        toolTip.SetToolTip(RepeatBox, StringResources.GetString(-1142235705));
-        RepeatBox.Value = new decimal(new int[] { 10, 0, 0, 0 });
-        RepeatBox.Visible = false;
+        GrowSpeedBox.Location = new Point(6, 149);
+        GrowSpeedBox.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
+        GrowSpeedBox.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+        GrowSpeedBox.Name = StringResources.GetString(-1142235672);
+        GrowSpeedBox.Size = new Size(44, 20);
+        GrowSpeedBox.TabIndex = 42;
+        toolTip.SetToolTip(GrowSpeedBox, StringResources.GetString(-1142235705));
+        GrowSpeedBox.Value = new decimal(new int[] { 10, 0, 0, 0 });
+        GrowSpeedBox.Visible = false;
         //
-        // UICheck
+        // MatchAlphaCheck
         //
-        UICheck.AutoSize = true;
-        UICheck.FlatStyle = FlatStyle.System;
-        UICheck.Font = new Font(StringResources.GetString(-1142240962), 7f, FontStyle.Regular, GraphicsUnit.Point, 0);
-        UICheck.Location = new Point(6, 125);
-        UICheck.Name = StringResources.GetString(-1142235686);
-        UICheck.Size = new Size(59, 18);
-        UICheck.TabIndex = 41;
-        UICheck.Text = StringResources.GetString(-1142231936);
-        toolTip.SetToolTip(UICheck, StringResources.GetString(-1142235727));
-        UICheck.UseVisualStyleBackColor = true;
-        UICheck.Visible = false;
+        MatchAlphaCheck.AutoSize = true;
+        MatchAlphaCheck.FlatStyle = FlatStyle.System;
+        MatchAlphaCheck.Font = new Font(StringResources.GetString(-1142240962), 7f, FontStyle.Regular, GraphicsUnit.Point, 0);
+        MatchAlphaCheck.Location = new Point(6, 125);
+        MatchAlphaCheck.Name = StringResources.GetString(-1142235686);
+        MatchAlphaCheck.Size = new Size(59, 18);
+        MatchAlphaCheck.TabIndex = 41;
+        MatchAlphaCheck.Text = StringResources.GetString(-1142231936);
+        toolTip.SetToolTip(MatchAlphaCheck, StringResources.GetString(-1142235727));
+        MatchAlphaCheck.UseVisualStyleBackColor = true;
+        MatchAlphaCheck.Visible = false;
         //
-        // PreviewCheck
+        // SolidCheck
         //
-        PreviewCheck.AutoSize = true;
-        PreviewCheck.FlatStyle = FlatStyle.System;
-        PreviewCheck.Font = new Font(StringResources.GetString(-1142240962), 7f, FontStyle.Regular, GraphicsUnit.Point, 0);
-        PreviewCheck.Location = new Point(6, 3);
-        PreviewCheck.Name = StringResources.GetString(-1142235756);
-        PreviewCheck.Size = new Size(55, 18);
-        PreviewCheck.TabIndex = 19;
-        PreviewCheck.Text = StringResources.GetString(-1142233097);
-        toolTip.SetToolTip(PreviewCheck, StringResources.GetString(-1142235805));
-        PreviewCheck.UseVisualStyleBackColor = true;
-        PreviewCheck.Visible = false;
+        SolidCheck.AutoSize = true;
+        SolidCheck.FlatStyle = FlatStyle.System;
+        SolidCheck.Font = new Font(StringResources.GetString(-1142240962), 7f, FontStyle.Regular, GraphicsUnit.Point, 0);
+        SolidCheck.Location = new Point(6, 3);
+        SolidCheck.Name = StringResources.GetString(-1142235756);
+        SolidCheck.Size = new Size(55, 18);
+        SolidCheck.TabIndex = 19;
+        SolidCheck.Text = StringResources.GetString(-1142233097);
+        toolTip.SetToolTip(SolidCheck, StringResources.GetString(-1142235805));
+        SolidCheck.UseVisualStyleBackColor = true;
+        SolidCheck.Visible = false;
         //
-        // SymmetryCheck
+        // GlobalCheck
         //
-        SymmetryCheck.AutoSize = true;
-        SymmetryCheck.FlatStyle = FlatStyle.System;
-        SymmetryCheck.Font = new Font(StringResources.GetString(-1142240962), 7f, FontStyle.Regular, GraphicsUnit.Point, 0);
-        SymmetryCheck.Location = new Point(6, 101);
-        SymmetryCheck.Name = StringResources.GetString(-1142235818);
-        SymmetryCheck.Size = new Size(62, 18);
-        SymmetryCheck.TabIndex = 39;
-        SymmetryCheck.Text = StringResources.GetString(-1142231885);
-        toolTip.SetToolTip(SymmetryCheck, StringResources.GetString(-1142235858));
-        SymmetryCheck.UseVisualStyleBackColor = true;
-        SymmetryCheck.Visible = false;
+        GlobalCheck.AutoSize = true;
+        GlobalCheck.FlatStyle = FlatStyle.System;
+        GlobalCheck.Font = new Font(StringResources.GetString(-1142240962), 7f, FontStyle.Regular, GraphicsUnit.Point, 0);
+        GlobalCheck.Location = new Point(6, 101);
+        GlobalCheck.Name = StringResources.GetString(-1142235818);
+        GlobalCheck.Size = new Size(62, 18);
+        GlobalCheck.TabIndex = 39;
+        GlobalCheck.Text = StringResources.GetString(-1142231885);
+        toolTip.SetToolTip(GlobalCheck, StringResources.GetString(-1142235858));
+        GlobalCheck.UseVisualStyleBackColor = true;
+        GlobalCheck.Visible = false;
         //
-        // DoubleCheck
+        // Work3DCheck
         //
-        DoubleCheck.AutoSize = true;
-        DoubleCheck.FlatStyle = FlatStyle.System;
-        DoubleCheck.Font = new Font(StringResources.GetString(-1142240962), 7f, FontStyle.Regular, GraphicsUnit.Point, 0);
-        DoubleCheck.Location = new Point(6, 27);
-        DoubleCheck.Name = StringResources.GetString(-1142235902);
-        DoubleCheck.Size = new Size(46, 18);
-        DoubleCheck.TabIndex = 16;
-        DoubleCheck.Text = StringResources.GetString(-1142234826);
-        toolTip.SetToolTip(DoubleCheck, StringResources.GetString(-1142235874));
-        DoubleCheck.UseVisualStyleBackColor = true;
-        DoubleCheck.Visible = false;
+        Work3DCheck.AutoSize = true;
+        Work3DCheck.FlatStyle = FlatStyle.System;
+        Work3DCheck.Font = new Font(StringResources.GetString(-1142240962), 7f, FontStyle.Regular, GraphicsUnit.Point, 0);
+        Work3DCheck.Location = new Point(6, 27);
+        Work3DCheck.Name = StringResources.GetString(-1142235902);
+        Work3DCheck.Size = new Size(46, 18);
+        Work3DCheck.TabIndex = 16;
+        Work3DCheck.Text = StringResources.GetString(-1142234826);
+        toolTip.SetToolTip(Work3DCheck, StringResources.GetString(-1142235874));
+        Work3DCheck.UseVisualStyleBackColor = true;
+        Work3DCheck.Visible = false;
         //
-        // OverdrawBox
+        // BrushSizeBox
         //
-        OverdrawBox.Location = new Point(6, 51);
-        OverdrawBox.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
-        OverdrawBox.Name = StringResources.GetString(-1142235407);
-        OverdrawBox.Size = new Size(44, 20);
-        OverdrawBox.TabIndex = 16;
-        toolTip.SetToolTip(OverdrawBox, StringResources.GetString(-1142235441));
-        OverdrawBox.Visible = false;
+        BrushSizeBox.Location = new Point(6, 51);
+        BrushSizeBox.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
+        BrushSizeBox.Name = StringResources.GetString(-1142235407);
+        BrushSizeBox.Size = new Size(44, 20);
+        BrushSizeBox.TabIndex = 16;
+        toolTip.SetToolTip(BrushSizeBox, StringResources.GetString(-1142235441));
+        BrushSizeBox.Visible = false;
         //
-        // DetectCheck
+        // RoundCheck
         //
-        DetectCheck.AutoSize = true;
-        DetectCheck.Checked = true;
-        DetectCheck.CheckState = CheckState.Checked;
-        DetectCheck.FlatStyle = FlatStyle.System;
-        DetectCheck.Font = new Font(StringResources.GetString(-1142240962), 7f, FontStyle.Regular, GraphicsUnit.Point, 0);
-        DetectCheck.Location = new Point(6, 77);
-        DetectCheck.Name = StringResources.GetString(-1142235483);
-        DetectCheck.Size = new Size(63, 18);
-        DetectCheck.TabIndex = 34;
-        DetectCheck.Text = StringResources.GetString(-1142234671);
-        toolTip.SetToolTip(DetectCheck, StringResources.GetString(-1142235460));
-        DetectCheck.UseVisualStyleBackColor = true;
-        DetectCheck.Visible = false;
+        RoundCheck.AutoSize = true;
+        RoundCheck.Checked = true;
+        RoundCheck.CheckState = CheckState.Checked;
+        RoundCheck.FlatStyle = FlatStyle.System;
+        RoundCheck.Font = new Font(StringResources.GetString(-1142240962), 7f, FontStyle.Regular, GraphicsUnit.Point, 0);
+        RoundCheck.Location = new Point(6, 77);
+        RoundCheck.Name = StringResources.GetString(-1142235483);
+        RoundCheck.Size = new Size(63, 18);
+        RoundCheck.TabIndex = 34;
+        RoundCheck.Text = StringResources.GetString(-1142234671);
+        toolTip.SetToolTip(RoundCheck, StringResources.GetString(-1142235460));
+        RoundCheck.UseVisualStyleBackColor = true;
+        RoundCheck.Visible = false;
         //
         // SideBarSeparator
         //
@@ -1957,8 +1957,8 @@ sealed partial class MainForm
         toolPanel.ResumeLayout(false);
         sideBarPanel.ResumeLayout(false);
         sideBarPanel.PerformLayout();
-        ((ISupportInitialize)RepeatBox).EndInit();
-        ((ISupportInitialize)OverdrawBox).EndInit();
+        ((ISupportInitialize)GrowSpeedBox).EndInit();
+        ((ISupportInitialize)BrushSizeBox).EndInit();
         ColorPanel.ResumeLayout(false);
         PaletteButtonsPanel.ResumeLayout(false);
         ((ISupportInitialize)SecondaryLevelBar).EndInit();
@@ -1986,7 +1986,7 @@ sealed partial class MainForm
     private ToolStripMenuItem ExitItem;
     private ToolStripMenuItem EditMenu;
     private ToolStripMenuItem ViewMenu;
-    private ToolStripMenuItem OptionsDialogItem;
+    private ToolStripMenuItem BooleanItem;
     private ToolStripMenuItem HelpMenu;
     private ToolStripSeparator HelpSeparator;
     private ToolStripMenuItem AboutItem;
@@ -2005,12 +2005,12 @@ sealed partial class MainForm
     private NumericUpDown PrimaryLevelBox;
     private NumericUpDown SecondaryLevelBox;
     private ToolStripStatusLabel AxisStatus;
-    private ToolStripMenuItem SelectionActionItem;
-    private ToolStripMenuItem ResizeItem;
-    private ToolStripMenuItem HelpDialogItem;
-    public NumericUpDown OverdrawBox;
-    public CheckBox DoubleCheck;
-    public CheckBox PreviewCheck;
+    private ToolStripMenuItem FillInteriorItem;
+    private ToolStripMenuItem RotateItem;
+    private ToolStripMenuItem MoveItem;
+    public NumericUpDown BrushSizeBox;
+    public CheckBox Work3DCheck;
+    public CheckBox SolidCheck;
     public Viewport viewport;
     private ToolStripSeparator EditSeparator1;
     private ToolStripMenuItem CutItem;
@@ -2054,7 +2054,7 @@ sealed partial class MainForm
     private ToolStripMenuItem UndoItem;
     public CheckBox PickCheck;
     public CheckBox ExtraCheck;
-    private ToolStripMenuItem ResizeItem2;
+    private ToolStripMenuItem ResizeItem;
     private ToolStripMenuItem HelpItem;
     private ToolStripMenuItem TipsItem;
     private ToolStripMenuItem WebsiteItem;
@@ -2073,7 +2073,7 @@ sealed partial class MainForm
     private ToolStripMenuItem PositionItem;
     private ToolStripMenuItem ToolItem;
     public ToolStripMenuItem CropItem;
-    public CheckBox DetectCheck;
+    public CheckBox RoundCheck;
     private ToolStripMenuItem CameraMenu;
     private ToolStripMenuItem ResetViewItem;
     private ToolStripMenuItem ZoomInItem;
@@ -2101,17 +2101,17 @@ sealed partial class MainForm
     private ToolStripMenuItem OrbitModeItem;
     private CheckBox OrbitCheck;
     private CheckBox LookAtCheck;
-    public CheckBox SymmetryCheck;
+    public CheckBox GlobalCheck;
     public Panel sideBarPanel;
-    public CheckBox UICheck;
+    public CheckBox MatchAlphaCheck;
     private ToolStripMenuItem ShadeItem;
     private ToolStripMenuItem TrimItem;
-    private ToolStripMenuItem TransformItem;
+    private ToolStripMenuItem AntiAliasItem;
     private ToolStripMenuItem CopyToFileItem;
     private ToolStripMenuItem PasteFromFileItem;
     private ToolStripMenuItem CopyImageToFileItem;
     private ToolStripMenuItem PasteImageFromFileItem;
-    public NumericUpDown RepeatBox;
+    public NumericUpDown GrowSpeedBox;
     private ToolStripMenuItem PluginItem;
     private ToolStripSeparator PluginsSeparator;
     private ToolStripMenuItem ScriptItem;
@@ -2131,7 +2131,7 @@ sealed partial class MainForm
     private Panel ColorPanel;
     public Panel toolPanel;
     private ToolStripMenuItem OptionsItem;
-    private ToolStripMenuItem FillItem;
+    private ToolStripMenuItem ClearItem;
     private ToolButton ToolButton01;
     private ToolButton ToolButton18;
     private ToolButton ToolButton17;

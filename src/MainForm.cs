@@ -40,14 +40,14 @@ sealed partial class MainForm : Form
     {
         public float ElapsedTime;
         public string LastFilePath;
-        public EditorMode LastViewMode;
+        public EditorMode LastEditorMode;
         public int LastWidth, LastDepth, LastHeight;
-        public Axis LastEditMode;
-        public bool LastLockState;
-        public int LastSliderValue;
+        public Axis LastAxis;
+        public bool LastCutAbove;
+        public int LastLayer;
         public VoxelCoord LastPosition;
         public string LastStatusText;
-        public bool LastUndoAvailable, LastRedoAvailable;
+        public bool LastAutoSwitchAxis, LastAutoSwitchSide;
     }
     private ViewState StatusData;
 
@@ -113,8 +113,8 @@ sealed partial class MainForm : Form
         //Startup tips
         if (AppContext.GetOptions().ShowStartupTips)
         {
-            StartupTipsForm SUT = new StartupTipsForm();
-            SUT.ShowDialog();
+            StartupTipsForm STD = new StartupTipsForm();
+            STD.ShowDialog();
         }
     }
 
@@ -303,46 +303,46 @@ sealed partial class MainForm : Form
                 ToolButton17.Activate();
                 break;
 
-            //Preview
+            //Solid
             case ',':
-                PreviewCheck.Checked = !PreviewCheck.Checked;
+                SolidCheck.Checked = !SolidCheck.Checked;
                 break;
 
-            //Double-sided
+            //Work in 3D
             case '3':
-                DoubleCheck.Checked = !DoubleCheck.Checked;
+                Work3DCheck.Checked = !Work3DCheck.Checked;
                 break;
 
-            //Overdraw
+            //Brush size
             case '+':
-                OverdrawBox.UpButton();
+                BrushSizeBox.UpButton();
                 break;
 
             case '-':
-                OverdrawBox.DownButton();
+                BrushSizeBox.DownButton();
                 break;
 
-            //Toggle ovr. detect.
+            //Round
             case 'u':
-                DetectCheck.Checked = !DetectCheck.Checked;
+                RoundCheck.Checked = !RoundCheck.Checked;
                 break;
 
-            //Symmetry
+            //Global
             case 'j':
-                SymmetryCheck.Checked = !SymmetryCheck.Checked;
+                GlobalCheck.Checked = !GlobalCheck.Checked;
                 break;
 
             case '.':
-                UICheck.Checked = !UICheck.Checked;
+                MatchAlphaCheck.Checked = !MatchAlphaCheck.Checked;
                 break;
 
-            //Repeat count
+            //Grow speed
             case '*':
-                RepeatBox.UpButton();
+                GrowSpeedBox.UpButton();
                 break;
 
             case '/':
-                RepeatBox.DownButton();
+                GrowSpeedBox.DownButton();
                 break;
 
             //Cancel current tool action
@@ -679,8 +679,8 @@ sealed partial class MainForm : Form
         AppContext.GetActiveTool().Reset();
         if (SaveReminder())
         {
-            NewModelDialog NPD = new NewModelDialog();
-            NPD.ShowDialog();
+            NewModelDialog NMD = new NewModelDialog();
+            NMD.ShowDialog();
         }
     }
 
@@ -1120,15 +1120,15 @@ sealed partial class MainForm : Form
     //Options window
     private void OptionsItem_Click(object sender, EventArgs e)
     {
-        OptionsWindow VMD = new OptionsWindow();
-        VMD.Show(this);
+        OptionsWindow OW = new OptionsWindow();
+        OW.Show(this);
     }
 
     //Canvas settings
     private void CanvasSettingsItem_Click(object sender, EventArgs e)
     {
-        CanvasSettingsDialog RD = new CanvasSettingsDialog();
-        RD.ShowDialog();
+        CanvasSettingsDialog CSD = new CanvasSettingsDialog();
+        CSD.ShowDialog();
     }
 
     //Crop to selection
@@ -1159,45 +1159,45 @@ sealed partial class MainForm : Form
     }
 
     //Resize
-    private void ResizeItem2_Click(object sender, EventArgs e)
+    private void ResizeItem_Click(object sender, EventArgs e)
     {
         ResizeDialog RD = new ResizeDialog();
         RD.ShowDialog();
     }
 
-    //Help dialog
-    private void HelpDialogItem_Click(object sender, EventArgs e)
+    //Move
+    private void MoveItem_Click(object sender, EventArgs e)
     {
-        MoveDialog HD = new MoveDialog();
-        HD.ShowDialog();
+        MoveDialog MD = new MoveDialog();
+        MD.ShowDialog();
     }
 
-    //Options dialog
-    private void OptionsDialogItem_Click(object sender, EventArgs e)
+    //Boolean
+    private void BooleanItem_Click(object sender, EventArgs e)
     {
-        BooleanDialog OD = new BooleanDialog();
-        OD.ShowDialog();
+        BooleanDialog BD = new BooleanDialog();
+        BD.ShowDialog();
     }
 
-    //Resize
-    private void ResizeItem_Click(object sender, EventArgs e)
+    //Rotate
+    private void RotateItem_Click(object sender, EventArgs e)
     {
         RotateDialog RD = new RotateDialog();
         RD.ShowDialog();
     }
 
-    //Transform
-    private void TransformItem_Click(object sender, EventArgs e)
+    //Anti-alias
+    private void AntiAliasItem_Click(object sender, EventArgs e)
     {
-        AntiAliasDialog TD = new AntiAliasDialog();
-        TD.ShowDialog();
+        AntiAliasDialog AAD = new AntiAliasDialog();
+        AAD.ShowDialog();
     }
 
-    //Selection actions
-    private void SelectionActionItem_Click(object sender, EventArgs e)
+    //Fill interior
+    private void FillInteriorItem_Click(object sender, EventArgs e)
     {
-        FillInteriorDialog SD = new FillInteriorDialog();
-        SD.ShowDialog();
+        FillInteriorDialog FID = new FillInteriorDialog();
+        FID.ShowDialog();
     }
 
     //Shade interior
@@ -1214,8 +1214,8 @@ sealed partial class MainForm : Form
         AppContext.GetDocument().ShadeInterior();
     }
 
-    //Fill
-    private void FillItem_Click(object sender, EventArgs e)
+    //Clear
+    private void ClearItem_Click(object sender, EventArgs e)
     {
         if (AppContext.GetActiveTool() is SelectionTool && ((SelectionTool)AppContext.GetActiveTool()).HasSelection())
         {
@@ -1731,7 +1731,7 @@ sealed partial class MainForm : Form
     }
 
     //Update status
-    public void OnDragOverHandler(float delta)
+    public void UpdateStatus(float delta)
     {
         StatusData.ElapsedTime += delta;
         if (StatusData.ElapsedTime >= 1000f)
@@ -1744,15 +1744,15 @@ sealed partial class MainForm : Form
             StatusData.LastFilePath = AppContext.GetDocument().GetName();
             Text = (AppContext.GetDocument().GetName() == string.Empty ? "[untitled]" : Path.GetFileName(AppContext.GetDocument().GetName())) + StringResources.GetString(-1142239722);
         }
-        if (StatusData.LastViewMode != AppContext.GetOptions().CurrentEditorMode)
+        if (StatusData.LastEditorMode != AppContext.GetOptions().CurrentEditorMode)
         {
-            StatusData.LastViewMode = AppContext.GetOptions().CurrentEditorMode;
+            StatusData.LastEditorMode = AppContext.GetOptions().CurrentEditorMode;
             ModeStatus.Text = AppContext.GetOptions().CurrentEditorMode == EditorMode.View ? "View" : "Edit";
         }
         if (StatusData.LastWidth != AppContext.GetDocument().GetWidth() ||
             StatusData.LastDepth != AppContext.GetDocument().GetHeight() ||
             StatusData.LastHeight != AppContext.GetDocument().GetDepth() ||
-            StatusData.LastEditMode != AppContext.GetEditorState().GetAxis())
+            StatusData.LastAxis != AppContext.GetEditorState().GetAxis())
         {
             StatusData.LastWidth = AppContext.GetDocument().GetWidth();
             StatusData.LastDepth = AppContext.GetDocument().GetHeight();
@@ -1774,11 +1774,11 @@ sealed partial class MainForm : Form
                 LayerBar.Maximum = AppContext.GetDocument().GetDepth() - 1;
             }
         }
-        if (StatusData.LastEditMode != AppContext.GetEditorState().GetAxis() ||
-            StatusData.LastLockState != AppContext.GetEditorState().IsCutAbove())
+        if (StatusData.LastAxis != AppContext.GetEditorState().GetAxis() ||
+            StatusData.LastCutAbove != AppContext.GetEditorState().IsCutAbove())
         {
-            StatusData.LastEditMode = AppContext.GetEditorState().GetAxis();
-            StatusData.LastLockState = AppContext.GetEditorState().IsCutAbove();
+            StatusData.LastAxis = AppContext.GetEditorState().GetAxis();
+            StatusData.LastCutAbove = AppContext.GetEditorState().IsCutAbove();
             AxisStatus.Text = AppContext.GetEditorState().IsCutAbove() ? "Snap" : "Free";
             if (AppContext.GetEditorState().GetAxis() == Axis.X)
             {
@@ -1793,9 +1793,9 @@ sealed partial class MainForm : Form
                 AxisStatus.Text += @" (height)";
             }
         }
-        if (StatusData.LastSliderValue != AppContext.GetEditorState().GetLayer())
+        if (StatusData.LastLayer != AppContext.GetEditorState().GetLayer())
         {
-            StatusData.LastSliderValue = AppContext.GetEditorState().GetLayer();
+            StatusData.LastLayer = AppContext.GetEditorState().GetLayer();
             if (AppContext.GetEditorState().GetLayer() != LayerBar.Value)
             {
                 LayerBar.Value = AppContext.GetEditorState().GetLayer();
@@ -1813,14 +1813,14 @@ sealed partial class MainForm : Form
             StatusData.LastStatusText = AppContext.GetActiveTool().GetStatusText();
             ToolStatus.Text = AppContext.GetActiveTool().GetStatusText();
         }
-        if (StatusData.LastUndoAvailable != AppContext.GetOptions().IsAutoSwitchAxis())
+        if (StatusData.LastAutoSwitchAxis != AppContext.GetOptions().IsAutoSwitchAxis())
         {
-            StatusData.LastUndoAvailable = AppContext.GetOptions().IsAutoSwitchAxis();
+            StatusData.LastAutoSwitchAxis = AppContext.GetOptions().IsAutoSwitchAxis();
             AxisButton.Enabled = !AppContext.GetOptions().IsAutoSwitchAxis();
         }
-        if (StatusData.LastRedoAvailable != AppContext.GetOptions().IsAutoSwitchSide())
+        if (StatusData.LastAutoSwitchSide != AppContext.GetOptions().IsAutoSwitchSide())
         {
-            StatusData.LastRedoAvailable = AppContext.GetOptions().IsAutoSwitchSide();
+            StatusData.LastAutoSwitchSide = AppContext.GetOptions().IsAutoSwitchSide();
             LockButton.Enabled = !AppContext.GetOptions().IsAutoSwitchSide();
         }
     }

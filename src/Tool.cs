@@ -75,8 +75,8 @@ public abstract class Tool {
     static void ShowSideBar(string[] hints) {
         MainForm form = AppContext.GetMainForm();
         foreach (Control c in form.sideBarPanel.Controls) {
-            string caption = c == form.OverdrawBox ? StringResources.GetString(-1142233839) :
-                c == form.RepeatBox ? StringResources.GetString(-1142233585) : c.Text;
+            string caption = c == form.BrushSizeBox ? StringResources.GetString(-1142233839) :
+                c == form.GrowSpeedBox ? StringResources.GetString(-1142233585) : c.Text;
             int slot = Array.IndexOf(hints, caption);
             c.Visible = slot >= 0;
             if (slot >= 0) c.Top = 3 + 24 * slot;

@@ -30,7 +30,7 @@ public class AppTests
         typeof(AppContext).GetField("tool", Any).SetValue(null, Activator.CreateInstance(tool));
         if (form == null) AppContext.SetMainForm(new MainForm());
         if (!form.Visible) form.Show();
-        form.OnDragOverHandler(0f);
+        form.UpdateStatus(0f);
         Get<TrackBar>(form, "LayerBar").Value = 0;
         AppContext.GetEditorState().SetPrimaryColor(new Voxel(255, 0, 0));
     }

@@ -30,10 +30,10 @@ public class ToolTests
             form.Show();
         }
         AppContext.SetMainForm(form);
-        form.PickCheck.Checked = form.DoubleCheck.Checked = form.DetectCheck.Checked = false;
-        form.SymmetryCheck.Checked = form.UICheck.Checked = form.PreviewCheck.Checked = false;
-        form.OverdrawBox.Value = 0;
-        form.RepeatBox.Value = 1;
+        form.PickCheck.Checked = form.Work3DCheck.Checked = form.RoundCheck.Checked = false;
+        form.GlobalCheck.Checked = form.MatchAlphaCheck.Checked = form.SolidCheck.Checked = false;
+        form.BrushSizeBox.Value = 0;
+        form.GrowSpeedBox.Value = 1;
         AppContext.GetEditorState().SetPrimaryColor(Red);
         tool.OnActivate();
         return form;
@@ -77,12 +77,12 @@ public class ToolTests
     public void KeysAndButtonsActivateToolsShowTheirOptionsAndDescribeThemOnHover()
     {
         MainForm f = Start(new EllipseTool());
-        Control[] sideBar = { f.PreviewCheck, f.DoubleCheck, f.OverdrawBox, f.DetectCheck, f.SymmetryCheck, f.UICheck, f.RepeatBox };
-        Control[] brush = { f.DoubleCheck, f.OverdrawBox, f.DetectCheck }, none = { };
+        Control[] sideBar = { f.SolidCheck, f.Work3DCheck, f.BrushSizeBox, f.RoundCheck, f.GlobalCheck, f.MatchAlphaCheck, f.GrowSpeedBox };
+        Control[] brush = { f.Work3DCheck, f.BrushSizeBox, f.RoundCheck }, none = { };
         var keys = new (char, Type, Control[])[] { ('b', typeof(BrushTool), brush), ('2', typeof(LineTool), brush),
-            ('4', typeof(FillTool), new Control[] { f.DoubleCheck, f.SymmetryCheck, f.UICheck }), ('0', typeof(EllipseTool), none),
-            ('i', typeof(AddVoxelTool), none), ('g', typeof(GrowTool), new Control[] { f.OverdrawBox, f.DetectCheck, f.RepeatBox }),
-            ('8', typeof(ExtrusionTool), new Control[] { f.PreviewCheck }) };
+            ('4', typeof(FillTool), new Control[] { f.Work3DCheck, f.GlobalCheck, f.MatchAlphaCheck }), ('0', typeof(EllipseTool), none),
+            ('i', typeof(AddVoxelTool), none), ('g', typeof(GrowTool), new Control[] { f.BrushSizeBox, f.RoundCheck, f.GrowSpeedBox }),
+            ('8', typeof(ExtrusionTool), new Control[] { f.SolidCheck }) };
         foreach (var key in keys)
         {
             Key(key.Item1);
@@ -91,7 +91,7 @@ public class ToolTests
                 Assert.Equal(Array.IndexOf(key.Item3, c) >= 0, c.Visible);
         }
         Key('g');   // the shown options stack from the top in hint order
-        Assert.True(f.OverdrawBox.Top == 3 && f.DetectCheck.Top == 27 && f.RepeatBox.Top == 51);
+        Assert.True(f.BrushSizeBox.Top == 3 && f.RoundCheck.Top == 27 && f.GrowSpeedBox.Top == 51);
 
         ToolButton eraser = (ToolButton)typeof(MainForm).GetField("ToolButton04", Any).GetValue(f);
         eraser.Activate();
@@ -115,7 +115,7 @@ public class ToolTests
     public void BrushStrokePaintsAlongTheDragAndUndoesAsOneStep()
     {
         MainForm f = Start(new BrushTool());
-        f.OverdrawBox.Value = 1;
+        f.BrushSizeBox.Value = 1;
         Hover(1, 2, 1);
         Assert.Equal(9, Count(AppContext.GetActiveTool().GetPreview(), c => c == Red));
         Assert.Equal(0, Filled());
@@ -139,9 +139,9 @@ public class ToolTests
         MainForm f = Start(new BrushTool());
         Func<bool, bool, int, int> stamp = (solid, round, size) =>
         {
-            f.DoubleCheck.Checked = solid;
-            f.DetectCheck.Checked = round;
-            f.OverdrawBox.Value = size;
+            f.Work3DCheck.Checked = solid;
+            f.RoundCheck.Checked = round;
+            f.BrushSizeBox.Value = size;
             Hover(4, 4, 4);
             Hover(4, 3, 4);
             return Count(AppContext.GetActiveTool().GetPreview(), c => c == Red);
@@ -209,7 +209,7 @@ public class ToolTests
 
         Start(new LineTool());
         Click(0, 0, 4);
-        f.OverdrawBox.Value = 2;
+        f.BrushSizeBox.Value = 2;
         Click(6, 0, 4);
         Func<int, int> column = x => { int n = 0; for (int z = 0; z < 8; z++) if (At(x, 0, z).A != 0) n++; return n; };
         Assert.Equal(1, column(0));
@@ -264,9 +264,9 @@ public class ToolTests
         Func<bool, bool, bool, int, int> fill = (volume, global, alpha, x) =>
         {
             MainForm f = Start(new FillTool());
-            f.DoubleCheck.Checked = volume;
-            f.SymmetryCheck.Checked = global;
-            f.UICheck.Checked = alpha;
+            f.Work3DCheck.Checked = volume;
+            f.GlobalCheck.Checked = global;
+            f.MatchAlphaCheck.Checked = alpha;
             Box(3, 0, 0, 3, 7, 7, Red);
             Set(5, 0, 5, Green);
             AppContext.GetEditorState().SetPrimaryColor(Blue);
@@ -287,8 +287,8 @@ public class ToolTests
     public void GrowAddsVoxelsWhileTheButtonIsHeldAndATransparentColorErodes()
     {
         MainForm f = Start(new GrowTool());
-        f.RepeatBox.Value = 3;
-        f.OverdrawBox.Value = 1;
+        f.GrowSpeedBox.Value = 3;
+        f.BrushSizeBox.Value = 1;
         Box(0, 0, 0, 7, 0, 7, Red);
         Hover(4, 0, 4);
         Mouse("Down");
@@ -310,7 +310,7 @@ public class ToolTests
     public void SquareGrowthFillsTheDeepestCellAlongTheSurfaceNormalFirst()
     {
         MainForm f = Start(new GrowTool());
-        f.OverdrawBox.Value = 2;
+        f.BrushSizeBox.Value = 2;
         Box(0, 0, 0, 7, 3, 7, Red);
         Set(6, 3, 6, new Color(0, 0, 0, 0));
         // The pit scores lower than the surface cells above, but lies deeper.
@@ -344,7 +344,7 @@ public class ToolTests
         foreach (bool solid in new[] { false, true })
         {
             Start(new ExtrusionTool());
-            f.PreviewCheck.Checked = solid;
+            f.SolidCheck.Checked = solid;
             AppContext.GetEditorState().SetSecondaryColor(Blue);
             Box(1, 0, 1, 2, 7, 1, Green);
             Set(1, 4, 1, Red);

@@ -32,13 +32,13 @@ namespace Paint3D.Tools {
             if (!Started) {
                 ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                 if (AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetHoverVoxel())) {
-                    if (AppContext.GetMainForm().DoubleCheck.Checked)
+                    if (AppContext.GetMainForm().Work3DCheck.Checked)
                         PlotSolid(AppContext.GetEditorState().GetHoverVoxel());
                     else PlotFlat(AppContext.GetEditorState().GetHoverVoxel());
                 }
             } else {
                 Action<VoxelCoord> A;
-                if (AppContext.GetMainForm().DoubleCheck.Checked)
+                if (AppContext.GetMainForm().Work3DCheck.Checked)
                     A = new Action<VoxelCoord>(PlotSolid);
                 else A = new Action<VoxelCoord>(PlotFlat);
                 LineTool.TraverseLine(StartPoint, AppContext.GetEditorState().GetHoverVoxel(), A);
@@ -74,8 +74,8 @@ namespace Paint3D.Tools {
         /// outside the image are skipped.
         /// </summary>
         void PlotFlat(VoxelCoord Pos) {
-            int r = (int)AppContext.GetMainForm().OverdrawBox.Value;
-            bool Smooth = AppContext.GetMainForm().DetectCheck.Checked;
+            int r = (int)AppContext.GetMainForm().BrushSizeBox.Value;
+            bool Smooth = AppContext.GetMainForm().RoundCheck.Checked;
             Utilities.Color C = (UseSecondaryColor ? AppContext.GetEditorState().GetSecondaryColor() : AppContext.GetEditorState().GetPrimaryColor());
 
             if (AppContext.GetEditorState().GetAxis() == Axis.X) {
@@ -128,8 +128,8 @@ namespace Paint3D.Tools {
         /// example, r=1 keeps 7 of the 27 cells.
         /// </summary>
         void PlotSolid(VoxelCoord Pos) {
-            int r = (int)AppContext.GetMainForm().OverdrawBox.Value;
-            bool Smooth = AppContext.GetMainForm().DetectCheck.Checked;
+            int r = (int)AppContext.GetMainForm().BrushSizeBox.Value;
+            bool Smooth = AppContext.GetMainForm().RoundCheck.Checked;
             Utilities.Color C = (UseSecondaryColor ? AppContext.GetEditorState().GetSecondaryColor() : AppContext.GetEditorState().GetPrimaryColor());
 
             for (int X = Pos.X - r; X <= (Pos.X + r); ++X) {

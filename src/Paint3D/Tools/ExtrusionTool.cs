@@ -108,7 +108,7 @@ namespace Paint3D.Tools {
 		private void Extrusion() {
 
 			VoxelCoord target = AppContext.GetEditorState().GetHoverVoxel();                          // Destination voxel location.
-			bool solid = AppContext.GetMainForm().PreviewCheck.Checked;
+			bool solid = AppContext.GetMainForm().SolidCheck.Checked;
 			Color backColor = AppContext.GetEditorState().GetSecondaryColor();
 
 #pragma warning disable IDE0018

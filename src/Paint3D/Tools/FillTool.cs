@@ -36,9 +36,9 @@ namespace Paint3D.Tools {
 					return;
 				}
 				AppContext.GetEditorState().GetUndoManager().RecordChange();
-				if (AppContext.GetMainForm().SymmetryCheck.Checked) {
+				if (AppContext.GetMainForm().GlobalCheck.Checked) {
 					FillAll(colorToReplace, replacementColor, AppContext.GetEditorState().GetHoverVoxel());
-				} else if (AppContext.GetMainForm().DoubleCheck.Checked) {
+				} else if (AppContext.GetMainForm().Work3DCheck.Checked) {
 					FloodFillVolume(colorToReplace, replacementColor, AppContext.GetEditorState().GetHoverVoxel());
 				} else {
 					FloodFillPlane(colorToReplace, replacementColor, AppContext.GetEditorState().GetHoverVoxel());
@@ -57,11 +57,11 @@ namespace Paint3D.Tools {
 		/// slice is scanned.
 		/// </summary>
 		private void FillAll(Color colorToReplace, Color replacement, VoxelCoord test) {
-			bool matchAlpha = AppContext.GetMainForm().UICheck.Checked;
+			bool matchAlpha = AppContext.GetMainForm().MatchAlphaCheck.Checked;
 			byte alphaToMatch = colorToReplace.A;
 			int minX = 0, minY = 0, minZ = 0;
 			int maxX = AppContext.GetDocument().GetWidth() - 1, maxY = AppContext.GetDocument().GetHeight() - 1, maxZ = AppContext.GetDocument().GetDepth() - 1;
-			if (!AppContext.GetMainForm().DoubleCheck.Checked) {
+			if (!AppContext.GetMainForm().Work3DCheck.Checked) {
 				if (AppContext.GetEditorState().GetAxis() == Axis.X) {
 					minX = maxX = test.X;
 				} else if (AppContext.GetEditorState().GetAxis() == Axis.Y) {
@@ -88,7 +88,7 @@ namespace Paint3D.Tools {
 		/// stack.
 		/// </summary>
 		private void FloodFillPlane(Color colorToReplace, Color replacement, VoxelCoord test) {
-			bool matchAlpha = AppContext.GetMainForm().UICheck.Checked;
+			bool matchAlpha = AppContext.GetMainForm().MatchAlphaCheck.Checked;
 			byte alphaToMatch = colorToReplace.A;
 			System.Collections.Generic.Stack<VoxelCoord> stk = new System.Collections.Generic.Stack<VoxelCoord>();
 			stk.Push(test);
@@ -109,7 +109,7 @@ namespace Paint3D.Tools {
 		}
 
 		private void FloodFillVolume(Color colorToReplace, Color replacement, VoxelCoord test) {
-			bool matchAlpha = AppContext.GetMainForm().UICheck.Checked;
+			bool matchAlpha = AppContext.GetMainForm().MatchAlphaCheck.Checked;
 			byte alphaToMatch = colorToReplace.A;
 			System.Collections.Generic.Stack<VoxelCoord> stk = new System.Collections.Generic.Stack<VoxelCoord>();
 			stk.Push(test);

@@ -46,11 +46,11 @@ namespace Paint3D.Tools {
 		public override void Update(float strength) {
 			if (growing) {
 				Color replacementColor = useSecondaryColor ? AppContext.GetEditorState().GetSecondaryColor() : AppContext.GetEditorState().GetPrimaryColor();
-				int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
+				int size = (int)AppContext.GetMainForm().BrushSizeBox.Value;
 				// The multiplier can be fractional, so the loop runs ceil(multiplier) times and
 				// the last pass is scaled by the fraction. For 2.5 with threshold 4, the passes
 				// add 4, 4 and 2 voxels.
-				float multiplier = 0.001f * strength * (float)AppContext.GetMainForm().RepeatBox.Value;
+				float multiplier = 0.001f * strength * (float)AppContext.GetMainForm().GrowSpeedBox.Value;
 				// Size 0 adds half a voxel per pass, so through remainder one voxel grows every
 				// two passes.
 				float threshold = size == 0 ? 0.5f : size * size;
@@ -100,9 +100,9 @@ namespace Paint3D.Tools {
 
 			bool doingWhole = a.A != 0;
 			bool doingClear = !doingWhole;
-			bool squareSize = !AppContext.GetMainForm().DetectCheck.Checked;
+			bool squareSize = !AppContext.GetMainForm().RoundCheck.Checked;
 
-			int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
+			int size = (int)AppContext.GetMainForm().BrushSizeBox.Value;
 			// Large brushes score with a smaller neighborhood to limit the cubic cost: size 9
 			// gives 4, and size 12 gives 4.
 			int internalSize = size <= 6 ? size : size <= 10 ? size / 2 : size / 3;

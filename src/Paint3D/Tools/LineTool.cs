@@ -48,7 +48,7 @@ namespace Paint3D.Tools {
 				ArrayCopy = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 
 				Action<VoxelCoord> brush;
-				if (AppContext.GetMainForm().DoubleCheck.Checked) {
+				if (AppContext.GetMainForm().Work3DCheck.Checked) {
 					brush = DrawVolumeBrush;
 				} else {
 					brush = DrawPlaneBrush;
@@ -70,7 +70,7 @@ namespace Paint3D.Tools {
 
 			// When not drawing, the preview shows only the brush at the cursor.
 			ArrayCopy = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
-			if (AppContext.GetMainForm().DoubleCheck.Checked) {
+			if (AppContext.GetMainForm().Work3DCheck.Checked) {
 				DrawVolumeBrush(AppContext.GetEditorState().GetHoverVoxel());
 			} else {
 				DrawPlaneBrush(AppContext.GetEditorState().GetHoverVoxel());
@@ -80,7 +80,7 @@ namespace Paint3D.Tools {
 		public override void HandleClick() {
 			if (!drawing) {
 				start = AppContext.GetEditorState().GetHoverVoxel();
-				startSize = (int)AppContext.GetMainForm().OverdrawBox.Value;
+				startSize = (int)AppContext.GetMainForm().BrushSizeBox.Value;
 				drawing = true;
 				OnMouseMove();
 				return;
@@ -101,9 +101,9 @@ namespace Paint3D.Tools {
 
 		private void DrawPlaneBrush(VoxelCoord point3) {
 
-			bool squareSize = !AppContext.GetMainForm().DetectCheck.Checked; //just a setting
+			bool squareSize = !AppContext.GetMainForm().RoundCheck.Checked; //just a setting
 			Color replacementColor = AppContext.GetEditorState().GetPrimaryColor();
-			int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
+			int size = (int)AppContext.GetMainForm().BrushSizeBox.Value;
 			int sizeSquared = size * size;
 
 			// The size is interpolated by the distance from the start over the line length. Start
@@ -172,9 +172,9 @@ namespace Paint3D.Tools {
 
 		private void DrawVolumeBrush(VoxelCoord a) {
 
-			bool squareSize = !AppContext.GetMainForm().DetectCheck.Checked; //just a setting
+			bool squareSize = !AppContext.GetMainForm().RoundCheck.Checked; //just a setting
 			Color replacementColor = AppContext.GetEditorState().GetPrimaryColor();
-			int size = (int)AppContext.GetMainForm().OverdrawBox.Value;
+			int size = (int)AppContext.GetMainForm().BrushSizeBox.Value;
 			int sizeSquared = size * size;
 
 			if (drawing && size != startSize && end != start) {
