@@ -58,7 +58,7 @@ public class ColorSwatch : Control
         MainForm form = AppContext.GetMainForm();
         if (SwatchIndex >= 0)
         {
-            (e.Button == MouseButtons.Right ? form.whiteSwatch : form.blackSwatch).SetColor(GetColor());
+            (e.Button == MouseButtons.Right ? form.secondarySwatch : form.primarySwatch).SetColor(GetColor());
             return;
         }
         form.colorDialog.Color = GetColor();

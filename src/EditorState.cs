@@ -66,12 +66,12 @@ sealed class EditorState
         int alpha;
         if (!swapped)
         {
-            swatch = AppContext.GetMainForm().blackSwatch.BackColor;
+            swatch = AppContext.GetMainForm().primarySwatch.BackColor;
             alpha = AppContext.GetMainForm().PrimaryLevelBar.Value;
         }
         else
         {
-            swatch = AppContext.GetMainForm().whiteSwatch.BackColor;
+            swatch = AppContext.GetMainForm().secondarySwatch.BackColor;
             alpha = AppContext.GetMainForm().SecondaryLevelBar.Value;
         }
         return new Color(swatch.R, swatch.G, swatch.B, (byte)alpha);
@@ -83,12 +83,12 @@ sealed class EditorState
         if (!swapped)
         {
             AppContext.GetMainForm().PrimaryLevelBar.Value = value.A;
-            AppContext.GetMainForm().blackSwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
+            AppContext.GetMainForm().primarySwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
         }
         else
         {
             AppContext.GetMainForm().SecondaryLevelBar.Value = value.A;
-            AppContext.GetMainForm().whiteSwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
+            AppContext.GetMainForm().secondarySwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
         }
     }
 
@@ -99,12 +99,12 @@ sealed class EditorState
         int alpha;
         if (!swapped)
         {
-            swatch = AppContext.GetMainForm().whiteSwatch.BackColor;
+            swatch = AppContext.GetMainForm().secondarySwatch.BackColor;
             alpha = AppContext.GetMainForm().SecondaryLevelBar.Value;
         }
         else
         {
-            swatch = AppContext.GetMainForm().blackSwatch.BackColor;
+            swatch = AppContext.GetMainForm().primarySwatch.BackColor;
             alpha = AppContext.GetMainForm().PrimaryLevelBar.Value;
         }
         return new Color(swatch.R, swatch.G, swatch.B, (byte)alpha);
@@ -116,12 +116,12 @@ sealed class EditorState
         if (!swapped)
         {
             AppContext.GetMainForm().SecondaryLevelBar.Value = value.A;
-            AppContext.GetMainForm().whiteSwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
+            AppContext.GetMainForm().secondarySwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
         }
         else
         {
             AppContext.GetMainForm().PrimaryLevelBar.Value = value.A;
-            AppContext.GetMainForm().blackSwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
+            AppContext.GetMainForm().primarySwatch.BackColor = System.Drawing.Color.FromArgb(value.R, value.G, value.B);
         }
     }
 

@@ -3,7 +3,7 @@
 /// </summary>
 public enum Axis : byte { X, Y, Z }
 
-public enum EditModeKind : byte { Orthogonal, Perspective }
+public enum ProjectionKind : byte { Orthogonal, Perspective }
 
 public enum LightingMode : byte { None, Simple, Advanced, Optimal }
 

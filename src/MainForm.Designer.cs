@@ -174,8 +174,8 @@ sealed partial class MainForm
         toolTip = new ToolTip(components);
         ColorSplitter = new TransparentSplitter();
         viewport = new Viewport();
-        whiteSwatch = new ColorSwatch();
-        blackSwatch = new ColorSwatch();
+        secondarySwatch = new ColorSwatch();
+        primarySwatch = new ColorSwatch();
         DevButton = new ToolButton();
         ToolButton18 = new ToolButton();
         ToolButton17 = new ToolButton();
@@ -1259,8 +1259,8 @@ sealed partial class MainForm
         // ColorPanel
         //
         ColorPanel.Controls.Add(PaletteButtonsPanel);
-        ColorPanel.Controls.Add(whiteSwatch);
-        ColorPanel.Controls.Add(blackSwatch);
+        ColorPanel.Controls.Add(secondarySwatch);
+        ColorPanel.Controls.Add(primarySwatch);
         ColorPanel.Controls.Add(SecondaryLevelBar);
         ColorPanel.Controls.Add(SecondaryLevelBox);
         ColorPanel.Controls.Add(SwapColorsButton);
@@ -1707,35 +1707,35 @@ sealed partial class MainForm
         viewport.MouseEnter += new System.EventHandler(Viewport_MouseEnter);
         viewport.KeyDown += new KeyEventHandler(Viewport_KeyDown);
         //
-        // whiteSwatch
+        // secondarySwatch
         //
-        whiteSwatch.AllowDrop = true;
-        whiteSwatch.Anchor = AnchorStyles.Left;
-        whiteSwatch.BackColor = Color.White;
-        whiteSwatch.BorderStyle = BorderStyle.Fixed3D;
-        whiteSwatch.SetColor(Color.White);
-        whiteSwatch.Location = new Point(110, 23);
-        whiteSwatch.MaximumSize = new Size(20, 20);
-        whiteSwatch.MinimumSize = new Size(20, 20);
-        whiteSwatch.Name = StringResources.GetString(-1142250690);
-        whiteSwatch.Size = new Size(20, 20);
-        whiteSwatch.TabIndex = 15;
-        toolTip.SetToolTip(whiteSwatch, StringResources.GetString(-1142250732));
+        secondarySwatch.AllowDrop = true;
+        secondarySwatch.Anchor = AnchorStyles.Left;
+        secondarySwatch.BackColor = Color.White;
+        secondarySwatch.BorderStyle = BorderStyle.Fixed3D;
+        secondarySwatch.SetColor(Color.White);
+        secondarySwatch.Location = new Point(110, 23);
+        secondarySwatch.MaximumSize = new Size(20, 20);
+        secondarySwatch.MinimumSize = new Size(20, 20);
+        secondarySwatch.Name = StringResources.GetString(-1142250690);
+        secondarySwatch.Size = new Size(20, 20);
+        secondarySwatch.TabIndex = 15;
+        toolTip.SetToolTip(secondarySwatch, StringResources.GetString(-1142250732));
         //
-        // blackSwatch
+        // primarySwatch
         //
-        blackSwatch.AllowDrop = true;
-        blackSwatch.Anchor = AnchorStyles.Left;
-        blackSwatch.BackColor = Color.Black;
-        blackSwatch.BorderStyle = BorderStyle.Fixed3D;
-        blackSwatch.SetColor(Color.Black);
-        blackSwatch.Location = new Point(110, 3);
-        blackSwatch.MaximumSize = new Size(20, 20);
-        blackSwatch.MinimumSize = new Size(20, 20);
-        blackSwatch.Name = StringResources.GetString(-1142250267);
-        blackSwatch.Size = new Size(20, 20);
-        blackSwatch.TabIndex = 14;
-        toolTip.SetToolTip(blackSwatch, StringResources.GetString(-1142250244));
+        primarySwatch.AllowDrop = true;
+        primarySwatch.Anchor = AnchorStyles.Left;
+        primarySwatch.BackColor = Color.Black;
+        primarySwatch.BorderStyle = BorderStyle.Fixed3D;
+        primarySwatch.SetColor(Color.Black);
+        primarySwatch.Location = new Point(110, 3);
+        primarySwatch.MaximumSize = new Size(20, 20);
+        primarySwatch.MinimumSize = new Size(20, 20);
+        primarySwatch.Name = StringResources.GetString(-1142250267);
+        primarySwatch.Size = new Size(20, 20);
+        primarySwatch.TabIndex = 14;
+        toolTip.SetToolTip(primarySwatch, StringResources.GetString(-1142250244));
         //
         // DevButton
         //
@@ -2037,7 +2037,7 @@ sealed partial class MainForm
     private NumericUpDown LayerBox;
     private Label SideBarSeparator;
     private Label ViewBarSeparator1;
-    public ColorSwatch blackSwatch;
+    public ColorSwatch primarySwatch;
     private ToolStripMenuItem StatusBarItem;
     private ToolStripMenuItem ColorBarItem;
     private ToolStripMenuItem ToolBarItem;
@@ -2045,7 +2045,7 @@ sealed partial class MainForm
     private ToolStripSeparator ViewSeparator1;
     public ToolStripMenuItem CanvasSettingsItem;
     public TrackBar SecondaryLevelBar;
-    public ColorSwatch whiteSwatch;
+    public ColorSwatch secondarySwatch;
     public ToolStripStatusLabel sizeLabel;
     public ColorDialog colorDialog;
     public ToolTip toolTip;

@@ -1006,8 +1006,8 @@ sealed partial class MainForm : Form
         RotateModeItem.Checked = RotateRadio.Checked;
         PanModeItem.Checked = PanRadio.Checked;
         OrbitModeItem.Checked = OrbitRadio.Checked;
-        OrthoItem.Checked = AppContext.GetOptions().GetProjection() == EditModeKind.Orthogonal;
-        PanoItem.Checked = AppContext.GetOptions().GetProjection() == EditModeKind.Perspective;
+        OrthoItem.Checked = AppContext.GetOptions().GetProjection() == ProjectionKind.Orthogonal;
+        PanoItem.Checked = AppContext.GetOptions().GetProjection() == ProjectionKind.Perspective;
     }
 
     //Reset view
@@ -1063,10 +1063,10 @@ sealed partial class MainForm : Form
     {
         if (AppContext.GetOptions().CurrentEditorMode == EditorMode.View)
         {
-            AppContext.GetOptions().ViewModeOptions.ProjectionSetting = EditModeKind.Orthogonal;
+            AppContext.GetOptions().ViewModeOptions.ProjectionSetting = ProjectionKind.Orthogonal;
             return;
         }
-        AppContext.GetOptions().EditModeOptions.ProjectionSetting = EditModeKind.Orthogonal;
+        AppContext.GetOptions().EditModeOptions.ProjectionSetting = ProjectionKind.Orthogonal;
     }
 
     //Set panoramic
@@ -1074,10 +1074,10 @@ sealed partial class MainForm : Form
     {
         if (AppContext.GetOptions().CurrentEditorMode == EditorMode.View)
         {
-            AppContext.GetOptions().ViewModeOptions.ProjectionSetting = EditModeKind.Perspective;
+            AppContext.GetOptions().ViewModeOptions.ProjectionSetting = ProjectionKind.Perspective;
             return;
         }
-        AppContext.GetOptions().EditModeOptions.ProjectionSetting = EditModeKind.Perspective;
+        AppContext.GetOptions().EditModeOptions.ProjectionSetting = ProjectionKind.Perspective;
     }
 
     //Preset camera angles
@@ -1379,7 +1379,7 @@ sealed partial class MainForm : Form
     //Add primary color to palette
     private void AddColorButton_Click(object sender, EventArgs e)
     {
-        customColors.Add(blackSwatch.GetColor());
+        customColors.Add(primarySwatch.GetColor());
         UpdateUserPalette();
     }
 

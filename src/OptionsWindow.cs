@@ -841,7 +841,7 @@ internal sealed class OptionsWindow : Form
 				// The colour makes a round trip through the signed ARGB int and an unsigned cast;
 				// LoadGraphicOptions casts back to int.
 				options.BackgroundColor.PackedValue = (uint) this.backgroundColorButton.BackColor.ToArgb();
-				options.ProjectionSetting = (EditModeKind) (byte) this.projectionComboBox.SelectedIndex;
+				options.ProjectionSetting = (ProjectionKind) (byte) this.projectionComboBox.SelectedIndex;
 				options.FOV = fov;
 				options.LightingSetting = (LightingMode) (byte) this.lightingComboBox.SelectedIndex;
 				options.LightingSmoothness = this.lightingSmoothnessComboBox.SelectedIndex;

@@ -10,8 +10,8 @@ sealed class OrbitCamera
 	float horAngle;
 	float verAngle;
 	float radius;
-	float horAngleSnapped;
-	float verAngleSnapped;
+	float rawYaw;
+	float rawPitch;
 	Vector3 location;
 	Vector3 viewLocation;
 	Vector3 viewUp;
@@ -94,11 +94,11 @@ sealed class OrbitCamera
 	/// Unsnapped mouse accumulation; Yaw and Pitch may jump to snap targets, and these keep the raw
 	/// angle so snapping can release smoothly.
 	/// </summary>
-	float HorizontalAngleSnapped
+	float RawYaw
 	{
 		get
 		{
-			return horAngleSnapped;
+			return rawYaw;
 		}
 		set
 		{
@@ -110,15 +110,15 @@ sealed class OrbitCamera
 			{
 				value += 6.283185f;
 			}
-			horAngleSnapped = value;
+			rawYaw = value;
 		}
 	}
 
-	float VerticalAngleSnapped
+	float RawPitch
 	{
 		get
 		{
-			return verAngleSnapped;
+			return rawPitch;
 		}
 		set
 		{
@@ -130,7 +130,7 @@ sealed class OrbitCamera
 			{
 				value += 6.283185f;
 			}
-			verAngleSnapped = value;
+			rawPitch = value;
 		}
 	}
 
@@ -194,8 +194,8 @@ sealed class OrbitCamera
 		Pitch = 1.570796f;
 		// 1.5 times the scaled model diagonal; for a 10×10×10 model at scale 1 that is about 26.0.
 		Radius = 1.5f * (AppContext.GetDocument().GetModelSize().ToVector3() * AppContext.GetDocument().GetScale()).Length();
-		HorizontalAngleSnapped = Yaw;
-		VerticalAngleSnapped = Pitch;
+		RawYaw = Yaw;
+		RawPitch = Pitch;
 		snapped = false;
 		originalAngles = true;
 	}
@@ -231,14 +231,14 @@ sealed class OrbitCamera
 		// view does not jump back.
 		if ((snapped) && !snap)
 		{
-			HorizontalAngleSnapped = Yaw;
-			VerticalAngleSnapped = Pitch;
+			RawYaw = Yaw;
+			RawPitch = Pitch;
 			snapped = false;
 		}
-		HorizontalAngleSnapped -= x / AppContext.GetOptions().CameraMouseSensitivity;
-		VerticalAngleSnapped -= y / AppContext.GetOptions().CameraMouseSensitivity;
-		Yaw = HorizontalAngleSnapped;
-		Pitch = VerticalAngleSnapped;
+		RawYaw -= x / AppContext.GetOptions().CameraMouseSensitivity;
+		RawPitch -= y / AppContext.GetOptions().CameraMouseSensitivity;
+		Yaw = RawYaw;
+		Pitch = RawPitch;
 		if (snap)
 		{
 			float interval = MathHelper.DegreesToRadians(AppContext.GetOptions().CameraSnapInterval);
@@ -269,7 +269,7 @@ sealed class OrbitCamera
 	public void PanByMouse(int ox, int oy, int cx, int cy)
 	{
 		Viewport viewport = AppContext.GetMainForm().viewport;
-		if (AppContext.GetOptions().GetProjection() == EditModeKind.Perspective)
+		if (AppContext.GetOptions().GetProjection() == ProjectionKind.Perspective)
 		{
 			Vector3 startNear = viewport.ScreenToWorld(ox, oy, 0f, ProjectionMatrix, ViewMatrix);
 			Vector3 startFar = viewport.ScreenToWorld(ox, oy, 1f, ProjectionMatrix, ViewMatrix);
@@ -386,8 +386,8 @@ sealed class OrbitCamera
 		}
 		Yaw = newHorAngle;
 		Pitch = newVerAngle;
-		HorizontalAngleSnapped = newHorAngle;
-		VerticalAngleSnapped = newVerAngle;
+		RawYaw = newHorAngle;
+		RawPitch = newVerAngle;
 		snapped = false;
 	}
 
@@ -395,8 +395,8 @@ sealed class OrbitCamera
 	{
 		Yaw = yaw;
 		Pitch = pitch;
-		HorizontalAngleSnapped = Yaw;
-		VerticalAngleSnapped = Pitch;
+		RawYaw = Yaw;
+		RawPitch = Pitch;
 		originalAngles = true;
 	} 
 
@@ -436,8 +436,8 @@ sealed class OrbitCamera
 		{
 			Yaw = 5.497787f;
 		}
-		HorizontalAngleSnapped = Yaw;
-		VerticalAngleSnapped = Pitch;
+		RawYaw = Yaw;
+		RawPitch = Pitch;
 		snapped = false;
 		originalAngles = true;
 	}
@@ -525,7 +525,7 @@ sealed class OrbitCamera
 			* Matrix4x4.CreateScale(AppContext.GetDocument().GetScale())
 			* Matrix4x4.LookAt(location, viewLocation, viewUp);
 		float ratio = (float)AppContext.GetMainForm().viewport.Width / (float)AppContext.GetMainForm().viewport.Height;
-		if (AppContext.GetOptions().GetProjection() == EditModeKind.Perspective)
+		if (AppContext.GetOptions().GetProjection() == ProjectionKind.Perspective)
 		{
 			projMatrix = Matrix4x4.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(AppContext.GetOptions().GetFov()), ratio, 1f, 10000f);
 			return;

@@ -14,8 +14,8 @@ internal sealed class ResizeDialog : Form {
     /// <summary>
     /// Widget containing texts with dimensions
     /// </summary>
-    private TextBox DimensionX, DimensionZ;
-    private TextBox DimensionY;
+    private TextBox DimensionZ, DimensionY;
+    private TextBox DimensionX;
     /// <summary>
     /// Labels describing textboxes
     /// </summary>
@@ -78,11 +78,11 @@ internal sealed class ResizeDialog : Form {
     /// Initializes widgets
     /// </summary>
     private void InitializeComponent() {
-        this.DimensionX = new System.Windows.Forms.TextBox();
-        this.l1 = new System.Windows.Forms.Label();
         this.DimensionZ = new System.Windows.Forms.TextBox();
-        this.l3 = new System.Windows.Forms.Label();
+        this.l1 = new System.Windows.Forms.Label();
         this.DimensionY = new System.Windows.Forms.TextBox();
+        this.l3 = new System.Windows.Forms.Label();
+        this.DimensionX = new System.Windows.Forms.TextBox();
         this.l5 = new System.Windows.Forms.Label();
         this.btnCancel = new System.Windows.Forms.Button();
         this.btnOk = new System.Windows.Forms.Button();
@@ -92,14 +92,14 @@ internal sealed class ResizeDialog : Form {
         this.cbMetrix = new System.Windows.Forms.ComboBox();
         this.SuspendLayout();
         // 
-        // DimensionX
+        // DimensionZ
         // 
-        this.DimensionX.Location = new System.Drawing.Point(35, 64);
-        this.DimensionX.Name = "DimensionX";
-        this.DimensionX.Size = new System.Drawing.Size(52, 20);
-        this.DimensionX.TabIndex = 23;
-        this.DimensionX.Text = "2";
-        this.DimensionX.TextChanged += new System.EventHandler(this.DimensionChanged);
+        this.DimensionZ.Location = new System.Drawing.Point(35, 64);
+        this.DimensionZ.Name = "DimensionZ";
+        this.DimensionZ.Size = new System.Drawing.Size(52, 20);
+        this.DimensionZ.TabIndex = 23;
+        this.DimensionZ.Text = "2";
+        this.DimensionZ.TextChanged += new System.EventHandler(this.DimensionChanged);
         // 
         // l1
         // 
@@ -110,14 +110,14 @@ internal sealed class ResizeDialog : Form {
         this.l1.TabIndex = 22;
         this.l1.Text = "Z:";
         // 
-        // DimensionZ
+        // DimensionY
         // 
-        this.DimensionZ.Location = new System.Drawing.Point(35, 38);
-        this.DimensionZ.Name = "DimensionZ";
-        this.DimensionZ.Size = new System.Drawing.Size(52, 20);
-        this.DimensionZ.TabIndex = 21;
-        this.DimensionZ.Text = "2";
-        this.DimensionZ.TextChanged += new System.EventHandler(this.DimensionChanged);
+        this.DimensionY.Location = new System.Drawing.Point(35, 38);
+        this.DimensionY.Name = "DimensionY";
+        this.DimensionY.Size = new System.Drawing.Size(52, 20);
+        this.DimensionY.TabIndex = 21;
+        this.DimensionY.Text = "2";
+        this.DimensionY.TextChanged += new System.EventHandler(this.DimensionChanged);
         // 
         // l3
         // 
@@ -128,14 +128,14 @@ internal sealed class ResizeDialog : Form {
         this.l3.TabIndex = 20;
         this.l3.Text = "Y:";
         // 
-        // DimensionY
+        // DimensionX
         // 
-        this.DimensionY.Location = new System.Drawing.Point(35, 12);
-        this.DimensionY.Name = "DimensionY";
-        this.DimensionY.Size = new System.Drawing.Size(52, 20);
-        this.DimensionY.TabIndex = 19;
-        this.DimensionY.Text = "2";
-        this.DimensionY.TextChanged += new System.EventHandler(this.DimensionChanged);
+        this.DimensionX.Location = new System.Drawing.Point(35, 12);
+        this.DimensionX.Name = "DimensionX";
+        this.DimensionX.Size = new System.Drawing.Size(52, 20);
+        this.DimensionX.TabIndex = 19;
+        this.DimensionX.Text = "2";
+        this.DimensionX.TextChanged += new System.EventHandler(this.DimensionChanged);
         // 
         // l5
         // 
@@ -221,11 +221,11 @@ internal sealed class ResizeDialog : Form {
         this.Controls.Add(this.chbPreserve);
         this.Controls.Add(this.lblVertical);
         this.Controls.Add(this.lblHorizontal);
-        this.Controls.Add(this.DimensionX);
-        this.Controls.Add(this.l1);
         this.Controls.Add(this.DimensionZ);
-        this.Controls.Add(this.l3);
+        this.Controls.Add(this.l1);
         this.Controls.Add(this.DimensionY);
+        this.Controls.Add(this.l3);
+        this.Controls.Add(this.DimensionX);
         this.Controls.Add(this.l5);
         this.Controls.Add(this.btnCancel);
         this.Controls.Add(this.btnOk);
@@ -248,21 +248,21 @@ internal sealed class ResizeDialog : Form {
     /// <param name="sender">Ok-button sender</param>
     /// <param name="e">Event paremters</param>
     private void btnOk_Click(object sender, EventArgs e) {
-        float gridSize;
-        float propHeight;
-        float propWidth;
+        float scaleX;
+        float scaleY;
+        float scaleZ;
         // All three values must parse and be strictly positive, which also keeps the scale factors
         // from being zero or negative.
-        if (Single.TryParse(this.DimensionY.Text, out gridSize) &&
-            Single.TryParse(this.DimensionZ.Text, out propHeight) &&
-            Single.TryParse(this.DimensionX.Text, out propWidth) && gridSize > 0 &&
-            propHeight > 0 && propWidth > 0) {
+        if (Single.TryParse(this.DimensionX.Text, out scaleX) &&
+            Single.TryParse(this.DimensionY.Text, out scaleY) &&
+            Single.TryParse(this.DimensionZ.Text, out scaleZ) && scaleX > 0 &&
+            scaleY > 0 && scaleZ > 0) {
             //Convert % to scale factor
             if (this.cbMetrix.SelectedIndex == 0) {
                 // Percent becomes a scale factor, for example 150 becomes 1.5.
-                gridSize = gridSize / 100f;
-                propHeight = propHeight / 100f;
-                propWidth = propWidth / 100f;
+                scaleX = scaleX / 100f;
+                scaleY = scaleY / 100f;
+                scaleZ = scaleZ / 100f;
             } else {
                 VoxelCoord modelSize;
                 if (AppContext.GetActiveTool() is SelectionTool &&
@@ -273,11 +273,10 @@ internal sealed class ResizeDialog : Form {
                     modelSize = AppContext.GetDocument().GetModelSize();
                 }
                 // Pixel targets are divided by the current size, for example 30 over a size of 20
-                // gives 1.5. The box named DimensionY is paired with X, DimensionZ with Y and
-                // DimensionX with Z, and the same pairing is used below.
-                gridSize = gridSize / modelSize.X;
-                propHeight = propHeight / modelSize.Y;
-                propWidth = propWidth / modelSize.Z;
+                // gives 1.5.
+                scaleX = scaleX / modelSize.X;
+                scaleY = scaleY / modelSize.Y;
+                scaleZ = scaleZ / modelSize.Z;
             }
 
             // The selection is resized in place with no undo entry here; only the whole-model
@@ -285,14 +284,14 @@ internal sealed class ResizeDialog : Form {
             if (AppContext.GetActiveTool() is SelectionTool && 
                 ((SelectionTool)AppContext.GetActiveTool()).HasSelection()) {
                 SelectionTool tool = (SelectionTool)AppContext.GetActiveTool();
-                tool.GetSelection().Resize(gridSize, propHeight, propWidth);
+                tool.GetSelection().Resize(scaleX, scaleY, scaleZ);
                 tool.RefreshPreview();
                 tool.UpdateSizeText();
             } else {
                 // The state is saved before the resize and an entry is added after it, so undo
                 // returns to the size before the change.
                 AppContext.GetEditorState().GetUndoManager().RecordChange();
-                AppContext.GetDocument().Resize(gridSize, propHeight, propWidth);
+                AppContext.GetDocument().Resize(scaleX, scaleY, scaleZ);
                 AppContext.GetEditorState().SetLayer(
                     AppContext.GetEditorState().GetLayer());
             }
@@ -325,25 +324,25 @@ internal sealed class ResizeDialog : Form {
             return;
         Loading = true;
         TextBox tb = (TextBox)sender;
-        float numb1, numb2, numb3;
+        float valueX, valueY, valueZ;
         if (this.chbPreserve.Checked && Single.TryParse(
-            this.DimensionY.Text, out numb1) && Single.TryParse(
-            this.DimensionZ.Text, out numb2) && Single.TryParse(
-            this.DimensionX.Text, out numb3) && numb1 > 0 &&
-            numb2 > 0 && numb3 > 0) {
+            this.DimensionX.Text, out valueX) && Single.TryParse(
+            this.DimensionY.Text, out valueY) && Single.TryParse(
+            this.DimensionZ.Text, out valueZ) && valueX > 0 &&
+            valueY > 0 && valueZ > 0) {
             //Changes are done by %. We simply copy value  from one field to all
             //others
             if (this.cbMetrix.SelectedIndex == 0) {
                 // Boxes are matched by Name, so every dimension box needs a distinct Name.
-                if (tb.Name == this.DimensionY.Name) {
-                    this.DimensionZ.Text = this.DimensionY.Text;
-                    this.DimensionX.Text = this.DimensionY.Text;
-                } else if (tb.Name == this.DimensionZ.Name) {
-                    this.DimensionY.Text = this.DimensionZ.Text;
-                    this.DimensionX.Text = this.DimensionZ.Text;
-                } else {
+                if (tb.Name == this.DimensionX.Name) {
                     this.DimensionY.Text = this.DimensionX.Text;
                     this.DimensionZ.Text = this.DimensionX.Text;
+                } else if (tb.Name == this.DimensionY.Name) {
+                    this.DimensionX.Text = this.DimensionY.Text;
+                    this.DimensionZ.Text = this.DimensionY.Text;
+                } else {
+                    this.DimensionX.Text = this.DimensionZ.Text;
+                    this.DimensionY.Text = this.DimensionZ.Text;
                 }
             } else {
                 //Changes are in pixels, we must convert it to remain relative sizes
@@ -356,17 +355,17 @@ internal sealed class ResizeDialog : Form {
                 } else {
                     model = AppContext.GetDocument().GetModelSize();
                 }
-                if (tb.Name == this.DimensionY.Name) {
+                if (tb.Name == this.DimensionX.Name) {
                     // Other boxes follow the edited one's ratio, rounded down; for example 30
                     // typed over a size of 20 with a second size of 10 gives 15.
-                    this.DimensionZ.Text = Math.Floor((numb1 / model.X * model.Y)).ToString();
-                    this.DimensionX.Text = Math.Floor((numb1 / model.X * model.Z)).ToString();
-                } else if (tb.Name == this.DimensionZ.Name) {
-                    this.DimensionY.Text = Math.Floor((numb2 / model.Y * model.X)).ToString();
-                    this.DimensionX.Text = Math.Floor((numb2 / model.Y * model.Z)).ToString();
+                    this.DimensionY.Text = Math.Floor((valueX / model.X * model.Y)).ToString();
+                    this.DimensionZ.Text = Math.Floor((valueX / model.X * model.Z)).ToString();
+                } else if (tb.Name == this.DimensionY.Name) {
+                    this.DimensionX.Text = Math.Floor((valueY / model.Y * model.X)).ToString();
+                    this.DimensionZ.Text = Math.Floor((valueY / model.Y * model.Z)).ToString();
                 } else {
-                    this.DimensionY.Text = Math.Floor((numb3 / model.Z * model.X)).ToString();
-                    this.DimensionZ.Text = Math.Floor((numb3 / model.Z * model.Y)).ToString();
+                    this.DimensionX.Text = Math.Floor((valueZ / model.Z * model.X)).ToString();
+                    this.DimensionY.Text = Math.Floor((valueZ / model.Z * model.Y)).ToString();
                 }
             }
         }
@@ -401,27 +400,27 @@ internal sealed class ResizeDialog : Form {
             modelSize = AppContext.GetDocument().GetModelSize();
         }
         //Try parse if first
-        float dimX, dimY, dimZ;
-        if (Single.TryParse(this.DimensionY.Text, out dimY) &&
-            Single.TryParse(this.DimensionZ.Text, out dimZ) &&
-            Single.TryParse(this.DimensionX.Text, out dimX) && dimY > 0 &&
-            dimZ > 0 && dimX > 0) {
+        float dimZ, dimX, dimY;
+        if (Single.TryParse(this.DimensionX.Text, out dimX) &&
+            Single.TryParse(this.DimensionY.Text, out dimY) &&
+            Single.TryParse(this.DimensionZ.Text, out dimZ) && dimX > 0 &&
+            dimY > 0 && dimZ > 0) {
             //Convert pixels to %
             if (this.cbMetrix.SelectedIndex == 0) {
                 // Pixels to percent, for example 30 over a size of 20 gives 150.
-                this.DimensionY.Text = ((100f * dimY) / modelSize.X).ToString();
-                this.DimensionZ.Text = ((100f * dimZ) / modelSize.Y).ToString();
-                this.DimensionX.Text = ((100f * dimX) / modelSize.Z).ToString();
+                this.DimensionX.Text = ((100f * dimX) / modelSize.X).ToString();
+                this.DimensionY.Text = ((100f * dimY) / modelSize.Y).ToString();
+                this.DimensionZ.Text = ((100f * dimZ) / modelSize.Z).ToString();
             } else {
                 //Convert % to pixels
-                this.DimensionY.Text = Math.Floor((modelSize.X *
-                    dimY) / 100f).ToString();
+                this.DimensionX.Text = Math.Floor((modelSize.X *
+                    dimX) / 100f).ToString();
                 // Percent to pixels is rounded down, so switching back and forth can lose a
                 // fraction.
-                this.DimensionZ.Text = Math.Floor((modelSize.Y *
+                this.DimensionY.Text = Math.Floor((modelSize.Y *
+                    dimY) / 100f).ToString();
+                this.DimensionZ.Text = Math.Floor((modelSize.Z *
                     dimZ) / 100f).ToString();
-                this.DimensionX.Text = Math.Floor((modelSize.Z *
-                    dimX) / 100f).ToString();
             }
         }
         //Accumulate function call
@@ -439,7 +438,7 @@ internal sealed class ResizeDialog : Form {
             return;
         if (this.chbPreserve.Checked) {
             // Checking the box makes Y the reference and aligns the other two boxes to it.
-            this.DimensionChanged(this.DimensionY,new EventArgs());
+            this.DimensionChanged(this.DimensionX,new EventArgs());
         }
     }
 

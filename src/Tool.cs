@@ -13,7 +13,7 @@ public abstract class Tool {
     /// The preview: a copy of the document the tool draws into until it commits. Null shows the
     /// document itself.
     /// </summary>
-    protected Color[,,] ArrayCopy;
+    protected Color[,,] Preview;
     string statusText = StringResources.GetString(-1142233772);
     bool overlayVisible;
     VoxelCoord boundsMin, boundsMax;
@@ -23,7 +23,7 @@ public abstract class Tool {
     public virtual void HandleClick() { }
     public virtual void OnMouseMove() { }
     public virtual void OnAdjacentMove() { }
-    public virtual void ClearPreview() { ArrayCopy = null; }
+    public virtual void ClearPreview() { Preview = null; }
     public virtual void Update(float ms) { }
     public virtual void Prepare() { }
 
@@ -31,7 +31,7 @@ public abstract class Tool {
     /// Cancels the action under way: drops the preview and the box, and the status goes idle.
     /// </summary>
     public virtual void Reset() {
-        ArrayCopy = null;
+        Preview = null;
         overlayVisible = false;
         SetStatus(StringResources.GetString(-1142233772));
     }
@@ -52,7 +52,7 @@ public abstract class Tool {
     /// </summary>
     public virtual string[] GetHints() { return new string[0]; }
 
-    public virtual Color[,,] GetPreview() { return ArrayCopy; }
+    public virtual Color[,,] GetPreview() { return Preview; }
     public virtual string GetStatusText() { return statusText; }
 
     /// <summary>

@@ -51,7 +51,7 @@ internal sealed class Viewport: UserControl {
 	// Ray trace
 	private bool quickRender = false;
 	private Color backgroundColor;
-	private EditModeKind projectionMode;
+	private ProjectionKind projectionMode;
 	private float fieldOfView;
 	private LightingMode lightingMode;
 	private int normalSmoothing;
@@ -427,7 +427,7 @@ internal sealed class Viewport: UserControl {
 		backgroundColor = AppContext.GetOptions().GetBackgroundColor();
 		// Quick render always uses perspective, which is why TraceRayQuick tests only
 		// cameraOutside.
-		projectionMode = quickRender ? EditModeKind.Perspective : AppContext.GetOptions().GetProjection();
+		projectionMode = quickRender ? ProjectionKind.Perspective : AppContext.GetOptions().GetProjection();
 		fieldOfView = AppContext.GetOptions().GetFov();
 		lightingMode = AppContext.GetOptions().GetLighting();
 		normalSmoothing = AppContext.GetOptions().GetLightingSmoothness();
@@ -472,7 +472,7 @@ internal sealed class Viewport: UserControl {
 		BitmapData data = backBuffer.LockBits(backRect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 		scan0 = data.Scan0;
 		
-		perspective = projectionMode == EditModeKind.Perspective;
+		perspective = projectionMode == ProjectionKind.Perspective;
 		drawFullBounds = sliceVisibility != SliceVisibility.Nothing;
 		uniformScale = voxelScale == Vector3.One;
 		

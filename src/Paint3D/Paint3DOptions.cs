@@ -148,7 +148,7 @@ namespace Paint3D {
             }
         }
 
-        internal EditModeKind GetProjection() {
+        internal ProjectionKind GetProjection() {
             switch (CurrentEditorMode) {
                 case EditorMode.View: return ViewModeOptions.ProjectionSetting;
                 default: return EditModeOptions.ProjectionSetting;
@@ -248,9 +248,9 @@ namespace Paint3D {
             // enum fields are not written. If this step is skipped, the file keeps the old strings
             // and the current choices are lost on reload.
             using (s) {
-                ViewModeOptions.ProjectionInternal = ViewModeOptions.ProjectionSetting == EditModeKind.Perspective ?
+                ViewModeOptions.ProjectionInternal = ViewModeOptions.ProjectionSetting == ProjectionKind.Perspective ?
                     StringResources.GetString(-1142229342) : StringResources.GetString(-1142229315);
-                EditModeOptions.ProjectionInternal = EditModeOptions.ProjectionSetting == EditModeKind.Perspective ?
+                EditModeOptions.ProjectionInternal = EditModeOptions.ProjectionSetting == ProjectionKind.Perspective ?
                     StringResources.GetString(-1142229342) : StringResources.GetString(-1142229315);
                 // Any lighting value that is not None, Simple or Advanced is written as the last
                 // string, which Load reads back as Optimal.
@@ -306,9 +306,9 @@ namespace Paint3D {
                     // string falls through to the last branch, for example Orthogonal, Optimal,
                     // Shallowest2 or Edit.
                     opt.ViewModeOptions.ProjectionSetting = opt.ViewModeOptions.ProjectionInternal == StringResources.GetString(-1142229342) ?
-                        EditModeKind.Perspective : EditModeKind.Orthogonal;
+                        ProjectionKind.Perspective : ProjectionKind.Orthogonal;
                     opt.EditModeOptions.ProjectionSetting = opt.EditModeOptions.ProjectionInternal == StringResources.GetString(-1142229342) ?
-                        EditModeKind.Perspective : EditModeKind.Orthogonal;
+                        ProjectionKind.Perspective : ProjectionKind.Orthogonal;
                     opt.ViewModeOptions.LightingSetting = opt.ViewModeOptions.LightingInternal == StringResources.GetString(-1142231985) ?
                         LightingMode.None : opt.ViewModeOptions.LightingInternal == StringResources.GetString(-1142249326) ?
                         LightingMode.Simple : opt.ViewModeOptions.LightingInternal == StringResources.GetString(-1142229840) ?
@@ -346,7 +346,7 @@ namespace Paint3D {
         [Serializable]
         public class GraphicOptions {
             [NonSerialized]
-            internal EditModeKind ProjectionSetting = EditModeKind.Orthogonal;
+            internal ProjectionKind ProjectionSetting = ProjectionKind.Orthogonal;
 
             [XmlElement("Projection")]
             public string ProjectionInternal;

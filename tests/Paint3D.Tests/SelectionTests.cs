@@ -204,10 +204,10 @@ public class SelectionTests
         Menu("SelectAllItem");
         resize = new ResizeDialog();
         Get<ComboBox>(resize, "cbMetrix").SelectedIndex = 1;
-        SetText(resize, "DimensionX", "1");
         SetText(resize, "DimensionZ", "1");
+        SetText(resize, "DimensionY", "1");
         Check(resize, "chbPreserve");
-        SetText(resize, "DimensionY", "6");
+        SetText(resize, "DimensionX", "6");
         Press(resize, "btnOk");
         Assert.Equal("6,6,6", Size(Tool.GetSelection()));
         Assert.Equal("2,2,2", Size(Doc));

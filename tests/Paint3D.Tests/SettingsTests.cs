@@ -191,7 +191,7 @@ public class SettingsTests
         form.GetType().GetMethod("OnTabSelecting", All).Invoke(form, new object[] { tabs,
             new TabControlCancelEventArgs(Get<TabPage>(form, "viewModePage"), 1, false, TabControlAction.Selecting) });
         Get<ComboBox>(form, "lightingComboBox").SelectedIndex = (int)LightingMode.Simple;
-        Get<ComboBox>(form, "projectionComboBox").SelectedIndex = (int)EditModeKind.Perspective;
+        Get<ComboBox>(form, "projectionComboBox").SelectedIndex = (int)ProjectionKind.Perspective;
         Get<TextBox>(form, "fovTextBox").Text = "60";
         Get<TextBox>(form, "undoLimitTextBox").Text = "-2";
         Assert.Equal(1, Messages(() => Click(form, "OnApplyClick")));
@@ -204,7 +204,7 @@ public class SettingsTests
         Assert.Equal(25, options.UndoLimit);
         Assert.Equal("Line", options.DefaultTool);
         Assert.Equal(LightingMode.Simple, options.ViewModeOptions.LightingSetting);
-        Assert.Equal(EditModeKind.Perspective, options.ViewModeOptions.ProjectionSetting);
+        Assert.Equal(ProjectionKind.Perspective, options.ViewModeOptions.ProjectionSetting);
         Assert.Equal(60f, options.ViewModeOptions.FOV);
         Assert.Equal(LightingMode.Advanced, options.EditModeOptions.LightingSetting);
         // Edits after Apply, stored by a tab switch, are still dropped by Cancel.

@@ -8,7 +8,7 @@ namespace Paint3D.Tools {
     sealed class AddVoxelTool : Tool {
         /// <summary>
         /// True between a press that started a stroke and the matching release. While it is set,
-        /// ArrayCopy accumulates edits instead of being cloned again.
+        /// Preview accumulates edits instead of being cloned again.
         /// </summary>
         bool Started = false;
     
@@ -29,14 +29,14 @@ namespace Paint3D.Tools {
                 (AppContext.GetEditorState().GetPrimaryColor().A == 0)) {
                 // Before a stroke starts, the document is cloned again on every move, so the
                 // preview shows only the single voxel under the cursor.
-                if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                if (!Started) Preview = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                 VoxelCoord Pos = AppContext.GetEditorState().GetHoverVoxel();
                 if (AppContext.GetDocument().IsInBounds(Pos))
                     if (((AppContext.GetEditorState().GetPrimaryColor().A != 0) &&
-                        (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A == 0)) ||
+                        (Preview[Pos.X, Pos.Y, Pos.Z].A == 0)) ||
                         ((AppContext.GetEditorState().GetPrimaryColor().A == 0) &&
-                        (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A != 0)))
-                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.GetEditorState().GetPrimaryColor();
+                        (Preview[Pos.X, Pos.Y, Pos.Z].A != 0)))
+                        Preview[Pos.X, Pos.Y, Pos.Z] = AppContext.GetEditorState().GetPrimaryColor();
             }
         }
 
@@ -47,16 +47,16 @@ namespace Paint3D.Tools {
         public override void OnAdjacentMove() {
             if (AppContext.GetEditorState().IsPickChecked())
                 if (AppContext.GetEditorState().GetPrimaryColor().A != 0) {
-                    if (!Started) ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                    if (!Started) Preview = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                     VoxelCoord Pos = AppContext.GetEditorState().GetAdjacentVoxel();
                     if (AppContext.GetDocument().IsInBounds(Pos) &&
-                        (ArrayCopy[Pos.X, Pos.Y, Pos.Z].A == 0))
-                        ArrayCopy[Pos.X, Pos.Y, Pos.Z] = AppContext.GetEditorState().GetPrimaryColor();
+                        (Preview[Pos.X, Pos.Y, Pos.Z].A == 0))
+                        Preview[Pos.X, Pos.Y, Pos.Z] = AppContext.GetEditorState().GetPrimaryColor();
                 }
         }
 
         public override void ClearPreview() {
-            ArrayCopy = null;
+            Preview = null;
         }
 
         /// <summary>
@@ -68,14 +68,14 @@ namespace Paint3D.Tools {
                 if (AppContext.GetEditorState().IsPickChecked() &&
                     (AppContext.GetEditorState().GetPrimaryColor().A != 0)) {
                     if (AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetAdjacentVoxel())) {
-                        ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                        Preview = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                         Started = true;
                         OnAdjacentMove();
                     }
                 } else {
                     VoxelCoord Pos = AppContext.GetEditorState().GetHoverVoxel();
                     if (AppContext.GetDocument().IsInBounds(Pos)) {
-                        ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                        Preview = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                         Started = true;
                         OnMouseMove();
                     }
@@ -88,7 +88,7 @@ namespace Paint3D.Tools {
                 // The undo record is started before the preview array is committed, so the whole
                 // stroke undoes as a single step.
                 AppContext.GetEditorState().GetUndoManager().RecordChange();
-                AppContext.GetDocument().PlotColors(ArrayCopy);
+                AppContext.GetDocument().PlotColors(Preview);
                 Started = false;
             }
         }

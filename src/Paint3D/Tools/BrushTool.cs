@@ -30,7 +30,7 @@ namespace Paint3D.Tools {
         /// </summary>
         public override void OnMouseMove() {
             if (!Started) {
-                ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                Preview = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                 if (AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetHoverVoxel())) {
                     if (AppContext.GetMainForm().Work3DCheck.Checked)
                         PlotSolid(AppContext.GetEditorState().GetHoverVoxel());
@@ -47,13 +47,13 @@ namespace Paint3D.Tools {
         }
 
         public override void ClearPreview() {
-            ArrayCopy = null;
+            Preview = null;
         }
 
         public override void OnMouseDown() {
             if (!Started)
                 if (AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetHoverVoxel())) {
-                    ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                    Preview = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
                     StartPoint = AppContext.GetEditorState().GetHoverVoxel();
                     Started = true;
                     OnMouseMove();
@@ -63,7 +63,7 @@ namespace Paint3D.Tools {
         public override void OnMouseUp() {
             if (Started) {
                 AppContext.GetEditorState().GetUndoManager().RecordChange();
-                AppContext.GetDocument().PlotColors(ArrayCopy);
+                AppContext.GetDocument().PlotColors(Preview);
                 Started = false;
             }
         }
@@ -87,8 +87,8 @@ namespace Paint3D.Tools {
                             if (Smooth) {
                                 VoxelCoord Delta = N - Pos;
                                 if ((Delta.Y * Delta.Y + Delta.Z * Delta.Z) <= r * r)
-                                    ArrayCopy[N.X, N.Y, N.Z] = C;
-                            } else ArrayCopy[N.X, N.Y, N.Z] = C;
+                                    Preview[N.X, N.Y, N.Z] = C;
+                            } else Preview[N.X, N.Y, N.Z] = C;
                         }
                     }
                 }
@@ -101,8 +101,8 @@ namespace Paint3D.Tools {
                             if (Smooth) {
                                 VoxelCoord Delta = N - Pos;
                                 if ((Delta.X * Delta.X + Delta.Z * Delta.Z) <= r * r)
-                                    ArrayCopy[N.X, N.Y, N.Z] = C;
-                            } else ArrayCopy[N.X, N.Y, N.Z] = C;
+                                    Preview[N.X, N.Y, N.Z] = C;
+                            } else Preview[N.X, N.Y, N.Z] = C;
                         }
                     }
                 }
@@ -115,8 +115,8 @@ namespace Paint3D.Tools {
                             if (Smooth) {
                                 VoxelCoord Delta = N - Pos;
                                 if ((Delta.X * Delta.X + Delta.Y * Delta.Y) <= r * r)
-                                    ArrayCopy[N.X, N.Y, N.Z] = C;
-                            } else ArrayCopy[N.X, N.Y, N.Z] = C;
+                                    Preview[N.X, N.Y, N.Z] = C;
+                            } else Preview[N.X, N.Y, N.Z] = C;
                         }
                     }
                 }
@@ -140,8 +140,8 @@ namespace Paint3D.Tools {
                             if (Smooth) {
                                 VoxelCoord Delta = N - Pos;
                                 if ((Delta.X * Delta.X + Delta.Y * Delta.Y + Delta.Z * Delta.Z) <= r * r)
-                                    ArrayCopy[N.X, N.Y, N.Z] = C;
-                            } else ArrayCopy[N.X, N.Y, N.Z] = C;
+                                    Preview[N.X, N.Y, N.Z] = C;
+                            } else Preview[N.X, N.Y, N.Z] = C;
                         }
                     }
                 }

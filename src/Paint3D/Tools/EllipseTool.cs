@@ -19,7 +19,7 @@ namespace Paint3D.Tools {
             if (Started) {
                 // Recomputed from the document on every move, so the preview shows only the
                 // current shape and no earlier ones.
-                ArrayCopy = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+                Preview = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 
                 VoxelCoord CornerA = StartPoint;
                 VoxelCoord CornerB = AppContext.GetEditorState().GetHoverVoxel();
@@ -53,10 +53,10 @@ namespace Paint3D.Tools {
             } else {
                 OnMouseMove();
                 AppContext.GetEditorState().GetUndoManager().RecordChange();
-                AppContext.GetDocument().PlotColors(ArrayCopy);
+                AppContext.GetDocument().PlotColors(Preview);
                 Started = false;
                 SetStatus(StringResources.GetString(-1142233772));
-                ArrayCopy = null;
+                Preview = null;
             }
         }
 
@@ -83,7 +83,7 @@ namespace Paint3D.Tools {
                             // end.
                             float NY = ((Y - MinY) / YSize) - 0.5f;
                             float NZ = ((Z - MinZ) / ZSize) - 0.5f;
-                            if (NY * NY + NZ * NZ <= 0.25f) ArrayCopy[MinX, Y, Z] = C;
+                            if (NY * NY + NZ * NZ <= 0.25f) Preview[MinX, Y, Z] = C;
                         }
             } else if (Direction == Axis.Y) {
                 if ((XSize == 0) | (ZSize == 0)) return;
@@ -92,7 +92,7 @@ namespace Paint3D.Tools {
                         if (AppContext.GetDocument().IsInBounds(X, MinY, Z)) {
                             float NX = ((X - MinX) / XSize) - 0.5f;
                             float NZ = ((Z - MinZ) / ZSize) - 0.5f;
-                            if (NX * NX + NZ * NZ <= 0.25f) ArrayCopy[X, MinY, Z] = C;
+                            if (NX * NX + NZ * NZ <= 0.25f) Preview[X, MinY, Z] = C;
                         }
             } else if (Direction == Axis.Z) {
                 if ((XSize == 0) | (YSize == 0)) return;
@@ -101,7 +101,7 @@ namespace Paint3D.Tools {
                         if (AppContext.GetDocument().IsInBounds(X, Y, MinZ)) {
                             float NX = ((X - MinX) / XSize) - 0.5f;
                             float NY = ((Y - MinY) / YSize) - 0.5f;
-                            if (NX * NX + NY * NY <= 0.25f) ArrayCopy[X, Y, MinZ] = C;
+                            if (NX * NX + NY * NY <= 0.25f) Preview[X, Y, MinZ] = C;
                         }
             }
         }
@@ -125,7 +125,7 @@ namespace Paint3D.Tools {
                             float NX = ((X - MinX) / XSize) - 0.5f;
                             float NY = ((Y - MinY) / YSize) - 0.5f;
                             float NZ = ((Z - MinZ) / ZSize) - 0.5f;
-                            if (NX * NX + NY * NY + NZ * NZ <= 0.25f) ArrayCopy[X, Y, Z] = C;
+                            if (NX * NX + NY * NY + NZ * NZ <= 0.25f) Preview[X, Y, Z] = C;
                         }
         }
     }

@@ -63,7 +63,7 @@ namespace Paint3D.Tools {
 
 				// The overlay starts as a copy of the document so extrusion writes only to the
 				// preview until the final click commits it.
-				ArrayCopy = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+				Preview = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 				Extrusion();
 
 			}
@@ -87,9 +87,9 @@ namespace Paint3D.Tools {
 				// state is saved before the document is replaced.
 				OnMouseMove();
 				AppContext.GetEditorState().GetUndoManager().RecordChange();
-				AppContext.GetDocument().PlotColors(ArrayCopy);
+				AppContext.GetDocument().PlotColors(Preview);
 				extruding = false;
-				ArrayCopy = null;
+				Preview = null;
 				SetStatus(StringResources.GetString(-1142233772));
 				SetOverlayVisible(false);
 			}
@@ -139,7 +139,7 @@ namespace Paint3D.Tools {
 									// Without Solid, voxels in the back color are not copied, so
 									// they leave the existing content in place.
 									if (solid || AppContext.GetDocument().GetVoxel(source) != backColor) {
-										ArrayCopy[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
+										Preview[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
 									}
 								}
 							}
@@ -169,7 +169,7 @@ namespace Paint3D.Tools {
 								VoxelCoord destination = new VoxelCoord(i, j, k);
 								if (AppContext.GetDocument().IsInBounds(destination)) {
 									if (solid || AppContext.GetDocument().GetVoxel(source) != backColor) {
-										ArrayCopy[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
+										Preview[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
 									}
 								}
 							}
@@ -197,7 +197,7 @@ namespace Paint3D.Tools {
 								VoxelCoord destination = new VoxelCoord(i, j, k);
 								if (AppContext.GetDocument().IsInBounds(destination)) {
 									if (solid || AppContext.GetDocument().GetVoxel(source) != backColor) {
-										ArrayCopy[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
+										Preview[destination.X, destination.Y, destination.Z] = AppContext.GetDocument().GetVoxel(source);
 									}
 								}
 							}

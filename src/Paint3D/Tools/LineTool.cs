@@ -45,7 +45,7 @@ namespace Paint3D.Tools {
 
 		public override void OnMouseMove() {
 			if (drawing) {
-				ArrayCopy = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+				Preview = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 
 				Action<VoxelCoord> brush;
 				if (AppContext.GetMainForm().Work3DCheck.Checked) {
@@ -69,7 +69,7 @@ namespace Paint3D.Tools {
 			}
 
 			// When not drawing, the preview shows only the brush at the cursor.
-			ArrayCopy = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+			Preview = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
 			if (AppContext.GetMainForm().Work3DCheck.Checked) {
 				DrawVolumeBrush(AppContext.GetEditorState().GetHoverVoxel());
 			} else {
@@ -87,10 +87,10 @@ namespace Paint3D.Tools {
 			}
 			OnMouseMove();
 			AppContext.GetEditorState().GetUndoManager().RecordChange();
-			AppContext.GetDocument().PlotColors(ArrayCopy);
+			AppContext.GetDocument().PlotColors(Preview);
 			drawing = false;
 			SetStatus(StringResources.GetString(-1142233772));
-			ArrayCopy = null;
+			Preview = null;
 		}
 
 		#endregion
@@ -123,11 +123,11 @@ namespace Paint3D.Tools {
 						VoxelCoord loc = new VoxelCoord(fixedX, j, k);
 						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
-								ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
+								Preview[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
 								VoxelCoord distance = loc - point3;
 								if (distance.Y * distance.Y + distance.Z * distance.Z <= sizeSquared) {
-									ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
+									Preview[loc.X, loc.Y, loc.Z] = replacementColor;
 								}
 							}
 						}
@@ -140,11 +140,11 @@ namespace Paint3D.Tools {
 						VoxelCoord loc = new VoxelCoord(i, fixedY, k);
 						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
-								ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
+								Preview[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
 								VoxelCoord distance = loc - point3;
 								if (distance.X * distance.X + distance.Z * distance.Z <= sizeSquared) {
-									ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
+									Preview[loc.X, loc.Y, loc.Z] = replacementColor;
 								}
 							}
 						}
@@ -157,11 +157,11 @@ namespace Paint3D.Tools {
 						VoxelCoord loc = new VoxelCoord(i, j, fixedZ);
 						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
-								ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
+								Preview[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
 								VoxelCoord distance = loc - point3;
 								if (distance.X * distance.X + distance.Y * distance.Y <= sizeSquared) {
-									ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
+									Preview[loc.X, loc.Y, loc.Z] = replacementColor;
 								}
 							}
 						}
@@ -189,11 +189,11 @@ namespace Paint3D.Tools {
 						VoxelCoord loc = new VoxelCoord(i, j, k);
 						if (AppContext.GetDocument().IsInBounds(loc)) {
 							if (squareSize) { //no circles!
-								ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
+								Preview[loc.X, loc.Y, loc.Z] = replacementColor;
 							} else {
 								VoxelCoord dist = loc - a;
 								if (dist.X * dist.X + dist.Y * dist.Y + dist.Z * dist.Z <= sizeSquared) {
-									ArrayCopy[loc.X, loc.Y, loc.Z] = replacementColor;
+									Preview[loc.X, loc.Y, loc.Z] = replacementColor;
 								}
 							}
 						}

@@ -108,8 +108,8 @@ namespace Paint3D.Tools {
 		}
 
 		public void RefreshPreview() {
-			ArrayCopy = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
-			Stamp(ArrayCopy);
+			Preview = (Color[,,])AppContext.GetDocument().GetVoxels().Clone();
+			Stamp(Preview);
 		}
 
 		public void UpdateSizeText() {
