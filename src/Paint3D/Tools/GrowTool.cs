@@ -96,10 +96,10 @@ namespace Paint3D.Tools {
 		protected void GrowSurface(VoxelCoord point, Color a, int iterations) {
 
 			VoxelGrid data = AppContext.GetDocument();
-			Color[,,] dataBGR = AppContext.GetDocument().GetVoxels();
+			Color[,,] voxels = AppContext.GetDocument().GetVoxels();
 
-			bool doingWhole = a.A != 0;
-			bool doingClear = !doingWhole;
+			bool adding = a.A != 0;
+			bool eroding = !adding;
 			bool squareSize = !AppContext.GetMainForm().RoundCheck.Checked;
 
 			int size = (int)AppContext.GetMainForm().BrushSizeBox.Value;
@@ -111,18 +111,18 @@ namespace Paint3D.Tools {
 			// The occupancy grid must cover the brush radius plus the scoring radius, so candidate
 			// and scoring lookups stay inside it. The minimum of 1 covers the face neighbors when
 			// size is 0.
-			int internalSizePlusOne = Math.Max(1, internalSize + size);
+			int regionRadius = Math.Max(1, internalSize + size);
 
-			if (doingWhole && size == 0 && AppContext.GetEditorState().IsPickChecked()) {
+			if (adding && size == 0 && AppContext.GetEditorState().IsPickChecked()) {
 				point = AppContext.GetEditorState().GetAdjacentVoxel();
 			}
 
-			int regionSideLength = 1 + 2 * internalSizePlusOne;
+			int regionSideLength = 1 + 2 * regionRadius;
 			// Adding these offsets maps world coordinates to grid indices, with point at the grid
 			// center.
-			int centerLocationXOffset = internalSizePlusOne - point.X;
-			int centerLocationYOffset = internalSizePlusOne - point.Y;
-			int centerLocationZOffset = internalSizePlusOne - point.Z;
+			int centerLocationXOffset = regionRadius - point.X;
+			int centerLocationYOffset = regionRadius - point.Y;
+			int centerLocationZOffset = regionRadius - point.Z;
 			int xm1 = centerLocationXOffset - 1;
 			int xp1 = centerLocationXOffset + 1;
 			int ym1 = centerLocationYOffset - 1;
@@ -132,12 +132,12 @@ namespace Paint3D.Tools {
 
 			int[,,] griddata = new int[regionSideLength, regionSideLength, regionSideLength];
 
-			for (int i = point.X - internalSizePlusOne; i <= point.X + internalSizePlusOne; i++) {
-				for (int j = point.Y - internalSizePlusOne; j <= point.Y + internalSizePlusOne; j++) {
-					for (int k = point.Z - internalSizePlusOne; k <= point.Z + internalSizePlusOne; k++) {
+			for (int i = point.X - regionRadius; i <= point.X + regionRadius; i++) {
+				for (int j = point.Y - regionRadius; j <= point.Y + regionRadius; j++) {
+					for (int k = point.Z - regionRadius; k <= point.Z + regionRadius; k++) {
 						// Out-of-bounds cells stay 0, so they count as empty for both growth and
 						// erosion.
-						if (data.IsInBounds(i, j, k) && dataBGR[i, j, k].A != 0) {
+						if (data.IsInBounds(i, j, k) && voxels[i, j, k].A != 0) {
 							griddata[i + centerLocationXOffset, j + centerLocationYOffset, k + centerLocationZOffset] = 1;
 						}
 					}
@@ -153,13 +153,13 @@ namespace Paint3D.Tools {
 							if (squareSize || offset.X * offset.X + offset.Y * offset.Y + offset.Z * offset.Z <= sizeSquared) {               //if we are not using a circle we don't care about distance
 								// Candidates are empty voxels touching a solid face when growing,
 								// or solid voxels touching an empty face when eroding.
-								if ((doingWhole && dataBGR[i, j, k].A == 0 && (griddata[i + xm1, j + centerLocationYOffset, k + centerLocationZOffset] == 1 || //x-1
+								if ((adding && voxels[i, j, k].A == 0 && (griddata[i + xm1, j + centerLocationYOffset, k + centerLocationZOffset] == 1 || //x-1
 									griddata[i + xp1, j + centerLocationYOffset, k + centerLocationZOffset] == 1 || //x+1
 									griddata[i + centerLocationXOffset, j + ym1, k + centerLocationZOffset] == 1 || //y-1
 									griddata[i + centerLocationXOffset, j + yp1, k + centerLocationZOffset] == 1 || //y+1
 									griddata[i + centerLocationXOffset, j + centerLocationYOffset, k + zm1] == 1 || //z-1
 									griddata[i + centerLocationXOffset, j + centerLocationYOffset, k + zp1] == 1)) || //z+1
-										(doingClear && dataBGR[i, j, k].A != 0 && (griddata[i + xm1, j + centerLocationYOffset, k + centerLocationZOffset] == 0 || //x-1
+										(eroding && voxels[i, j, k].A != 0 && (griddata[i + xm1, j + centerLocationYOffset, k + centerLocationZOffset] == 0 || //x-1
 											griddata[i + xp1, j + centerLocationYOffset, k + centerLocationZOffset] == 0 || //x+1
 											griddata[i + centerLocationXOffset, j + ym1, k + centerLocationZOffset] == 0 || //y-1
 											griddata[i + centerLocationXOffset, j + yp1, k + centerLocationZOffset] == 0 || //y+1
@@ -212,12 +212,12 @@ namespace Paint3D.Tools {
 					}
 				}
 				context.normal = origin == VoxelCoord.Zero ? Vector3.Zero : origin.ToVector3().Normalize();
-				if (doingWhole) {
+				if (adding) {
 					lookups.Sort(context.CompareForGrowth);
 				} else {
 					lookups.Sort(context.CompareForShrink);
 				}
-			} else if (doingWhole) {
+			} else if (adding) {
 				// Growth takes the highest scores first; erosion sorts by the fewest solid
 				// neighbors first.
 				lookups.Sort((first, second) => -first.score.CompareTo(second.score));
@@ -229,7 +229,7 @@ namespace Paint3D.Tools {
 			// press.
 			for (int i = 0; i < Math.Min(lookups.Count, iterations); i++) {
 				VoxelCoord changingLoc = lookups[i].position;
-				dataBGR[changingLoc.X, changingLoc.Y, changingLoc.Z] = a;
+				voxels[changingLoc.X, changingLoc.Y, changingLoc.Z] = a;
 			}
 		}
 

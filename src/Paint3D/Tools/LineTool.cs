@@ -109,11 +109,11 @@ namespace Paint3D.Tools {
 			// The size is interpolated by the distance from the start over the line length. Start
 			// 2, end 6, halfway gives 4. The end != start test avoids dividing by zero.
 			if (drawing && size != startSize && end != start) {
-				float analgous = startSize + (size - startSize) * ((point3 - start).ToVector3().Length() / (end - start).ToVector3().Length());
+				float interpolatedSize = startSize + (size - startSize) * ((point3 - start).ToVector3().Length() / (end - start).ToVector3().Length());
 				// Round brushes take the ceiling for the loop bound, while the radius test uses
 				// the truncated exact square, so a fractional radius is not enlarged.
-				size = (int)(squareSize ? Math.Round(analgous) : Math.Ceiling(analgous));
-				sizeSquared = (int)Math.Truncate(analgous * analgous);
+				size = (int)(squareSize ? Math.Round(interpolatedSize) : Math.Ceiling(interpolatedSize));
+				sizeSquared = (int)Math.Truncate(interpolatedSize * interpolatedSize);
 			}
 
 			if (AppContext.GetEditorState().GetAxis() == Axis.X) {
@@ -178,9 +178,9 @@ namespace Paint3D.Tools {
 			int sizeSquared = size * size;
 
 			if (drawing && size != startSize && end != start) {
-				float analgous = startSize + (size - startSize) * ((a - start).ToVector3().Length() / (end - start).ToVector3().Length());
-				size = (int)(squareSize ? Math.Round(analgous) : Math.Ceiling(analgous));
-				sizeSquared = (int)Math.Truncate(analgous * analgous);
+				float interpolatedSize = startSize + (size - startSize) * ((a - start).ToVector3().Length() / (end - start).ToVector3().Length());
+				size = (int)(squareSize ? Math.Round(interpolatedSize) : Math.Ceiling(interpolatedSize));
+				sizeSquared = (int)Math.Truncate(interpolatedSize * interpolatedSize);
 			}
 
 			for (int i = a.X - size; i <= a.X + size; i++) {
@@ -276,21 +276,21 @@ namespace Paint3D.Tools {
 
 		public static VoxelCoord SnapToNearestDirection(VoxelCoord a, VoxelCoord b) {
 			VoxelCoord forward = b - a;
-			Vector3 normie = forward.ToVector3().Normalize();
-			float bestFlux = float.MinValue;
-			VoxelCoord edgeUni = VoxelCoord.AllOffsets[0];
-			foreach (VoxelCoord edge in VoxelCoord.AllOffsets) {
-				Vector3 cubeNormie = edge.ToVector3().Normalize();
-				float newFlux = Vector3.Dot(normie, cubeNormie);
-				if (newFlux > bestFlux) {
-					bestFlux = newFlux;
-					edgeUni = edge;
+			Vector3 direction = forward.ToVector3().Normalize();
+			float bestDot = float.MinValue;
+			VoxelCoord bestOffset = VoxelCoord.AllOffsets[0];
+			foreach (VoxelCoord offset in VoxelCoord.AllOffsets) {
+				Vector3 candidate = offset.ToVector3().Normalize();
+				float dot = Vector3.Dot(direction, candidate);
+				if (dot > bestDot) {
+					bestDot = dot;
+					bestOffset = offset;
 				}
 			}
 			// Keeps the original length along the snapped direction, so diagonals round to the
 			// nearest voxel and the line may end slightly short of or past b.
-			Vector3 backwardsNormie = edgeUni.ToVector3().Normalize() * forward.Length();
-			return a + new VoxelCoord((int)Math.Round(backwardsNormie.X), (int)Math.Round(backwardsNormie.Y), (int)Math.Round(backwardsNormie.Z));
+			Vector3 snapped = bestOffset.ToVector3().Normalize() * forward.Length();
+			return a + new VoxelCoord((int)Math.Round(snapped.X), (int)Math.Round(snapped.Y), (int)Math.Round(snapped.Z));
 		}
 
 	}
