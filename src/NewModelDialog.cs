@@ -289,7 +289,7 @@ sealed class NewModelDialog : Form
 
         // The setting's byte value is used as the list index, so the item order must match the
         // enum's numbering.
-        compressionComboBox.SelectedIndex = (int)(byte)AppContext.GetOptions().CompressionSetting;
+        compressionComboBox.SelectedIndex = (int)AppContext.GetOptions().CompressionSetting;
     }
 
     private void createButton_Click(object sender, System.EventArgs e)
@@ -307,7 +307,7 @@ sealed class NewModelDialog : Form
                 AppContext.GetDocument().SetScale(new Vector3(originX, originY, originZ));
                 // The index is cast back to the enum, which relies on the same item order used
                 // when the box was filled.
-                AppContext.GetDocument().SetCompression((ModelCompression)(byte)compressionComboBox.SelectedIndex);
+                AppContext.GetDocument().SetCompression((ModelCompression)compressionComboBox.SelectedIndex);
                 // A fresh editor state replaces the previous undo history, camera and layer along
                 // with the old document.
                 AppContext.SetEditorState(new EditorState());

@@ -779,7 +779,7 @@ internal sealed class OptionsWindow : Form
 								AppContext.GetOptions().CameraZoomFactor = zoomFactor / 100f;
 								AppContext.GetOptions().CameraSnapInterval = snapInterval;
 								AppContext.GetOptions().CameraSnapThreshold = snapThreshold;
-								AppContext.GetOptions().WalkModeSetting = (MovementMode) (byte) this.walkModeComboBox.SelectedIndex;
+								AppContext.GetOptions().WalkModeSetting = (MovementMode) this.walkModeComboBox.SelectedIndex;
 								AppContext.GetOptions().CameraWalkSpeed = walkSpeed;
 								AppContext.GetOptions().CameraCheckCollisions = this.checkCollisionsCheckBox.Checked;
 								AppContext.GetOptions().AlternateControls = this.alternateControlsCheckBox.Checked;
@@ -841,13 +841,13 @@ internal sealed class OptionsWindow : Form
 				// The colour makes a round trip through the signed ARGB int and an unsigned cast;
 				// LoadGraphicOptions casts back to int.
 				options.BackgroundColor.PackedValue = (uint) this.backgroundColorButton.BackColor.ToArgb();
-				options.ProjectionSetting = (ProjectionKind) (byte) this.projectionComboBox.SelectedIndex;
+				options.ProjectionSetting = (ProjectionKind) this.projectionComboBox.SelectedIndex;
 				options.FOV = fov;
-				options.LightingSetting = (LightingMode) (byte) this.lightingComboBox.SelectedIndex;
+				options.LightingSetting = (LightingMode) this.lightingComboBox.SelectedIndex;
 				options.LightingSmoothness = this.lightingSmoothnessComboBox.SelectedIndex;
 				options.VoxelSize = voxelSize / 100f;
 				options.EnableVoxelSize = this.voxelSizeCheckBox.Checked;
-				options.SliceVisibilitySetting = (SliceVisibility) (byte) this.sliceVisibilityComboBox.SelectedIndex;
+				options.SliceVisibilitySetting = (SliceVisibility) this.sliceVisibilityComboBox.SelectedIndex;
 				options.AutoSwitchAxis = this.autoSwitchAxisCheckBox.Checked;
 				options.AutoSwitchSide = this.autoSwitchSideCheckBox.Checked;
 				options.ShowImageBorders = this.showImageBordersCheckBox.Checked;

@@ -524,7 +524,7 @@ sealed class OrbitCamera
 		viewMatrix = Matrix4x4.CreateTranslation((Vector3.One / AppContext.GetDocument().GetScale() - Vector3.One) / 2f * AppContext.GetDocument().GetModelSize().ToVector3())
 			* Matrix4x4.CreateScale(AppContext.GetDocument().GetScale())
 			* Matrix4x4.LookAt(location, viewLocation, viewUp);
-		float ratio = (float)AppContext.GetMainForm().viewport.Width / (float)AppContext.GetMainForm().viewport.Height;
+		float ratio = (float)AppContext.GetMainForm().viewport.Width / AppContext.GetMainForm().viewport.Height;
 		if (AppContext.GetOptions().GetProjection() == ProjectionKind.Perspective)
 		{
 			projMatrix = Matrix4x4.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(AppContext.GetOptions().GetFov()), ratio, 1f, 10000f);

@@ -30,9 +30,9 @@ internal sealed class Pair<T0, T1>
   {
     System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
     stringBuilder.Append(StringResources.GetString(-1142249357));
-    stringBuilder.Append((object) this.first);
+    stringBuilder.Append(this.first);
     stringBuilder.Append(StringResources.GetString(-1142249396));
-    stringBuilder.Append((object) this.second);
+    stringBuilder.Append(this.second);
     stringBuilder.Append(StringResources.GetString(-1142249379));
     return stringBuilder.ToString();
   }

@@ -406,15 +406,15 @@ internal sealed class Quintuple<T0, T1, T2, T3, T4> {
     public override string ToString() {
         StringBuilder stringBuilder = new StringBuilder();
         stringBuilder.Append(StringResources.GetString(-1142249434));
-        stringBuilder.Append((object)this.item1);
+        stringBuilder.Append(this.item1);
         stringBuilder.Append(StringResources.GetString(-1142249429));
-        stringBuilder.Append((object)this.item2);
+        stringBuilder.Append(this.item2);
         stringBuilder.Append(StringResources.GetString(-1142249416));
-        stringBuilder.Append((object)this.item3);
+        stringBuilder.Append(this.item3);
         stringBuilder.Append(StringResources.GetString(-1142249459));
-        stringBuilder.Append((object)this.item4);
+        stringBuilder.Append(this.item4);
         stringBuilder.Append(StringResources.GetString(-1142249454));
-        stringBuilder.Append((object)this.item5);
+        stringBuilder.Append(this.item5);
         stringBuilder.Append(StringResources.GetString(-1142249379));
         return stringBuilder.ToString();
     }

@@ -689,7 +689,7 @@ internal sealed class Viewport: UserControl {
 				// first write is pixel 4903, which is row 49.
 				address = scan0.ToInt64() + 4 * (column + imageWidth * imageHeight);
 				
-				float columnIndex = (float) column;
+				float columnIndex = column;
 				float x = startX + columnIndex * columnStepX;
 				float y = startY + columnIndex * columnStepY;
 				float z = startZ + columnIndex * columnStepZ;
@@ -706,7 +706,7 @@ internal sealed class Viewport: UserControl {
 			for (int column = first; column < last; column += stride) {
 				address = scan0.ToInt64() + 4 * (column + imageWidth * imageHeight);
 				
-				float columnIndex = (float) column;
+				float columnIndex = column;
 				float x = startX + columnIndex * columnStepX;
 				float y = startY + columnIndex * columnStepY;
 				float z = startZ + columnIndex * columnStepZ;
@@ -738,7 +738,7 @@ internal sealed class Viewport: UserControl {
 			for (int column = first; column < last; column += stride) {
 				address = scan0.ToInt64() + 4 * (column + imageWidth * imageHeight);
 				
-				float columnIndex = (float) column;
+				float columnIndex = column;
 				float x = startX + columnIndex * columnStepX;
 				float y = startY + columnIndex * columnStepY;
 				float z = startZ + columnIndex * columnStepZ;
@@ -1201,7 +1201,7 @@ internal sealed class Viewport: UserControl {
 				if (!inBlend) {
 					// Alpha 255 is opaque and 0 is empty. Anything in between starts a translucent
 					// run.
-					byte alpha = (byte) (voxels[x, y, z].PackedValue >> 24);
+					byte alpha = voxels[x, y, z].A;
 					if (alpha == 255) {
 						if (face == 1) {
 							distance = tMaxX - tDeltaX;
@@ -1264,7 +1264,7 @@ internal sealed class Viewport: UserControl {
 					else {
 						distance = tMaxZ - tDeltaZ;
 					}
-					alpha = (byte) (voxels[x, y, z].PackedValue >> 24);
+					alpha = voxels[x, y, z].A;
 					// Ends the current translucent run at this boundary. The weight is (1 -
 					// alpha/255) raised to the run length, so alpha 128 over 2 units gives
 					// (127/255)^2 ≈ 0.25. Lengths are in ray-parameter units, so they scale with
@@ -1719,7 +1719,7 @@ internal sealed class Viewport: UserControl {
 		}
 		
 		while (true) {
-			if ((byte) (voxels[x, y, z].PackedValue >> 24) == 255) {
+			if (voxels[x, y, z].A == 255) {
 				if (face == 1) {
 					return ShadeVoxel(new VoxelCoord(x, y, z), face * stepX, a + (tMaxX - tDeltaX) * b, thread);
 				}
