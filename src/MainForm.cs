@@ -20,7 +20,7 @@ sealed partial class MainForm : Form
     private int PanX, PanY;
 
     //Step of the typed document reset sequence
-    private int UserColorTempState;
+    private int ResetSequenceStep;
 
     //Set while the alternate button drives the active tool
     public bool isRightDrag;
@@ -32,8 +32,8 @@ sealed partial class MainForm : Form
     private List<ColorSwatch> CustomSwatches = new List<ColorSwatch>();
 
     //Hidden button click trigger status
-    private int konamiStep;
-    private DateTime DoubleClicked;
+    private int DevTriggerClicks;
+    private DateTime DevTriggerStartTime;
 
     //Status label last values
     private struct ViewState
@@ -399,18 +399,18 @@ sealed partial class MainForm : Form
         //Typed reset sequence
         if (e.KeyChar == 'a')
         {
-            UserColorTempState = 1;
+            ResetSequenceStep = 1;
             return;
         }
-        if (UserColorTempState == 1 && e.KeyChar == 't' ||
-            UserColorTempState == 2 && e.KeyChar == 'o' ||
-            UserColorTempState == 3 && e.KeyChar == 'm' ||
-            UserColorTempState == 4 && e.KeyChar == 'i')
+        if (ResetSequenceStep == 1 && e.KeyChar == 't' ||
+            ResetSequenceStep == 2 && e.KeyChar == 'o' ||
+            ResetSequenceStep == 3 && e.KeyChar == 'm' ||
+            ResetSequenceStep == 4 && e.KeyChar == 'i')
         {
-            UserColorTempState++;
+            ResetSequenceStep++;
             return;
         }
-        if (UserColorTempState == 5 && e.KeyChar == 'c')
+        if (ResetSequenceStep == 5 && e.KeyChar == 'c')
         {
             AppContext.GetActiveTool().Reset();
 
@@ -419,7 +419,7 @@ sealed partial class MainForm : Form
                 AppContext.SetDocument(VoxelGrid.CreateDefault());
                 AppContext.SetEditorState(new EditorState());
             }
-            UserColorTempState = 0;
+            ResetSequenceStep = 0;
         }
     }
 
@@ -1570,17 +1570,17 @@ sealed partial class MainForm : Form
     {
         try
         {
-            string StratupFile = Path.Combine(Application.StartupPath, "user.pal");
-            string RoamFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+            string StartupFile = Path.Combine(Application.StartupPath, "user.pal");
+            string RoamingFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
                 StringResources.GetString(-1142228950), "user.pal");
 
-            if (!File.Exists(StratupFile) && !File.Exists(RoamFile))
+            if (!File.Exists(StartupFile) && !File.Exists(RoamingFile))
             {
                 ResetPaletteItem.PerformClick();
             }
             else
             {
-                using (FileStream FS = File.Open(File.Exists(StratupFile) ? StratupFile : RoamFile, FileMode.Open,
+                using (FileStream FS = File.Open(File.Exists(StartupFile) ? StartupFile : RoamingFile, FileMode.Open,
                     FileAccess.Read, FileShare.Read))
                 {
                     BinaryFormatter BF = new BinaryFormatter();
@@ -1684,14 +1684,14 @@ sealed partial class MainForm : Form
     {
         if (DevButton.Visible)
             return;
-        if (konamiStep == 0 || (DateTime.Now - DoubleClicked) > TimeSpan.FromSeconds(2))
+        if (DevTriggerClicks == 0 || (DateTime.Now - DevTriggerStartTime) > TimeSpan.FromSeconds(2))
         {
-            DoubleClicked = DateTime.Now;
-            konamiStep = 1;
+            DevTriggerStartTime = DateTime.Now;
+            DevTriggerClicks = 1;
             return;
         }
-        konamiStep++;
-        if (konamiStep == 4)
+        DevTriggerClicks++;
+        if (DevTriggerClicks == 4)
         {
             DevButton.Visible = true;
         }

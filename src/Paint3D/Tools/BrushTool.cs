@@ -7,7 +7,7 @@ namespace Paint3D.Tools {
     class BrushTool : Tool {
         bool Started = false;
 
-        VoxelCoord StartPoint;
+        VoxelCoord LastPoint;
 
         protected bool UseSecondaryColor = false;
 
@@ -41,8 +41,8 @@ namespace Paint3D.Tools {
                 if (AppContext.GetMainForm().Work3DCheck.Checked)
                     A = new Action<VoxelCoord>(PlotSolid);
                 else A = new Action<VoxelCoord>(PlotFlat);
-                LineTool.TraverseLine(StartPoint, AppContext.GetEditorState().GetHoverVoxel(), A);
-                StartPoint = AppContext.GetEditorState().GetHoverVoxel();
+                LineTool.TraverseLine(LastPoint, AppContext.GetEditorState().GetHoverVoxel(), A);
+                LastPoint = AppContext.GetEditorState().GetHoverVoxel();
             }
         }
 
@@ -54,7 +54,7 @@ namespace Paint3D.Tools {
             if (!Started)
                 if (AppContext.GetDocument().IsInBounds(AppContext.GetEditorState().GetHoverVoxel())) {
                     Preview = (Utilities.Color[,,])AppContext.GetDocument().GetVoxels().Clone();
-                    StartPoint = AppContext.GetEditorState().GetHoverVoxel();
+                    LastPoint = AppContext.GetEditorState().GetHoverVoxel();
                     Started = true;
                     OnMouseMove();
                 }
