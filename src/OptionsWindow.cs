@@ -693,7 +693,7 @@ internal sealed class OptionsWindow : Form
 	{
 		// Smoothness applies only to lighting indexes 2 and up; both index 0 and index 1 disable
 		// it.
-		this.lightingSmoothnessComboBox.Enabled = this.lightingComboBox.SelectedIndex != 0 && !(this.lightingComboBox.SelectedIndex == 1);
+		this.lightingSmoothnessComboBox.Enabled = this.lightingComboBox.SelectedIndex != (int)LightingMode.None && !(this.lightingComboBox.SelectedIndex == (int)LightingMode.Simple);
 	}
 	
 	private void OnVoxelSizeCheckBoxClick(object sender, EventArgs e)
@@ -869,7 +869,7 @@ internal sealed class OptionsWindow : Form
 		this.lightingSmoothnessComboBox.SelectedIndex = options.LightingSmoothness;
 		// This mirrors the smoothness rule in OnLightingSelectedIndexChanged and must stay in step
 		// with it.
-		this.lightingSmoothnessComboBox.Enabled = ((byte) options.LightingSetting != 0 && !(options.LightingSetting == LightingMode.Simple));
+		this.lightingSmoothnessComboBox.Enabled = (options.LightingSetting != LightingMode.None && !(options.LightingSetting == LightingMode.Simple));
 		this.voxelSizeTextBox.Text = (100 * options.VoxelSize).ToString();
 		this.voxelSizeTextBox.Enabled = options.EnableVoxelSize;
 		this.voxelSizeCheckBox.Checked = options.EnableVoxelSize;
