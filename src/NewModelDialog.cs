@@ -299,7 +299,7 @@ sealed class NewModelDialog : Form
         if (int.TryParse(widthTextBox.Text, out width) && int.TryParse(depthTextBox.Text, out depth) && int.TryParse(heightTextBox.Text, out height) && width > 0 && depth > 0 && height > 0)
         {
             float originX, originY, originZ;
-            // Origin components must be strictly positive. Zero or a negative value is rejected
+            // The voxel scale (the origin boxes) must be strictly positive. Zero or a negative value is rejected
             // with the same message as a bad size.
             if (float.TryParse(originTextBoxX.Text, out originX) && float.TryParse(originTextBoxY.Text, out originY) && float.TryParse(originTextBoxZ.Text, out originZ) && originX > 0 && originY > 0 && originZ > 0)
             {
