@@ -297,8 +297,7 @@ struct Plane
         this.distance = distance;
     }
     /// <summary>
-    /// ray.Origin is the origin and ray.Direction the direction. A result t means the hit is at First +
-    /// Second * t.
+    /// A result t means the hit is at ray.Origin + ray.Direction * t.
     /// </summary>
     public float? IntersectRay(Ray ray)
     {
